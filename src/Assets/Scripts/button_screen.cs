@@ -1,0 +1,273 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class button_screen_s : MonoBehaviour
+{
+	public Texture2D button_image;
+
+	[HideInInspector]
+	public float touch_x;
+
+	[HideInInspector]
+	public float touch_y;
+
+	[HideInInspector]
+	public float width;
+
+	[HideInInspector]
+	public float height;
+
+	[HideInInspector]
+	public float mask_width;
+
+	[HideInInspector]
+	public float mask_height;
+
+	[HideInInspector]
+	public float x;
+
+	[HideInInspector]
+	public float y;
+
+	[HideInInspector]
+	public float mask_x;
+
+	[HideInInspector]
+	public float mask_y;
+
+	private float scale;
+
+	private float test_x;
+
+	private float test_y;
+
+	private float test_width;
+
+	private float test_height;
+
+	private int time;
+
+	private int i;
+
+	private float mouse_x;
+
+	private float mouse_y;
+
+	private int activate;
+
+	public GUIStyle font;
+
+	public GUIStyle font2;
+
+	private float size;
+
+	private float alpha;
+
+	private int alpha_rel;
+
+	private float lock_x;
+
+	private float lock_y;
+
+	private float lock_width;
+
+	private float lock_height;
+
+	public int line_number;
+
+	private float value;
+
+	private int rel;
+
+	private Vector2[] scr_text;
+
+	private float curr_res;
+
+	private string language;
+
+	public button_screen_s()
+	{
+		scale = 1f;
+		scr_text = new Vector2[10];
+	}
+
+	public virtual void Start()
+	{
+		if (Application.loadedLevelName == "scene_base")
+		{
+			line_number = 3;
+		}
+		height = 0.076f * (float)Screen.height;
+		width = height * 6f;
+		x = (float)(Screen.width / 2) - width / 2f;
+		y = 0.265f * (float)Screen.height + height * (float)line_number;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
+		if (mask_width != width)
+		{
+			float num = mask_width - width;
+			mask_x -= num / 2f;
+		}
+		if (mask_height != height)
+		{
+			float num2 = mask_height - height;
+			mask_y -= num2 / 2f;
+		}
+		size = 2000f;
+		value = PlayerPrefs.GetFloat("screen_mode");
+		scr_text[0] = new Vector2(800f, 600f);
+		scr_text[1] = new Vector2(1024f, 768f);
+		scr_text[2] = new Vector2(1152f, 864f);
+		scr_text[3] = new Vector2(1280f, 720f);
+		scr_text[4] = new Vector2(1280f, 768f);
+		scr_text[5] = new Vector2(1280f, 800f);
+		scr_text[6] = new Vector2(1360f, 768f);
+		scr_text[7] = new Vector2(1366f, 768f);
+		scr_text[8] = new Vector2(1600f, 900f);
+		scr_text[9] = new Vector2(1900f, 1200f);
+		language = PlayerPrefs.GetString("language");
+	}
+
+	public virtual void Update()
+	{
+		if ((float)GameObject.FindGameObjectsWithTag("tag_message").Length == 0f || Application.loadedLevelName == "scene_base")
+		{
+			rel++;
+			if (rel == 30)
+			{
+				rel = 0;
+				if (Screen.fullScreen)
+				{
+					value = 1f;
+				}
+				else
+				{
+					value = 0f;
+				}
+			}
+			height = 0.076f * (float)Screen.height;
+			width = height * 6f;
+			x = (float)(Screen.width / 2) - width / 2f;
+			y = 0.265f * (float)Screen.height + height * (float)line_number;
+			lock_width = width / 5f;
+			lock_height = height;
+			lock_y = y;
+			lock_x = x + width - lock_width * 1.5f;
+			if (time < 5)
+			{
+				time++;
+			}
+			if (time == 5)
+			{
+				mouse_x = Input.mousePosition.x;
+				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				if (Input.touchCount > 0)
+				{
+					if (Input.GetTouch(0).phase == TouchPhase.Began)
+					{
+						activate = 1;
+					}
+				}
+				else
+				{
+					scale = 1f;
+				}
+				if (activate == 1)
+				{
+					i = 0;
+					while (i < Input.touchCount)
+					{
+						touch_x = Input.GetTouch(i).position.x;
+						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
+						{
+							scale = 1.1f;
+							MonoBehaviour.print((object)"pressed");
+							if (Input.GetTouch(i).phase == TouchPhase.Began)
+							{
+								press();
+							}
+						}
+						i++;
+					}
+				}
+				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
+				{
+					scale = 1.05f;
+					if (Input.GetMouseButton(0))
+					{
+						scale = 1.1f;
+					}
+					if (Input.GetMouseButtonDown(0))
+					{
+						press();
+					}
+				}
+				else
+				{
+					scale = 1f;
+				}
+			}
+		}
+		alpha = 0.85f;
+	}
+
+	public virtual void FixedUpdate()
+	{
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.depth = -1200;
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
+		GUI.DrawTexture(new Rect(x, y, width, height), (Texture)button_image);
+		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
+		GUI.color = new Color(1f, 1f, 1f, 1f);
+		if (language == "eng")
+		{
+			if (!(value == 0f))
+			{
+				GUI.Label(new Rect(x + 3f, y + 3f, width, height), "" + "FULLSCREEN: " + "ON", font2);
+				GUI.Label(new Rect(x, y, width, height), "" + "FULLSCREEN: " + "ON", font);
+			}
+			else
+			{
+				GUI.Label(new Rect(x + 3f, y + 3f, width, height), "" + "FULLSCREEN: " + "OFF", font2);
+				GUI.Label(new Rect(x, y, width, height), "" + "FULLSCREEN: " + "OFF", font);
+			}
+		}
+		else if (!(value == 0f))
+		{
+			GUI.Label(new Rect(x + 3f, y + 3f, width, height), "" + "ПОЛНОЭКРАННЫЙ: " + "ВКЛ", font2);
+			GUI.Label(new Rect(x, y, width, height), "" + "ПОЛНОЭКРАННЫЙ: " + "ВКЛ", font);
+		}
+		else
+		{
+			GUI.Label(new Rect(x + 3f, y + 3f, width, height), "" + "ПОЛНОЭКРАННЫЙ: " + "ВЫКЛ", font2);
+			GUI.Label(new Rect(x, y, width, height), "" + "ПОЛНОЭКРАННЫЙ: " + "ВЫКЛ", font);
+		}
+	}
+
+	public virtual void press()
+	{
+		bool fullScreen = true;
+		if (Screen.fullScreen == fullScreen)
+		{
+			Screen.SetResolution(960, 540, false);
+			value = 0f;
+		}
+		else
+		{
+			curr_res = PlayerPrefs.GetFloat("resolution");
+			curr_res *= 9f;
+			curr_res = Mathf.Ceil(curr_res);
+			Screen.SetResolution((int)Mathf.Ceil(scr_text[(int)curr_res].x), (int)Mathf.Ceil(scr_text[(int)curr_res].y), true);
+			value = 1f;
+		}
+		PlayerPrefs.SetFloat("screen_mode", value);
+	}
+}

@@ -1,0 +1,130 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class b : MonoBehaviour
+{
+    public float global_size;
+    
+    public Texture2D enemy_image;
+    
+    public Texture2D player_image;
+    
+    public Texture2D curr_map;
+    
+    public float map_x;
+    
+    public float map_y;
+    
+    internal float my_map_x;
+    
+    internal float my_map_y;
+    
+    internal float map_width;
+    
+    internal float map_height;
+    
+    public Vector2 start_coords;
+    
+    public Vector2 scales;
+    
+    internal GameObject[] enemys;
+    
+    internal Vector2[] enemy_coord;
+    
+    internal float enemy_width;
+    
+    internal Vector2[] enemy_coord_test;
+    
+    internal int test_coord;
+    
+    internal int i;
+    
+    internal int test_coord_step;
+    
+    internal float size_scale;
+    
+    internal float screen_size;
+    
+    internal player_car_s player_s;
+    
+    internal Vector2 player_coord;
+    
+    public int flip_x;
+    
+    public int flip_y;
+    
+    public bool rechange;
+    
+    internal int refresh_coord;
+
+    public virtual void Main()
+    {
+    }
+
+    public b()
+    {
+        enemys = new GameObject[7];
+        enemy_coord = new Vector2[7];
+        enemy_coord_test = new Vector2[1000];
+    }
+
+    public virtual void Start()
+    {
+        player_s = GameObject.Find("player_car").GetComponent("player_car_s") as player_car_s;
+        enemys = GameObject.FindGameObjectsWithTag("tag_enemy");
+    }
+
+    public virtual void FixedUpdate()
+    {
+        refresh_coord++;
+        if (refresh_coord == 5)
+        {
+            refresh_coord = 0;
+            enemy_width = Screen.height * 0.01f;
+            size_scale = global_size * Screen.height;
+            screen_size = Screen.height * 0.0023f;
+            my_map_x = map_x * Screen.height;
+            my_map_y = map_y * Screen.height;
+            map_width = Screen.height * 0.25f;
+            map_height = map_width;
+            for (i = 0; i < Extensions.get_length(enemys); i++)
+            {
+                ref Vector2 local = ref enemy_coord[i];
+                local.x = (start_coords.x + enemys[i].transform.position.z * scales.x) * screen_size;
+                ref Vector2 local2 = ref enemy_coord[i];
+                local2.y = (start_coords.y + enemys[i].transform.position.x * scales.y) * screen_size;
+            }
+            player_coord.x = (start_coords.x + player_s.transform.position.z * scales.x) * screen_size;
+            player_coord.y = (start_coords.y + player_s.transform.position.x * scales.y) * screen_size;
+        }
+    }
+
+    public virtual void OnGUI()
+    {
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / size_scale, Screen.height / size_scale), new Vector2(my_map_x, my_map_y));
+        GUI.DrawTexture(new Rect(my_map_x, my_map_y, map_width, map_height), curr_map);
+        GUIUtility.ScaleAroundPivot(new Vector2(flip_x, flip_y), new Vector2(my_map_x, my_map_y));
+        for (i = 0; i < Extensions.get_length(enemys); i++)
+        {
+            if (!rechange)
+            {
+                GUI.DrawTexture(new Rect(my_map_x + (enemy_coord[i].x - enemy_width / 2), my_map_y + (enemy_coord[i].y - enemy_width / 2), enemy_width, enemy_width), enemy_image);
+            }
+            else
+            {
+                GUI.DrawTexture(new Rect(my_map_y + (enemy_coord[i].y - enemy_width / 2), my_map_y + (enemy_coord[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
+            }
+        }
+        if (!rechange)
+        {
+            GUI.DrawTexture(new Rect(my_map_x + (player_coord.x - enemy_width / 2), my_map_y + (player_coord.y - enemy_width / 2), enemy_width, enemy_width), player_image);
+        }
+        else
+        {
+            GUI.DrawTexture(new Rect(my_map_y + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using UnityEngine;
+using Camera=UnityEngine.Camera;
+using Debug=UnityEngine.Debug;
+using GameObject=UnityEngine.GameObject;
+using Gizmos=UnityEngine.Gizmos;
+using MonoBehaviour=UnityEngine.MonoBehaviour;
+using Screen=UnityEngine.Screen;
+using Texture2D=UnityEngine.Texture2D;
+
+[Serializable]
+public class black_border_s : MonoBehaviour
+{
+	public Texture2D image;
+	public Texture2D image2;
+	private float x;
+	private float y;
+	private float width;
+	private float height;
+	private float x2;
+	private float y2;
+	
+	private int rel;
+	
+	private float alpha;
+	
+	public Texture2D fire_image;
+	
+	public black_border_s()
+	{
+		this.alpha = 1;
+	}
+	
+	public virtual void Start()
+	{
+		this.width = ((float) Screen.width);
+		this.height = ((float) Screen.height) * 0.3f;
+		this.y = -height;
+		this.y2 = ((float) Screen.height);
+	}
+	
+	public virtual void FixedUpdate()
+	{
+		if (image == fire_image)
+		{
+			height = ((float) Screen.height) * 0.55f;
+		}
+		
+		rel++;
+		if (image  != fire_image)
+		{
+			if (rel < 100)
+			{
+				y -= y / 10;
+				y2 -= (y2 - (Screen.height - height)) / 10;
+			}
+			if (rel > 100)
+			{
+				alpha -= 0.1f;
+				if (!(alpha > 0))
+				UnityEngine.Object.Destroy(gameObject);
+			}
+		}
+		else
+		{
+			if (rel < 30)
+			{
+				y = 0;
+				y2 = Screen.height - height;
+			}
+			if (rel > 30)
+			{
+				alpha -= 0.05f;
+				if (!(alpha > 0))
+				UnityEngine.Object.Destroy(gameObject);
+			}
+		}
+	}
+	
+	public virtual void OnGUI()
+	{
+		GUI.color = new Color(1,1,1,alpha);
+		
+		if (image != fire_image)
+		{
+			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image));
+			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), ((Texture) this.image));
+		}
+		else
+		{
+			GUI.DrawTexture(new Rect(this.x, y + height, this.width, -height), ((Texture) this.image));
+			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), ((Texture) this.image));
+		}
+		
+		
+	}
+	
+	public virtual void set_fire()
+	{
+		image = fire_image;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

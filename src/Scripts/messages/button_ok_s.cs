@@ -1,0 +1,147 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class button_ok_s : MonoBehaviour
+{
+	public Texture2D button_image;
+	[HideInInspector]
+	public float touch_x;
+	[HideInInspector]
+	public float touch_y;
+	[HideInInspector]
+	public float width;
+	[HideInInspector]
+	public float height;
+	[HideInInspector]
+	public float mask_width;
+	[HideInInspector]
+	public float mask_height;
+	[HideInInspector]
+	public float x;
+	[HideInInspector]
+	public float y;
+	[HideInInspector]
+	public float mask_x;
+	[HideInInspector]
+	public float mask_y;
+	private float scale;
+	private float test_x;
+	private float test_y;
+	private float test_width;
+	private float test_height;
+	private int time;
+	private int i;
+	private float mouse_x;
+	private float mouse_y;
+	private int activate;
+	private GameObject my_base;
+	public button_ok_s()
+	{
+		this.scale = 1;
+	}
+	public virtual void Start()
+	{
+		this.width = (float)(Screen.height) / 10;
+		this.height = this.width;
+		this.x = (float)(Screen.width) / 2 - this.width / 2;
+		this.y = (float)(Screen.height) * 0.55f;
+		this.mask_width = this.width;
+		this.mask_height = this.height;
+		this.mask_x = this.x;
+		this.mask_y = this.y;
+		if (this.mask_width != this.width)
+		{
+			float _i = this.mask_width - this.width;
+			this.mask_x -= _i / 2;
+		}
+		if (this.mask_height != this.height)
+		{
+			float _i2 = this.mask_height - this.height;
+			this.mask_y -= _i2 / 2;
+		}
+	}
+	public virtual void Update()
+	{
+		this.width = (float)(Screen.height) / 10;
+		this.height = this.width;
+		this.x = (float)(Screen.width) / 2 - this.width / 2;
+		this.y = (float)(Screen.height) * 0.55f;
+		if (this.time < 5)
+		{
+			this.time++;
+		}
+		if (this.time == 5)
+		{
+			this.mouse_x = Input.mousePosition.x;
+			this.mouse_y = (float)(Screen.height) - Input.mousePosition.y;
+			if (Input.touchCount > 0)
+			{
+				if (Input.GetTouch(0).phase == TouchPhase.Began)
+				{
+					this.activate = 1;
+				}
+			}
+			else
+			{
+				this.scale = 1;
+			}
+			if (this.activate == 1)
+			{
+				this.i = 0;
+				while (this.i < Input.touchCount)
+				{
+					this.touch_x = Input.GetTouch(this.i).position.x;
+					this.touch_y = (float)(Screen.height) - Input.GetTouch(this.i).position.y;
+					if (this.touch_x <= this.mask_x || this.touch_x >= this.mask_x + this.mask_width || this.touch_y <= this.mask_y || this.touch_y >= this.mask_y + this.mask_height)
+					{
+					}
+					else
+					{
+						this.scale = 1.1f;
+						MonoBehaviour.print("pressed");
+						if (Input.GetTouch(this.i).phase == TouchPhase.Began)
+						{
+							this.press();
+						}
+					}
+					this.i++;
+				}
+			}
+			if ((float)(Screen.height) - Input.mousePosition.y > this.y && (float)(Screen.height) - Input.mousePosition.y < this.y + this.height && Input.mousePosition.x > this.x && Input.mousePosition.x < this.x + this.width)
+			{
+				this.scale = 1.05f;
+				if (Input.GetMouseButton(0))
+				{
+					this.scale = 1.1f;
+				}
+				if (Input.GetMouseButtonDown(0))
+				{
+					this.press();
+				}
+			}
+			else
+			{
+				this.scale = 1;
+			}
+		}
+		if (Input.GetKeyDown(KeyCode.Return))
+		{
+			this.press();
+		}
+	}
+	public virtual void OnGUI()
+	{
+		GUI.depth = -2000;
+		GUIUtility.ScaleAroundPivot(new Vector2(this.scale, this.scale), new Vector2(this.x + this.width / 2, this.y + this.height / 2));
+		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.button_image);
+	}
+	public virtual void press()
+	{
+		this.my_base.SendMessage("my_result", "ok");
+		Time.timeScale = 1;
+	}
+	public virtual void set_base(GameObject value)
+	{
+		this.my_base = value;
+	}
+}
