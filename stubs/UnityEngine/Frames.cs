@@ -24,6 +24,7 @@ namespace UnityEngine
 			foreach (GameObject g in GameObject.live.ToArray()) g.Kill();
 			destroy_queue.Clear();
 			quit = false;
+			Input.Reset();
 			Time.timeScale = 1f;
 			Time.time = 0f;
 			LoadNow(level);

@@ -92,6 +92,14 @@ namespace UnityEngine
 		internal static string typed = "";
 		public static void Type(string text) { typed += text; }
 
+		internal static void Reset()
+		{
+			held.Clear();
+			tapped.Clear();
+			typed = "";
+			EndFrame();
+		}
+
 		internal static void EndFrame()
 		{
 			down.Clear();
