@@ -16,7 +16,14 @@ namespace UnityEngine
 		public bool label;
 		public int depth;
 		public Color color;
-		public override string ToString() { return (label ? "\"" + text + "\"" : "[" + text + "]") + " " + rect; }
+		public Matrix4x4 matrix;
+		/// <summary>The rectangle as GUI.matrix puts it on the screen, when that differs.</summary>
+		public override string ToString()
+		{
+			Vector3 a = matrix.MultiplyPoint(new Vector3(rect.x, rect.y, 0f)), b = matrix.MultiplyPoint(new Vector3(rect.x + rect.width, rect.y + rect.height, 0f));
+			string shown = new Rect(a.x, a.y, b.x - a.x, b.y - a.y).ToString();
+			return (label ? "\"" + text + "\"" : "[" + text + "]") + " " + rect + (shown == rect.ToString() ? "" : " shown " + shown);
+		}
 	}
 
 	public static class GUI
@@ -36,7 +43,7 @@ namespace UnityEngine
 
 		static void Add(Rect rect, string text, bool label)
 		{
-			drawn.Add(new Drawn { rect = rect, text = text ?? "", label = label, depth = depth, color = color });
+			drawn.Add(new Drawn { rect = rect, text = text ?? "", label = label, depth = depth, color = color, matrix = matrix });
 		}
 
 		public static void DrawTexture(Rect position, Texture image) { Add(position, (object)image == null ? "" : image.name, false); }

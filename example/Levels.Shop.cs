@@ -1,0 +1,72 @@
+// The car shop and the upgrade garage, and the message box prefab they open.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Levels
+{
+	// Car prices: cars 0-3 as button_start_s's auction table values them, car 4 above; upgrade prices per owned car.
+	static readonly int[] car_prices = { 3000, 6000, 12000, 20000, 30000 }, upgrade_prices = { 300, 500, 800, 1200, 2000 };
+	static readonly string[] stats = { "speed", "friction", "defense", "hydraulics" };
+	// Bar ends: each stat of the best car fully upgraded (car 4, level 10).
+	static readonly float[] stat_max = { 0.55f, 0.04f, 5f, 3.2f };
+
+	static void scene_shop()
+	{
+		Add<shop_camera_s>(Obj("camera"), "message", Message(), "car_prices", car_prices,
+			"sound_cam_move", Sound("sound_cam_move"), "sound_car_buy", Sound("sound_car_buy"));
+		for (int i = 0; i < 5; i++) Obj("car_mesh" + (i + 1)).transform.position = new Vector3(10f * i, 0f, 0f);
+		Bars(typeof(shop_speed_s), typeof(shop_friction_s), typeof(shop_defense_s), typeof(shop_hydraulics_s));
+		Add<money_back_s>(Obj("money_back"));
+	}
+
+	static void scene_garage()
+	{
+		GameObject message = Message();
+		Upgrade<scaler_armor_s>("armor", message);
+		Upgrade<scaler_engine_s>("engine", message);
+		Upgrade<scaler_hydra_s>("hydra", message);
+		Upgrade<scaler_nitro_s>("nitro", message);
+		Upgrade<scaler_tire_s>("tire", message);
+		Upgrade<scaler_weapon_s>("weapon", message);
+		Bars(typeof(scaler_speed_s), typeof(scaler_friction_s), typeof(scaler_defense), typeof(scaler_hydraulics_s));
+		Add<money_back_s>(Obj("money_back"));
+		Add<info_drawer_s>(Obj("info_drawer"));
+		Add<button_to_missions_s>(Obj("button_to_missions"));
+	}
+
+	/// <summary>The four stat bars, on the objects the shop and the upgrades look up.</summary>
+	static void Bars(params System.Type[] scripts)
+	{
+		for (int k = 0; k < 4; k++)
+			typeof(Levels).GetMethod("Add").MakeGenericMethod(scripts[k])
+				.Invoke(null, new object[] { Obj("scaler_" + stats[k]), new object[] { "max_value", stat_max[k], "text", Tex(stats[k] + "_text") } });
+	}
+
+	static void Upgrade<T>(string name, GameObject message) where T : Component
+	{
+		Add<T>(Obj("upgrade_" + name), "message", message, "image_item", Tex(name + "_item"), "text", Tex(name + "_text"),
+			"scales", Texs("gauge", 17), "prices", Texs("price_car", 5), "prices_int", upgrade_prices,
+			"sound_upgrade", Sound("sound_upgrade"), "sound_no_money", Sound("sound_no_money"));
+	}
+
+	static Texture2D[] Texs(string name, int n) { return Enumerable.Range(0, n).Select(i => Tex(name + i)).ToArray(); }
+
+	static GameObject Sound(string name)
+	{
+		GameObject g = Prefab(name);
+		g.AddComponent<AudioSource>();
+		return g;
+	}
+
+	/// <summary>The message box prefab: message_s with its OK, YES and NO button prefabs, all tagged tag_message.</summary>
+	public static GameObject Message()
+	{
+		GameObject ok = Prefab("message_ok", "tag_message"), yes = Prefab("message_yes", "tag_message"), no = Prefab("message_no", "tag_message");
+		Add<button_ok_s>(ok, "button_image", Tex("button_ok"));
+		Add<button_yes_s>(yes, "button_image", Tex("button_yes"));
+		Add<button_no_s>(no, "button_image", Tex("button_no"));
+		GameObject message = Prefab("message", "tag_message");
+		Add<message_s>(message, "message_ok", ok, "message_yes", yes, "message_no", no);
+		return message;
+	}
+}
