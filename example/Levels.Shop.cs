@@ -16,7 +16,7 @@ public static partial class Levels
 			"sound_cam_move", Sound("sound_cam_move"), "sound_car_buy", Sound("sound_car_buy"));
 		for (int i = 0; i < 5; i++) Obj("car_mesh" + (i + 1)).transform.position = new Vector3(10f * i, 0f, 0f);
 		Bars(typeof(shop_speed_s), typeof(shop_friction_s), typeof(shop_defense_s), typeof(shop_hydraulics_s));
-		Add<money_back_s>(Obj("money_back"));
+		Add<money_back_s>(Obj("money_back"), "button_image", Tex("money_back"));
 	}
 
 	static void scene_garage()
@@ -29,9 +29,9 @@ public static partial class Levels
 		Upgrade<scaler_tire_s>("tire", message);
 		Upgrade<scaler_weapon_s>("weapon", message);
 		Bars(typeof(scaler_speed_s), typeof(scaler_friction_s), typeof(scaler_defense), typeof(scaler_hydraulics_s));
-		Add<money_back_s>(Obj("money_back"));
+		Add<money_back_s>(Obj("money_back"), "button_image", Tex("money_back"));
 		Add<info_drawer_s>(Obj("info_drawer"));
-		Add<button_to_missions_s>(Obj("button_to_missions"));
+		Add<button_to_missions_s>(Obj("button_to_missions"), "button_image", Tex("button_to_missions"));
 	}
 
 	/// <summary>The four stat bars, on the objects the shop and the upgrades look up.</summary>

@@ -24,7 +24,9 @@ public class ShopTests
 	public void browsing_shows_the_car_in_view_and_its_stats()
 	{
 		Play p = Shop(0, 5000).Do("key right", "key d", "run 40");
-		Assert.Contains("press ENTER to buy", p.output);
+		float alpha = GUI.drawn.Find(d => d.text == "press ENTER to buy").color.a;
+		p.Do("run 10");
+		Assert.NotEqual(alpha, GUI.drawn.Find(d => d.text == "press ENTER to buy").color.a);
 		Assert.Contains("Acid Bandit", p.output);
 		Assert.Contains("CLASS: C\nWEAPON: LASER\nPRICE: $12,000", p.output);
 		Assert.Equal(0.2f, Bar("speed"), 4);
