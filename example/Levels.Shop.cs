@@ -15,7 +15,7 @@ public static partial class Levels
 		Add<shop_camera_s>(Obj("camera"), "message", Message(), "car_prices", car_prices,
 			"sound_cam_move", Sound("sound_cam_move"), "sound_car_buy", Sound("sound_car_buy"));
 		for (int i = 0; i < 5; i++) Obj("car_mesh" + (i + 1)).transform.position = new Vector3(10f * i, 0f, 0f);
-		Bars(typeof(shop_speed_s), typeof(shop_friction_s), typeof(shop_defense_s), typeof(shop_hydraulics_s));
+		Bars<shop_speed_s, shop_friction_s, shop_defense_s, shop_hydraulics_s>();
 		Add<money_back_s>(Obj("money_back"), "button_image", Tex("money_back"));
 	}
 
@@ -28,19 +28,22 @@ public static partial class Levels
 		Upgrade<scaler_nitro_s>("nitro", message);
 		Upgrade<scaler_tire_s>("tire", message);
 		Upgrade<scaler_weapon_s>("weapon", message);
-		Bars(typeof(scaler_speed_s), typeof(scaler_friction_s), typeof(scaler_defense), typeof(scaler_hydraulics_s));
+		Bars<scaler_speed_s, scaler_friction_s, scaler_defense, scaler_hydraulics_s>();
 		Add<money_back_s>(Obj("money_back"), "button_image", Tex("money_back"));
 		Add<info_drawer_s>(Obj("info_drawer"));
 		Add<button_to_missions_s>(Obj("button_to_missions"), "button_image", Tex("button_to_missions"));
 	}
 
 	/// <summary>The four stat bars, on the objects the shop and the upgrades look up.</summary>
-	static void Bars(params System.Type[] scripts)
+	static void Bars<A, B, C, D>() where A : Component where B : Component where C : Component where D : Component
 	{
-		for (int k = 0; k < 4; k++)
-			typeof(Levels).GetMethod("Add").MakeGenericMethod(scripts[k])
-				.Invoke(null, new object[] { Obj("scaler_" + stats[k]), new object[] { "max_value", stat_max[k], "text", Tex(stats[k] + "_text") } });
+		Bar<A>(0);
+		Bar<B>(1);
+		Bar<C>(2);
+		Bar<D>(3);
 	}
+
+	static void Bar<T>(int k) where T : Component { Add<T>(Obj("scaler_" + stats[k]), "max_value", stat_max[k], "text", Tex(stats[k] + "_text")); }
 
 	static void Upgrade<T>(string name, GameObject message) where T : Component
 	{
