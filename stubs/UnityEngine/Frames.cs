@@ -34,6 +34,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in GameObject.live.ToArray()) g.Kill();
 			destroy_queue.Clear();
+			GUI.drawn.Clear();
 			Application.loadedLevelName = level;
 			if (build_level != null) build_level(level);
 		}
