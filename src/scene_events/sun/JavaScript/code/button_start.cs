@@ -349,6 +349,10 @@ public class button_start_s : MonoBehaviour
         this.need_car_class[18] = 2;
         this.need_car_class[19] = 3;
         this.need_car_class[20] = 3;
+        this.need_car_class[21] = 3;
+        this.need_car_class[22] = 3;
+        this.need_car_class[23] = 3;
+        this.need_car_class[24] = 3;
     }
 
     public virtual void function_allow(int value)
