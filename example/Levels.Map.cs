@@ -8,7 +8,7 @@ public static partial class Levels
 	{
 		GameObject click = Prefab("sound_click");
 		click.AddComponent<AudioSource>();
-		GameObject message = MessagePrefab();
+		GameObject message = Message();
 		GameObject[] rows = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 			Add<event_line_s>(rows[i] = Obj("event_line" + i), "line_number", (float)i, "sound_click", click);
@@ -30,7 +30,7 @@ public static partial class Levels
 	}
 
 	/// <summary>The message box prefab: message_s with its OK, YES and NO button prefabs, all tagged tag_message.</summary>
-	static GameObject MessagePrefab()
+	public static GameObject Message()
 	{
 		GameObject ok = Prefab("message_ok", "tag_message"), yes = Prefab("message_yes", "tag_message"), no = Prefab("message_no", "tag_message");
 		Add<button_ok_s>(ok);

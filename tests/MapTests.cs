@@ -1,5 +1,4 @@
 // The event map (scene_missions), played at 1280x720 after a first launch wrote the defaults.
-using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -30,12 +29,12 @@ public class MapTests
 	[Fact]
 	public void rows_show_locks_and_a_selected_event_shows_its_story_or_blocked()
 	{
-		Play p = Map();
+		Play p = Map("time_for_event0", "01:23:45", "score_for_event0", "120");
 		for (int n = 1; n <= 6; n++) Assert.Contains("  \"Event: " + n + "\"", p.lines);
 		Assert.Equal(5, Shown().Count(s => s.Contains("[lock_image]")));
 		p.Do(row1, "run 12");
 		Assert.Contains(p.lines, l => l.Contains("Event 1 - Memories."));
-		Assert.Contains(p.lines, l => l.Contains("3 LAPS\n  5\n  ALLOWED\n  NOTHING\n  NOTHING"));
+		Assert.Contains(p.lines, l => l.Contains("3 LAPS\n  5\n  ALLOWED\n  01:23:45\n  120"));
 		Assert.Equal(1, Shown().Count(s => s.Contains("[ef_image]")));
 		p.Do(row2, "run 2");
 		Assert.Contains(p.lines, l => l.Contains("THE EVENT IS BLOCKED"));
@@ -47,7 +46,7 @@ public class MapTests
 	{
 		Play p = Map("language", "rus").Do(row1, "run 2");
 		Assert.Contains("  \"Событие: 1\"", p.lines);
-		Assert.Contains(p.lines, l => l.Contains("Событие 1 - Воспоминания.") );
+		Assert.Contains(p.lines, l => l.Contains("Событие 1 - Воспоминания."));
 		Assert.Contains(p.lines, l => l.Contains("ЗАЕЗДА НЕ БЫЛО"));
 		p.Clean();
 	}
@@ -57,6 +56,7 @@ public class MapTests
 	{
 		Play p = Map().Do(up, "run 15");
 		Assert.Equal(0, PlayerPrefs.GetInt("upper_line"));
+		Assert.DoesNotContain(Shown(), s => s.StartsWith("[button_image] (105,127 "));
 		p.Do(down, "run 15", "scroll -1", "run 2");
 		Assert.Equal(2, PlayerPrefs.GetInt("upper_line"));
 		Assert.Contains("  \"Event: 8\"", p.lines);
@@ -66,6 +66,8 @@ public class MapTests
 		Assert.Contains("  \"Event: 25\"", p.lines);
 		p.Do(down, "run 15", "scroll -1", "run 2");
 		Assert.Equal(19, PlayerPrefs.GetInt("upper_line"));
+		Assert.DoesNotContain(Shown(), s => s.StartsWith("[button_image] (105,583 "));
+		Assert.Contains(Shown(), s => s.StartsWith("[button_image] (105,127 "));
 		p.Do(up, "run 15", "scroll 1", "run 2");
 		Assert.Equal(17, PlayerPrefs.GetInt("upper_line"));
 		p.host.Start("scene_missions");
