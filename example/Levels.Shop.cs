@@ -1,4 +1,4 @@
-// The car shop and the upgrade garage, and the message box prefab they open.
+// The car shop and the upgrade garage.
 using System.Linq;
 using UnityEngine;
 
@@ -59,17 +59,5 @@ public static partial class Levels
 		GameObject g = Prefab(name);
 		g.AddComponent<AudioSource>();
 		return g;
-	}
-
-	/// <summary>The message box prefab: message_s with its OK, YES and NO button prefabs, all tagged tag_message.</summary>
-	public static GameObject Message()
-	{
-		GameObject ok = Prefab("message_ok", "tag_message"), yes = Prefab("message_yes", "tag_message"), no = Prefab("message_no", "tag_message");
-		Add<button_ok_s>(ok, "button_image", Tex("button_ok"));
-		Add<button_yes_s>(yes, "button_image", Tex("button_yes"));
-		Add<button_no_s>(no, "button_image", Tex("button_no"));
-		GameObject message = Prefab("message", "tag_message");
-		Add<message_s>(message, "message_ok", ok, "message_yes", yes, "message_no", no);
-		return message;
 	}
 }
