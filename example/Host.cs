@@ -26,6 +26,7 @@ public class Host
 		Frames.build_level = level =>
 		{
 			labels.Clear();
+			GUI.drawn.Clear();
 			print("== level " + level);
 			Levels.Build(level);
 		};
