@@ -27,20 +27,13 @@ public static partial class Levels
 		return music;
 	}
 
-	/// <summary>A short sound prefab the volume controls play as a preview.</summary>
-	static GameObject Sound(string name)
-	{
-		GameObject sound = Prefab(name);
-		sound.AddComponent<AudioSource>();
-		return sound;
-	}
-
 	/// <summary>The options overlay: scene_base's (OPTIONS) with the volume and resolution sliders, the races' (pause) with the
 	/// MUSIC and SOUND rows instead (both write music_value / sound_value, a slider every frame, so one overlay holds one kind);
 	/// then END THE RACE, FULLSCREEN and APPLY / CONTINUE on rows 2..4. Each row or slider leaves the levels it is not for.</summary>
 	public static GameObject OptionsSet(bool sliders)
 	{
-		GameObject set = Prefab("options_set", "tag_options"), sound = Sound("sound_change");
+		GameObject set = Prefab("options_set", "tag_options"), sound = Prefab("sound_change");
+		sound.AddComponent<AudioSource>();
 		Add<options_set_s>(set);
 		if (sliders)
 		{
