@@ -14,13 +14,13 @@ public class Host
 	public bool quit { get { return Frames.quit; } }
 
 	/// <summary>A game folder holds game_Data (Application.dataPath, with PlayerPrefs.txt) and the optional splash/ pictures.</summary>
-	public Host(string folder, Action<string> print)
+	public Host(string folder, Action<string> print, int seed)
 	{
 		this.print = print;
 		Application.dataPath = Path.Combine(folder, "game_Data").Replace('\\', '/');
 		Directory.CreateDirectory(Application.dataPath);
 		PlayerPrefs.path = Path.Combine(Application.dataPath, "PlayerPrefs.txt");
-		UnityEngine.Random.InitState(1);
+		UnityEngine.Random.InitState(seed);
 		Screen.SetResolution(1280, 720, false);
 		Frames.console = print;
 		Frames.build_level = level =>

@@ -28,16 +28,4 @@ public static partial class Levels
 		Add<back_missions_s>(Obj("back_drawer"));
 		Add<anim_back_s>(Obj("anim_back"));
 	}
-
-	/// <summary>The message box prefab: message_s with its OK, YES and NO button prefabs, all tagged tag_message.</summary>
-	public static GameObject Message()
-	{
-		GameObject ok = Prefab("message_ok", "tag_message"), yes = Prefab("message_yes", "tag_message"), no = Prefab("message_no", "tag_message");
-		Add<button_ok_s>(ok);
-		Add<button_yes_s>(yes);
-		Add<button_no_s>(no);
-		GameObject message = Prefab("message", "tag_message");
-		Add<message_s>(message, "message_ok", ok, "message_yes", yes, "message_no", no);
-		return message;
-	}
 }

@@ -5,7 +5,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Host host = new Host(Environment.CurrentDirectory, Console.WriteLine);
+		Host host = new Host(Environment.CurrentDirectory, Console.WriteLine, Environment.TickCount);
 		host.Start(args.Length > 0 ? args[0] : "splash");
 		string line;
 		while (!host.quit && (line = Console.ReadLine()) != null) host.Do(line);

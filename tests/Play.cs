@@ -17,7 +17,7 @@ public class Play
 	public Play(string level, string folder = null)
 	{
 		this.folder = folder ?? Directory.CreateTempSubdirectory("game").FullName;
-		host = new Host(this.folder, lines.Add);
+		host = new Host(this.folder, lines.Add, 1);
 		host.Start(level);
 	}
 
