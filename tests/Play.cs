@@ -16,7 +16,7 @@ public class Play
 
 	public Play(string level, string folder = null)
 	{
-		this.folder = folder ?? Directory.CreateTempSubdirectory("game").FullName;
+		this.folder = folder ?? Path.Combine(Directory.CreateTempSubdirectory("players").FullName, "game");
 		host = new Host(this.folder, lines.Add, 1);
 		host.Start(level);
 	}
