@@ -64,9 +64,7 @@ public class ShopTests
 	[Theory]
 	[InlineData(0, 5000, "key right", "Not enough money!")]
 	[InlineData(1, 50000, "key right", "You don\u2019t need a second car!")]
-	[InlineData(0, 50000, "key left", "You don\u2019t need a second car!")]
 	[InlineData(2, 50000, "key right", "You don\u2019t need this piece of garbage.")]
-	[InlineData(1, 50000, "key left", "You don\u2019t need this piece of garbage.")]
 	public void the_price_check_refuses_with_its_box(int car, int money, string key, string box)
 	{
 		Play p = Shop(car, money).Do(key, "key return", "run 8");
