@@ -42,8 +42,9 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1f;
 		public RigidbodyConstraints constraints;
+		public bool useGravity = true;
 		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void AddForce(Vector3 force) { velocity = velocity + force / mass; }
+		public void AddForce(Vector3 force) { velocity = velocity + force / mass * Time.fixedDeltaTime; }
 	}
 
 	public struct RaycastHit
@@ -59,6 +60,7 @@ namespace UnityEngine
 		public Vector3 point { get; internal set; }
 	}
 
+	/// <summary>What a body touched: the other side's rigidbody object when it has one, else its collider's object.</summary>
 	public class Collision
 	{
 		public GameObject gameObject { get; internal set; }
@@ -111,18 +113,28 @@ namespace UnityEngine
 			return near;
 		}
 
-		/// <summary>One fixed step: rigidbodies move, then every overlapping pair gets its messages.</summary>
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+		/// <summary>One fixed step: rigidbodies fall and move and rest on the fixed boxes under them, then every overlapping
+		/// (or, for solid boxes, touching) pair gets its messages.</summary>
 		internal static void Step()
 		{
+			Collider[] boxes = Boxes().ToArray();
 			foreach (GameObject g in GameObject.live.ToArray())
 				foreach (Rigidbody r in g.components.OfType<Rigidbody>().ToArray())
-					if (g.activeInHierarchy) r.transform.position = r.transform.position + r.velocity * Time.fixedDeltaTime;
-			Collider[] boxes = Boxes().ToArray();
+					if (g.activeInHierarchy)
+					{
+						if (r.useGravity) r.velocity = r.velocity + gravity * Time.fixedDeltaTime;
+						Collider[] own = boxes.Where(c => !c.isTrigger && c.attachedRigidbody == r).ToArray();
+						float[] bottoms = own.Select(c => c.min.y).ToArray();
+						r.transform.position = r.transform.position + r.velocity * Time.fixedDeltaTime;
+						for (int i = 0; i < own.Length; i++) Rest(r, own[i], bottoms[i], boxes);
+					}
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
 				{
 					Collider a = boxes[i], b = boxes[j];
-					if (a.destroyed || b.destroyed || !Overlap(a, b)) continue;
+					if (a.destroyed || b.destroyed || !Overlap(a, b, a.isTrigger || b.isTrigger ? 0f : 0.01f)) continue;
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if (ra == null && rb == null || ra == rb) continue;
 					if (a.isTrigger || b.isTrigger)
@@ -134,16 +146,34 @@ namespace UnityEngine
 					{
 						Vector3 point = (Vector3.Max(a.min, b.min) + Vector3.Min(a.max, b.max)) * 0.5f;
 						ContactPoint[] contacts = { new ContactPoint { point = point } };
-						Tell(a, ra, "OnCollisionStay", new Collision { gameObject = b.gameObject, contacts = contacts });
-						Tell(b, rb, "OnCollisionStay", new Collision { gameObject = a.gameObject, contacts = contacts });
+						Tell(a, ra, "OnCollisionStay", new Collision { gameObject = (rb != null ? rb.gameObject : b.gameObject), contacts = contacts });
+						Tell(b, rb, "OnCollisionStay", new Collision { gameObject = (ra != null ? ra.gameObject : a.gameObject), contacts = contacts });
 					}
 				}
 		}
 
-		static bool Overlap(Collider a, Collider b)
+		// Boxes closer than the gap count as overlapping.
+		static bool Overlap(Collider a, Collider b, float gap)
 		{
 			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
+			return amin.x < bmax.x + gap && bmin.x < amax.x + gap && amin.y < bmax.y + gap && bmin.y < amax.y + gap && amin.z < bmax.z + gap && bmin.z < amax.z + gap;
+		}
+
+		// A body whose box sinks into, or falls through the top of, a solid box without a rigidbody is lifted onto that top
+		// and stops falling.
+		static void Rest(Rigidbody r, Collider own, float bottom_before, Collider[] boxes)
+		{
+			foreach (Collider c in boxes)
+			{
+				if (c.isTrigger || c.destroyed || own.destroyed || c.attachedRigidbody != null) continue;
+				Vector3 a = own.min, b = own.max;
+				bool across = a.x < c.max.x && c.min.x < b.x && a.z < c.max.z && c.min.z < b.z;
+				if (across && a.y < c.max.y && (b.y > c.min.y || bottom_before >= c.max.y))
+				{
+					r.transform.position = r.transform.position + new Vector3(0f, c.max.y - a.y, 0f);
+					if (r.velocity.y < 0f) r.velocity = new Vector3(r.velocity.x, 0f, r.velocity.z);
+				}
+			}
 		}
 
 		static void Tell(Collider own, Rigidbody body, string message, object other)
