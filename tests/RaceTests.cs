@@ -27,7 +27,9 @@ public class RaceTests
 		Play p = Race(1, 1).Do("run 340", "hold w", "hold a", "run 80");
 		Assert.Contains("  \"PERFECT START!\"", p.lines);
 		Assert.Equal(1, Player().start_race);
-		p.Do("run 600").Do(stop).Do("run 200");
+		p.Do("run 400");
+		Assert.Contains("  \"LAST LAP!\"", p.lines);
+		p.Do("run 200").Do(stop).Do("run 200");
 		Assert.Contains(GUI.drawn, d => d.ToString().StartsWith("[number0]"));
 		Assert.Contains("  \"<-Press Space To Continue->\"", p.lines);
 		p.Do("key space", "run 160");
@@ -63,6 +65,7 @@ public class RaceTests
 		Play p = Race(1).Do("run " + hold_at, "hold w", "run " + (420 - hold_at));
 		Assert.Contains("  \"" + text + "\"", p.lines);
 		Assert.Equal(bonus, Player().bonus);
+		Assert.Equal(1, GameObject.Find("sound_engine").GetComponent<AudioSource>().plays);
 		p.Clean();
 	}
 
@@ -85,6 +88,20 @@ public class RaceTests
 		Assert.Equal(kept, PlayerPrefs.GetString("time_for_event1") == best);
 		Assert.Equal(kept, PlayerPrefs.GetString("score_for_event1") == "1");
 		Assert.Equal(5000 + wins * 600, PlayerPrefs.GetInt("money"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void winning_the_last_event_shows_the_statistics_and_enter_goes_to_the_menu()
+	{
+		Play p = Race(24, 24).Do("run 420");
+		Player().passed_point = 100f;
+		p.Do("run 320", "key space", "run 160");
+		Assert.Equal("scene_final", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("game_completed"));
+		Assert.Contains(p.lines, l => l.Contains("Won in a race: 1"));
+		p.Do("key return", "run 1");
+		Assert.Equal("scene_base", Application.loadedLevelName);
 		p.Clean();
 	}
 }
