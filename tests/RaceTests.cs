@@ -104,4 +104,23 @@ public class RaceTests
 		Assert.Equal("scene_base", Application.loadedLevelName);
 		p.Clean();
 	}
+
+	[Fact]
+	public void nitro_blurs_the_camera_c_switches_it_and_a_fallen_car_comes_back_on_its_checkpoint()
+	{
+		Play p = Race(1);
+		PlayerPrefs.SetInt("lvl_nitro", 3);
+		p.Do("run 340", "hold w", "hold a", "run 200", "hold left shift", "run 120", "release left shift");
+		camera_blur_s blur = (camera_blur_s)GameObject.Find("real_camera").GetComponent("camera_blur_s");
+		Assert.True(blur.blur.enabled);
+		Assert.Equal(2, Player().nitro_count);
+		p.Do("key c");
+		Assert.Equal(1, PlayerPrefs.GetInt("camera_view"));
+		p.Do("release a", "run 150");
+		Assert.True(Player().transform.position.y < 0f);
+		p.Do("run 250");
+		Assert.Equal(0.5f, Player().transform.position.y, 2);
+		Assert.Equal(1f, Player().hp);
+		p.Clean();
+	}
 }
