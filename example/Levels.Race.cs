@@ -118,6 +118,7 @@ public static partial class Levels
 		int prize = rows[3] == "NO" ? 0 : int.Parse(rows[3].Trim('$', ' ').Replace(",", ""));
 		int laps = int.Parse(rows[4].Split(' ')[0]), rivals = int.Parse(rows[5]);
 		bool weapons = rows[6] == "ALLOWED";
+		Physics.queriesHitTriggers = false;
 
 		Box(At(Obj("road"), new Vector3(0f, -0.5f, 0f)), 150f, 1f, 150f);
 		GameObject track = Obj("track");
@@ -169,7 +170,7 @@ public static partial class Levels
 			"wheel_smoke", smoke, "fallen_smoke", Effect("fallen_smoke", 100), "flare", Effect("flare", 30, "tag_clash_flare"),
 			"big_exp", big_exp, "end", end, "barrels_set", barrels, "bullets", bullets, "bullets_flash", flashes, "sound_weapon", weapon_sounds,
 			"sound_fall", Sound("sound_fall"), "sound_nitro", Sound("sound_nitro"), "sound_back", Sound("sound_back"), "sound_car_exp", Sound("sound_car_exp"),
-			"sound_collision", Sound("sound_collision"), "sound_shocker_ef", Sound("sound_shocker_ef"), "armor", 1f, "hydraulics", 1f);
+			"sound_collision", Sound("sound_collision"), "sound_shocker_ef", Sound("sound_shocker_ef"), "armor", 3f, "hydraulics", 1f);
 
 		GameObject enemy_end = Prefab("enemy_car_end");
 		enemy_end.AddComponent<Rigidbody>();

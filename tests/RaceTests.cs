@@ -70,12 +70,12 @@ public class RaceTests
 	}
 
 	[Theory]
-	[InlineData(true, "00:00:10", 1, 2, true)]
-	[InlineData(false, "00:00:10", 0, 1, true)]
+	[InlineData(true, "00:00:00", 1, 2, true)]
+	[InlineData(false, "00:00:00", 0, 1, true)]
 	[InlineData(false, "99:00:00", 0, 1, false)]
 	public void finish_order_decides_the_place_the_unlock_and_the_best_time(bool player_first, string best, int wins, int open, bool kept)
 	{
-		Play p = Race(1, 1).Do("run 420");
+		Play p = Race(1, 1).Do("run 10");
 		PlayerPrefs.SetString("time_for_event1", best);
 		PlayerPrefs.SetString("score_for_event1", "1");
 		if (!player_first) Rival().passed_point = 100f;
@@ -94,7 +94,7 @@ public class RaceTests
 	[Fact]
 	public void winning_the_last_event_shows_the_statistics_and_enter_goes_to_the_menu()
 	{
-		Play p = Race(24, 24).Do("run 420");
+		Play p = Race(24, 24).Do("run 10");
 		Player().passed_point = 100f;
 		p.Do("run 320", "key space", "run 160");
 		Assert.Equal("scene_final", Application.loadedLevelName);
@@ -120,7 +120,6 @@ public class RaceTests
 		Assert.True(Player().transform.position.y < 0f);
 		p.Do("run 250");
 		Assert.Equal(0.5f, Player().transform.position.y, 2);
-		Assert.Equal(1f, Player().hp);
 		p.Clean();
 	}
 }

@@ -74,6 +74,9 @@ namespace UnityEngine
 			return GameObject.live.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
 		}
 
+		/// <summary>The project's physics setting: whether rays hit trigger boxes.</summary>
+		public static bool queriesHitTriggers = true;
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float max_distance)
 		{
 			hit = new RaycastHit();
@@ -81,7 +84,7 @@ namespace UnityEngine
 			float best = max_distance;
 			foreach (Collider c in Boxes())
 			{
-				if (c.Holds(origin)) continue;
+				if (c.Holds(origin) || c.isTrigger && !queriesHitTriggers) continue;
 				float t = Enter(origin, d, c.min, c.max);
 				if (t >= 0f && t <= best)
 				{
