@@ -88,7 +88,7 @@ public static partial class Levels
 
 	static GameObject Sound(string name)
 	{
-		GameObject s = Prefab(name, "tag_sound");
+		GameObject s = Prefab(name);
 		s.AddComponent<AudioSource>();
 		return s;
 	}
@@ -208,7 +208,7 @@ public static partial class Levels
 		real_camera.AddComponent<Camera>();
 		Add<camera_blur_s>(real_camera, "blur", real_camera.AddComponent<Behaviour>());
 		Add<camera_trigger_s>(camera);
-		GameObject engine = Obj("sound_engine");
+		GameObject engine = Obj("sound_engine", null, "tag_sound");
 		engine.AddComponent<AudioSource>();
 		Add<sound_engine_s>(engine);
 		GameObject music = Obj("music_controller");
@@ -224,6 +224,53 @@ public static partial class Levels
 		Add<button_nitro_s>(hud, "scales", Textures("nitro_scale", 17));
 		Add<mini_map_s>(hud, "global_size", 1f, "map_x", 0.02f, "map_y", 0.3f, "start_coords", new Vector2(55f, 55f), "scales", new Vector2(0.9f, 0.9f),
 			"flip_x", 1, "flip_y", 1);
+		Add<pause_s>(hud, "options_set", RaceOptionsSet());
+		Add<fps_s>(hud);
+		RaceDecor();
+	}
+
+	/// <summary>The pause overlay: the music and sound sliders, the screen row, END THE RACE and CONTINUE.</summary>
+	static GameObject RaceOptionsSet()
+	{
+		GameObject set = Prefab("options_set", "tag_options");
+		GameObject change = Sound("sound_change");
+		Add<options_set_s>(set);
+		Add<slider_music_s>(Child("slider_music", set, "tag_options"), "vertical", false, "x_koeff", 0.3f, "y_koeff", 0.1f, "width_koeff", 0.4f, "height_koeff", 0.05f);
+		Add<sound_slider_s>(Child("sound_slider", set, "tag_options"), "vertical", false, "x_koeff", 0.3f, "y_koeff", 0.2f, "width_koeff", 0.4f, "height_koeff", 0.05f,
+			"sound_change", change);
+		Add<resoluton_slider_s>(Child("resoluton_slider", set, "tag_options"));
+		Add<button_menu_s>(Child("button_menu", set, "tag_options"), "line_number", 2);
+		Add<button_screen_s>(Child("button_screen", set, "tag_options"), "line_number", 3);
+		Add<button_close_s>(Child("button_close", set, "tag_options"), "line_number", 4);
+		return set;
+	}
+
+	/// <summary>The level's decor and its helpers.</summary>
+	static void RaceDecor()
+	{
+		GameObject lava = At(Obj("lava"), new Vector3(0f, -5f, 0f));
+		lava.AddComponent<Renderer>();
+		Add<lava_build_s>(lava);
+		Obj("lamp").AddComponent<Light>().gameObject.AddComponent<light_rotate_s>();
+		GameObject stands = Obj("stands");
+		Add<mesh_combiner_s>(stands);
+		stands.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertexCount = 8 };
+		stands.AddComponent<MeshRenderer>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject part = Child("stand" + i, stands);
+			part.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertexCount = 24 };
+			part.AddComponent<MeshRenderer>();
+		}
+		GameObject trees = Obj("trees");
+		Add<no_shadow_s>(trees);
+		Part<Renderer>("tree", trees);
+		Add<decor_test>(Obj("decor_test"), "decor", trees, "decor_count", 3);
+		GameObject parked = Obj("parked_cars");
+		Add<car_decor_s>(parked, "cars", Enumerable.Range(0, 5).Select(i => Child("parked_car" + i, parked)).ToArray());
+		GameObject cone = Prefab("cone");
+		Box(cone, 0.5f, 1f, 0.5f);
+		Add<obj_creator_s>(At(Obj("cone_creator"), new Vector3(0f, 0.5f, 0f)), "obj", cone);
 	}
 
 	/// <summary>A car's parts: the models (each with its box; the chosen one stays), wheels, body, cannon, effects.</summary>

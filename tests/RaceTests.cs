@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +15,8 @@ public class RaceTests
 		PlayerPrefs.SetInt("money", 5000);
 		PlayerPrefs.SetInt("event_open", event_open);
 		PlayerPrefs.SetString("time_for_event" + n, "NOTHING");
+		PlayerPrefs.SetInt("lvl_weapon", 3);
+		PlayerPrefs.SetInt("lvl_nitro", 3);
 		return p;
 	}
 
@@ -108,9 +113,7 @@ public class RaceTests
 	[Fact]
 	public void nitro_blurs_the_camera_c_switches_it_and_a_fallen_car_comes_back_on_its_checkpoint()
 	{
-		Play p = Race(1);
-		PlayerPrefs.SetInt("lvl_nitro", 3);
-		p.Do("run 340", "hold w", "hold a", "run 200", "hold left shift", "run 120", "release left shift");
+		Play p = Race(1).Do("run 340", "hold w", "hold a", "run 200", "hold left shift", "run 120", "release left shift");
 		camera_blur_s blur = (camera_blur_s)GameObject.Find("real_camera").GetComponent("camera_blur_s");
 		Assert.True(blur.blur.enabled);
 		Assert.Equal(2, Player().nitro_count);
@@ -120,6 +123,131 @@ public class RaceTests
 		Assert.True(Player().transform.position.y < 0f);
 		p.Do("run 250");
 		Assert.Equal(0.5f, Player().transform.position.y, 2);
+		p.Clean();
+	}
+
+	static bool Drawn(string texture) { return GUI.drawn.Any(d => d.ToString().StartsWith("[" + texture + "]")); }
+
+	[Theory]
+	[InlineData(0, 3)]
+	[InlineData(1, 1)]
+	[InlineData(2, 3)]
+	[InlineData(3, 3)]
+	[InlineData(4, 1)]
+	public void space_fires_the_cars_burst_at_the_rival_in_sight(int car, int burst)
+	{
+		Play p = Race(1);
+		PlayerPrefs.SetInt("car_number", car);
+		p.Do("run 402");
+		Assert.NotNull(Player().closed_enemy);
+		Assert.True(Drawn("aim_image") && Drawn("spacebar_image"));
+		p.Do("key space");
+		HashSet<GameObject> bullets = new HashSet<GameObject>();
+		for (int i = 0; i < 60; i++)
+		{
+			p.Do("run 1");
+			bullets.UnionWith(GameObject.FindObjectsOfType(typeof(MonoBehaviour)).Where(b => b.name == "bullet" + (car + 1) + "(Clone)"
+				&& (string)b.GetType().GetField("main", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(b) == "player_car").Select(b => ((MonoBehaviour)b).gameObject));
+		}
+		Assert.Equal(burst, bullets.Count);
+		Assert.Equal(2, Player().shot);
+		Assert.True(Rival().hp < 1f);
+		p.Clean();
+	}
+
+	[Fact]
+	public void no_weapons_in_scene7()
+	{
+		Play p = Race(7).Do("run 402", "key space", "run 30");
+		Assert.Equal(3, Player().shot);
+		Assert.False(Drawn("aim_image"));
+		p.Clean();
+	}
+
+	[Theory]
+	[InlineData(0, 3f * 1.3f)]
+	[InlineData(5, 3f * 1.65f * 1.3f)]
+	public void hits_lower_hp_through_armor_and_show_sparks_and_smoke(int lvl_armor, float armor)
+	{
+		Play p = Race(1);
+		PlayerPrefs.SetInt("lvl_armor", lvl_armor);
+		p.Do("run 402");
+		GameObject.Find("player_car").SendMessage("hp_down", 2f);
+		p.Do("run 2");
+		Assert.Equal(1f - 2f / armor, Player().hp, 3);
+		Assert.NotNull(GameObject.Find("hp_ef(Clone)"));
+		Assert.Equal(1f - 2f / armor < 0.4f, GameObject.Find("player_car").transform.Find("damage_ef1").GetComponent<ParticleEmitter>().emit);
+		p.Clean();
+	}
+
+	[Fact]
+	public void a_rival_killed_by_the_player_explodes_pays_the_attack_bonus_and_comes_back()
+	{
+		Play p = Race(1).Do("run 402");
+		GameObject.Find("enemy_car").SendMessage("hp_down_by_player", 5f);
+		p.Do("run 2");
+		Assert.Contains("  \"ATTACK BONUS!\"", p.lines);
+		Assert.Equal(200f, Player().bonus);
+		Assert.Equal(1, Player().enemys_kills);
+		Assert.Equal(1, PlayerPrefs.GetInt("gc_enemy_death"));
+		Assert.NotNull(GameObject.Find("enemy_car_end(Clone)"));
+		Assert.NotNull(GameObject.Find("big_exp(Clone)"));
+		Assert.True(Rival().transform.position.y < -400f);
+		p.Do("run 260");
+		Assert.True(Rival().transform.position.y > 0f);
+		p.Clean();
+	}
+
+	[Fact]
+	public void the_player_explodes_at_zero_hp_counts_a_death_and_comes_back()
+	{
+		Play p = Race(1).Do("run 402");
+		GameObject.Find("player_car").SendMessage("hp_down", 100f);
+		p.Do("run 2");
+		Assert.Equal(1, PlayerPrefs.GetInt("gc_death"));
+		Assert.NotNull(GameObject.Find("player_car_end(Clone)"));
+		p.Do("run 260");
+		Assert.Equal(1f, Player().hp);
+		Assert.Equal(0.5f, Player().transform.position.y, 2);
+		p.Clean();
+	}
+
+	[Fact]
+	public void pause_mutes_continue_restores_the_sounds_and_end_the_race_leaves()
+	{
+		Play p = Race(1);
+		PlayerPrefs.SetFloat("sound_value", 80f);
+		PlayerPrefs.SetFloat("music_value", 100f);
+		p.Do("run 402", "key escape", "run 6");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Contains("  \"CONTINUE\"", p.lines);
+		// Every sound is muted; the music slider of the overlay keeps the music at its own level.
+		Assert.All(GameObject.FindObjectsOfType(typeof(AudioSource)).Where(a => a.name != "music_controller"), a => Assert.Equal(0f, ((AudioSource)a).volume));
+		p.Do("click 640 437", "run 2");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, GameObject.Find("music_controller").GetComponent<AudioSource>().volume);
+		Assert.Equal(0.8f, GameObject.Find("sound_engine").GetComponent<AudioSource>().volume);
+		Assert.Equal(0.8f, GameObject.Find("barrel").GetComponent<AudioSource>().volume);
+		p.Do("key p", "run 6", "click 640 327", "run 1");
+		Assert.Equal("scene_missions", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+		p.Clean();
+	}
+
+	[Fact]
+	public void the_decor_helpers_run_in_the_level()
+	{
+		Play p = Race(1).Do("run 5", "key c", "run 1");
+		Assert.NotEqual(Vector2.zero, GameObject.Find("lava").GetComponent<Renderer>().material.mainTextureOffset);
+		Assert.NotEqual(Quaternion.identity, GameObject.Find("lamp").transform.rotation);
+		Assert.Equal(8 + 3 * 24, GameObject.Find("stands").GetComponent<MeshFilter>().mesh.vertexCount);
+		Assert.Null(GameObject.Find("stand0"));
+		Assert.False(GameObject.Find("tree").GetComponent<Renderer>().castShadows);
+		Assert.Equal(3, GameObject.FindObjectsOfType(typeof(no_shadow_s)).Length - 1);
+		Assert.NotNull(GameObject.Find("parked_car0"));
+		Assert.Null(GameObject.Find("parked_car1"));
+		Assert.NotNull(GameObject.Find("cone(Clone)"));
+		Assert.Equal(60, Application.targetFrameRate);
 		p.Clean();
 	}
 }

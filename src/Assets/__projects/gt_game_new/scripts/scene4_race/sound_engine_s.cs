@@ -10,4 +10,9 @@ public class sound_engine_s : MonoBehaviour
 		engine.volume = PlayerPrefs.GetFloat("sound_value") / 100f;
 		engine.Play();
 	}
+
+	public virtual void refresh_volume()
+	{
+		((AudioSource)GetComponent(typeof(AudioSource))).volume = PlayerPrefs.GetFloat("sound_value") / 100f;
+	}
 }
