@@ -238,7 +238,8 @@ public static partial class Levels
 		Add<slider_music_s>(Child("slider_music", set, "tag_options"), "vertical", false, "x_koeff", 0.3f, "y_koeff", 0.1f, "width_koeff", 0.4f, "height_koeff", 0.05f);
 		Add<sound_slider_s>(Child("sound_slider", set, "tag_options"), "vertical", false, "x_koeff", 0.3f, "y_koeff", 0.2f, "width_koeff", 0.4f, "height_koeff", 0.05f,
 			"sound_change", change);
-		Add<resoluton_slider_s>(Child("resoluton_slider", set, "tag_options"));
+		Add<resoluton_slider_s>(Child("resoluton_slider", set, "tag_options"), "vertical", false, "x_koeff", 0.3f, "y_koeff", 0.3f, "width_koeff", 0.4f,
+			"height_koeff", 0.05f);
 		Add<button_menu_s>(Child("button_menu", set, "tag_options"), "line_number", 2);
 		Add<button_screen_s>(Child("button_screen", set, "tag_options"), "line_number", 3);
 		Add<button_close_s>(Child("button_close", set, "tag_options"), "line_number", 4);

@@ -218,6 +218,7 @@ public class RaceTests
 		Play p = Race(1);
 		PlayerPrefs.SetFloat("sound_value", 80f);
 		PlayerPrefs.SetFloat("music_value", 100f);
+		PlayerPrefs.SetFloat("resolution", 0.3f);
 		p.Do("run 402", "key escape", "run 6");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("  \"CONTINUE\"", p.lines);
@@ -231,6 +232,7 @@ public class RaceTests
 		p.Do("key p", "run 6", "click 640 327", "run 1");
 		Assert.Equal("scene_missions", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.3f, PlayerPrefs.GetFloat("resolution"));
 		p.Clean();
 	}
 
