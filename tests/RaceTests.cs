@@ -29,11 +29,12 @@ public class RaceTests
 	[Fact]
 	public void race_won_from_the_keyboard_pays_and_goes_back_to_the_event_map()
 	{
-		Play p = Race(1, 1).Do("run 340", "hold w", "hold a", "run 80");
+		Play p = Race(1, 1).Do("run 340", "hold w", "hold a", "run 62", "key space", "run 17");
 		Assert.Contains("  \"PERFECT START!\"", p.lines);
-		Assert.Equal(1, Player().start_race);
+		Assert.Equal(2, Player().shot);
 		p.Do("run 400");
 		Assert.Contains("  \"LAST LAP!\"", p.lines);
+		Assert.Equal(3, Player().shot);
 		p.Do("run 200").Do(stop).Do("run 200");
 		Assert.Contains(GUI.drawn, d => d.ToString().StartsWith("[number0]"));
 		Assert.Contains("  \"<-Press Space To Continue->\"", p.lines);
@@ -195,6 +196,18 @@ public class RaceTests
 		Assert.True(Rival().transform.position.y < -400f);
 		p.Do("run 260");
 		Assert.True(Rival().transform.position.y > 0f);
+		p.Clean();
+	}
+
+	[Fact]
+	public void five_kills_and_a_win_give_the_destruction_master_award()
+	{
+		Play p = Race(1, 1).Do("run 402");
+		for (int i = 0; i < 5; i++) GameObject.Find("enemy_car").SendMessage("hp_down_by_player", 5f);
+		Player().passed_point = 100f;
+		p.Do("run 2");
+		Assert.Equal(5, PlayerPrefs.GetInt("gc_enemy_death"));
+		Assert.Equal(1, PlayerPrefs.GetInt("destruction_master"));
 		p.Clean();
 	}
 
