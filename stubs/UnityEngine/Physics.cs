@@ -42,7 +42,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1f;
 		public RigidbodyConstraints constraints;
-		public bool useGravity = true;
 		public void MovePosition(Vector3 position) { transform.position = position; }
 		public void AddForce(Vector3 force) { velocity = velocity + force / mass * Time.fixedDeltaTime; }
 	}
@@ -116,7 +115,7 @@ namespace UnityEngine
 			return near;
 		}
 
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		/// <summary>One fixed step: rigidbodies fall and move and rest on the fixed boxes under them, then every overlapping
 		/// (or, for solid boxes, touching) pair gets its messages.</summary>
@@ -127,7 +126,7 @@ namespace UnityEngine
 				foreach (Rigidbody r in g.components.OfType<Rigidbody>().ToArray())
 					if (g.activeInHierarchy)
 					{
-						if (r.useGravity) r.velocity = r.velocity + gravity * Time.fixedDeltaTime;
+						r.velocity = r.velocity + gravity * Time.fixedDeltaTime;
 						Collider[] own = boxes.Where(c => !c.isTrigger && c.attachedRigidbody == r).ToArray();
 						float[] bottoms = own.Select(c => c.min.y).ToArray();
 						r.transform.position = r.transform.position + r.velocity * Time.fixedDeltaTime;
