@@ -68,7 +68,7 @@ public class RaceTests
 	[InlineData(300, "BAD START!", 0)]
 	public void throttle_held_before_go_gives_the_start_bonus(int hold_at, string text, float bonus)
 	{
-		Play p = Race(1).Do("run " + hold_at, "hold w", "run " + (420 - hold_at));
+		Play p = Race(1).Do("run " + hold_at, "hold w", "run " + (420 - hold_at), "release w");
 		Assert.Contains("  \"" + text + "\"", p.lines);
 		Assert.Equal(bonus, Player().bonus);
 		Assert.Equal(1, GameObject.Find("sound_engine").GetComponent<AudioSource>().plays);
@@ -122,7 +122,7 @@ public class RaceTests
 		Assert.Equal(1, PlayerPrefs.GetInt("camera_view"));
 		p.Do("release a", "run 150");
 		Assert.True(Player().transform.position.y < 0f);
-		p.Do("run 250");
+		p.Do("run 250", "release w");
 		Assert.Equal(0.5f, Player().transform.position.y, 2);
 		p.Clean();
 	}
