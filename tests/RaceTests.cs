@@ -112,6 +112,15 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void the_down_arrow_brakes_and_reverses()
+	{
+		Play p = Race(1).Do("run 402", "hold down", "run 60", "release down");
+		Assert.Equal(-0.2f, Player().speed, 2);
+		Assert.True(Player().transform.position.z < -26f);
+		p.Clean();
+	}
+
+	[Fact]
 	public void nitro_blurs_the_camera_c_switches_it_and_a_fallen_car_comes_back_on_its_checkpoint()
 	{
 		Play p = Race(1).Do("run 340", "hold w", "hold a", "run 200", "hold left shift", "run 120", "release left shift");
