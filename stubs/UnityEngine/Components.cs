@@ -30,7 +30,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1f;
 	}
 
 	public class Material

@@ -48,7 +48,6 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { Add(position, (object)image == null ? "" : image.name, false); }
 		public static void Label(Rect position, string text, GUIStyle style) { Add(position, text, true); }
-		public static void Label(Rect position, string text) { Add(position, text, true); }
 		public static void SetNextControlName(string name) { }
 		public static void FocusControl(string name) { }
 

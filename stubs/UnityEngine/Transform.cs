@@ -26,8 +26,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Vector3 position
 		{
 			get { return parent_transform == null ? localPosition : parent_transform.localToWorldMatrix.MultiplyPoint(localPosition); }
@@ -39,9 +37,6 @@ namespace UnityEngine
 			get { return parent_transform == null ? localRotation : parent_transform.rotation * localRotation; }
 			set { localRotation = parent_transform == null ? value : Quaternion.Inverse(parent_transform.rotation) * value; }
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -57,9 +52,7 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 angles) { Rotate(angles.x, angles.y, angles.z); }
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public Transform Find(string name)
 		{
