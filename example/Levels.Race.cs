@@ -5,32 +5,6 @@ using UnityEngine;
 
 public static partial class Levels
 {
-	static void scene0() { RaceLevel.Build(0); }
-	static void scene1() { RaceLevel.Build(1); }
-	static void scene2() { RaceLevel.Build(2); }
-	static void scene3() { RaceLevel.Build(3); }
-	static void scene4() { RaceLevel.Build(4); }
-	static void scene5() { RaceLevel.Build(5); }
-	static void scene6() { RaceLevel.Build(6); }
-	static void scene7() { RaceLevel.Build(7); }
-	static void scene8() { RaceLevel.Build(8); }
-	static void scene9() { RaceLevel.Build(9); }
-	static void scene10() { RaceLevel.Build(10); }
-	static void scene11() { RaceLevel.Build(11); }
-	static void scene12() { RaceLevel.Build(12); }
-	static void scene13() { RaceLevel.Build(13); }
-	static void scene14() { RaceLevel.Build(14); }
-	static void scene15() { RaceLevel.Build(15); }
-	static void scene16() { RaceLevel.Build(16); }
-	static void scene17() { RaceLevel.Build(17); }
-	static void scene18() { RaceLevel.Build(18); }
-	static void scene19() { RaceLevel.Build(19); }
-	static void scene20() { RaceLevel.Build(20); }
-	static void scene21() { RaceLevel.Build(21); }
-	static void scene22() { RaceLevel.Build(22); }
-	static void scene23() { RaceLevel.Build(23); }
-	static void scene24() { RaceLevel.Build(24); }
-
 	static void scene_final()
 	{
 		GameObject final = Obj("final");
@@ -96,11 +70,6 @@ public static partial class Levels
 			Add<particle_resizer_s>(e, "destroy_time", destroy_time);
 			Part<ParticleEmitter>("particles", e);
 			return e;
-		}
-
-		static Texture2D[] Textures(string name, int count)
-		{
-			return Enumerable.Range(0, count).Select(i => Tex(name + i)).ToArray();
 		}
 
 		static GameObject[] Sounds(string name, int count)
@@ -187,7 +156,7 @@ public static partial class Levels
 			}
 
 			GameObject finish_gui = Prefab("finish_gui");
-			Add<finish_gui_s>(finish_gui, "medals", Textures("medal", 3), "numbers", Textures("number", 6),
+			Add<finish_gui_s>(finish_gui, "medals", Texs("medal", 3), "numbers", Texs("number", 6),
 				"sound_medal", Sound("sound_medal"), "sound_finish_gui", Sound("sound_finish_gui"), "sound_money", Sound("sound_money"));
 			Add<controller_s>(Obj("controller"), "need_laps", laps, "finish_gui", finish_gui, "prizes", new[] { prize, 0, 0, 0, 0, 0 });
 			GameObject gui = Obj("gui");
@@ -215,9 +184,9 @@ public static partial class Levels
 			Add<speedometer_s>(hud);
 			GameObject hp_ef = Prefab("hp_ef");
 			Add<hp_ef_s>(hp_ef);
-			Add<hp_bar_s>(hud, "frames", Textures("hp_frame", 10), "hp_ef", hp_ef);
-			Add<button_attack_s>(hud, "scales", Textures("attack_scale", 17));
-			Add<button_nitro_s>(hud, "scales", Textures("nitro_scale", 17));
+			Add<hp_bar_s>(hud, "frames", Texs("hp_frame", 10), "hp_ef", hp_ef);
+			Add<button_attack_s>(hud, "scales", Texs("attack_scale", 17));
+			Add<button_nitro_s>(hud, "scales", Texs("nitro_scale", 17));
 			Add<mini_map_s>(hud, "global_size", 1f, "map_x", 0.02f, "map_y", 0.3f, "start_coords", new Vector2(55f, 55f), "scales", new Vector2(0.9f, 0.9f),
 				"flip_x", 1, "flip_y", 1);
 			Add<pause_s>(hud, "options_set", OptionsSet(false));

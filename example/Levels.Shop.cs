@@ -51,13 +51,4 @@ public static partial class Levels
 			"scales", Texs("gauge", 17), "prices", Texs("price_car", 5), "prices_int", upgrade_prices,
 			"sound_upgrade", Sound("sound_upgrade"), "sound_no_money", Sound("sound_no_money"));
 	}
-
-	static Texture2D[] Texs(string name, int n) { return Enumerable.Range(0, n).Select(i => Tex(name + i)).ToArray(); }
-
-	static GameObject Sound(string name)
-	{
-		GameObject g = Prefab(name);
-		g.AddComponent<AudioSource>();
-		return g;
-	}
 }

@@ -1,14 +1,17 @@
 // The levels' layouts: the objects each level's scripts look up, with their scripts, public fields, placeholder art and prefabs.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
 public static partial class Levels
 {
-	/// <summary>Lays a level out: a method of this class named after the level, or an empty level.</summary>
+	/// <summary>Lays a level out: a race "scene"+N, a method of this class named after the level, or an empty level.</summary>
 	public static void Build(string level)
 	{
+		int race;
+		if (level.StartsWith("scene") && int.TryParse(level.Substring(5), out race)) RaceLevel.Build(race);
 		MethodInfo m = typeof(Levels).GetMethod(level, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
 		if (m != null) m.Invoke(null, null);
 	}
@@ -45,6 +48,17 @@ public static partial class Levels
 
 	/// <summary>A blank placeholder for a picture of the game's art.</summary>
 	public static Texture2D Tex(string name) { return new Texture2D(name); }
+
+	/// <summary>n pictures: name0, name1, ...</summary>
+	static Texture2D[] Texs(string name, int n) { return Enumerable.Range(0, n).Select(i => Tex(name + i)).ToArray(); }
+
+	/// <summary>A sound prefab.</summary>
+	static GameObject Sound(string name)
+	{
+		GameObject g = Prefab(name);
+		g.AddComponent<AudioSource>();
+		return g;
+	}
 
 	public static object Value(Type type, string text)
 	{
