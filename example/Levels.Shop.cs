@@ -1,5 +1,4 @@
 // The car shop and the upgrade garage.
-using System.Linq;
 using UnityEngine;
 
 public static partial class Levels
