@@ -76,21 +76,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void volume_rows_step_by_ten_and_wrap_to_off()
-	{
-		Play p = Menu();
-		Object.Instantiate(Levels.OptionsSet(false), Vector3.zero, Quaternion.identity);
-		p.Do("run 6", "click 640 218");
-		Assert.Equal(0f, PlayerPrefs.GetFloat("music_value"));
-		Assert.Equal(0f, music_volume);
-		Assert.Contains("  \"MUSIC: OFF\"", p.lines);
-		p.Do("click 640 218", "click 640 273");
-		Assert.Equal(0.1f, music_volume);
-		Assert.Equal(90f, PlayerPrefs.GetFloat("sound_value"));
-		p.Clean();
-	}
-
-	[Fact]
 	public void cheats_open_every_event_or_wipe_the_game_and_its_board_entry()
 	{
 		Play p = Menu().Do("hold s", "hold d", "key f11", "release s", "release d", "run 2");

@@ -246,11 +246,18 @@ public class RaceTests
 		Assert.Contains("  \"CONTINUE\"", p.lines);
 		// Every sound is muted; the music slider of the overlay keeps the music at its own level.
 		Assert.All(GameObject.FindObjectsOfType(typeof(AudioSource)).Where(a => a.name != "music_controller"), a => Assert.Equal(0f, ((AudioSource)a).volume));
+		// The MUSIC and SOUND rows step by ten and wrap to OFF.
+		p.Do("click 640 218");
+		Assert.Equal(0f, PlayerPrefs.GetFloat("music_value"));
+		Assert.Contains("  \"MUSIC: OFF\"", p.lines);
+		p.Do("click 640 218", "click 640 273");
+		Assert.Equal(10f, PlayerPrefs.GetFloat("music_value"));
+		Assert.Equal(90f, PlayerPrefs.GetFloat("sound_value"));
 		p.Do("click 640 437", "run 2");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(1f, GameObject.Find("music_controller").GetComponent<AudioSource>().volume);
-		Assert.Equal(0.8f, GameObject.Find("sound_engine").GetComponent<AudioSource>().volume);
-		Assert.Equal(0.8f, GameObject.Find("barrel").GetComponent<AudioSource>().volume);
+		Assert.Equal(0.1f, GameObject.Find("music_controller").GetComponent<AudioSource>().volume, 4);
+		Assert.Equal(0.9f, GameObject.Find("sound_engine").GetComponent<AudioSource>().volume, 4);
+		Assert.Equal(0.9f, GameObject.Find("barrel").GetComponent<AudioSource>().volume, 4);
 		p.Do("key p", "run 6", "click 640 327", "run 1");
 		Assert.Equal("scene_missions", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
