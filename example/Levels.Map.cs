@@ -6,8 +6,7 @@ public static partial class Levels
 {
 	static void scene_missions()
 	{
-		GameObject click = Prefab("sound_click");
-		click.AddComponent<AudioSource>();
+		GameObject click = Sound("sound_click");
 		GameObject message = Message();
 		GameObject[] rows = new GameObject[6];
 		for (int i = 0; i < 6; i++)

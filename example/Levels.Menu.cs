@@ -19,12 +19,11 @@ public static partial class Levels
 	}
 
 	/// <summary>The music player of a level: its AudioSource follows music_value.</summary>
-	public static GameObject Music()
+	public static void Music()
 	{
 		GameObject music = Obj("music_controller");
 		music.AddComponent<AudioSource>();
 		Add<music_controller_s>(music);
-		return music;
 	}
 
 	/// <summary>The options overlay: scene_base's (OPTIONS) with the volume and resolution sliders, the races' (pause) with the
@@ -32,8 +31,7 @@ public static partial class Levels
 	/// then END THE RACE, FULLSCREEN and APPLY / CONTINUE on rows 2..4. Each row or slider leaves the levels it is not for.</summary>
 	public static GameObject OptionsSet(bool sliders)
 	{
-		GameObject set = Prefab("options_set", "tag_options"), sound = Prefab("sound_change");
-		sound.AddComponent<AudioSource>();
+		GameObject set = Prefab("options_set", "tag_options"), sound = Sound("sound_change");
 		Add<options_set_s>(set);
 		if (sliders)
 		{

@@ -176,9 +176,7 @@ public static partial class Levels
 			GameObject engine = Obj("sound_engine", null, "tag_sound");
 			engine.AddComponent<AudioSource>();
 			Add<sound_engine_s>(engine);
-			GameObject music = Obj("music_controller");
-			music.AddComponent<AudioSource>();
-			Add<music_controller_s>(music);
+			Music();
 
 			GameObject hud = Obj("hud");
 			Add<speedometer_s>(hud);

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Rect rect;
 		public string text;
 		public bool label;
-		public int depth;
 		public Color color;
 		public Matrix4x4 matrix;
 		/// <summary>The rectangle as GUI.matrix puts it on the screen, when that differs.</summary>
@@ -43,7 +42,7 @@ namespace UnityEngine
 
 		static void Add(Rect rect, string text, bool label)
 		{
-			drawn.Add(new Drawn { rect = rect, text = text ?? "", label = label, depth = depth, color = color, matrix = matrix });
+			drawn.Add(new Drawn { rect = rect, text = text ?? "", label = label, color = color, matrix = matrix });
 		}
 
 		public static void DrawTexture(Rect position, Texture image) { Add(position, (object)image == null ? "" : image.name, false); }
