@@ -178,7 +178,7 @@ public static partial class Levels
 			Add<sound_engine_s>(engine);
 			Music();
 
-			GameObject hud = Obj("hud");
+			GameObject hud = Obj("hud", gui);
 			Add<speedometer_s>(hud);
 			GameObject hp_ef = Prefab("hp_ef");
 			Add<hp_ef_s>(hp_ef);
@@ -281,6 +281,8 @@ public static partial class Levels
 					Func<string, GameObject> part = name => { GameObject g = Child(name, exp5); g.AddComponent<Renderer>(); return g; };
 					GameObject particle = part("particle");
 					particle.AddComponent<ParticleRenderer>();
+					exp5.AddComponent<AudioSource>();
+					Add<sound_bullet_exp_s>(exp5);
 					Add<bullet5_exp_s>(exp5, "ball1", part("ball1"), "ball2", part("ball2"), "plane1", part("plane1"), "plane2", part("plane2"), "particle", particle);
 					Add<bullet5_s>(b, common.Concat(new object[] { "ball1", mesh("ball1"), "ball2", mesh("ball2"), "part", mesh("part"), "exp", exp5 }).ToArray());
 					break;

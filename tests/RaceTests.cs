@@ -37,6 +37,10 @@ public class RaceTests
 		Assert.Equal(3, Player().shot);
 		p.Do("run 200").Do(stop).Do("run 200");
 		Assert.Contains(GUI.drawn, d => d.ToString().StartsWith("[number0]"));
+		// The finish switches the race HUD off with "gui": no hp bar, buttons, map or pause over the finish screen.
+		Assert.DoesNotContain(GUI.drawn, d => new[] { "[hp_frame", "[attack_scale", "[nitro_scale", "[curr_map", "[spacebar_image" }.Any(d.ToString().StartsWith));
+		p.Do("key escape", "run 2");
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("  \"<-Press Space To Continue->\"", p.lines);
 		p.Do("key space", "run 160");
 		Assert.Equal("scene_missions", Application.loadedLevelName);
@@ -44,6 +48,16 @@ public class RaceTests
 		Assert.Equal(2, PlayerPrefs.GetInt("event_open"));
 		Assert.Equal(5000 + 600 + 600, PlayerPrefs.GetInt("money"));
 		Assert.NotEqual("NOTHING", PlayerPrefs.GetString("time_for_event1"));
+		p.Clean();
+	}
+
+	[Fact]
+	public void a_finished_car_may_cross_the_line_again()
+	{
+		Play p = Race(13, 13).Do("run 340", "hold w", "hold a", "run 700");
+		Assert.Equal(1, Player().was_finish);
+		p.Do("release a", "release w", "key space", "run 160");
+		Assert.Equal(1, PlayerPrefs.GetInt("gc_win"));
 		p.Clean();
 	}
 
@@ -244,7 +258,7 @@ public class RaceTests
 		p.Do("run 402", "key escape", "run 6");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("  \"CONTINUE\"", p.lines);
-		// Every sound is muted; the music slider of the overlay keeps the music at its own level.
+		// Every sound is muted; the music is set back to its own level by the overlay's resolution slider, whose one Update sends change_volume before it removes itself.
 		Assert.All(GameObject.FindObjectsOfType(typeof(AudioSource)).Where(a => a.name != "music_controller"), a => Assert.Equal(0f, ((AudioSource)a).volume));
 		// The MUSIC and SOUND rows step by ten and wrap to OFF.
 		p.Do("click 640 218");

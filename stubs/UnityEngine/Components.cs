@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		/// <summary>How often the sound was started (the host reports it).</summary>
+		/// <summary>How often a script started the sound.</summary>
 		public int plays;
 		public void Play() { plays++; }
 	}

@@ -930,7 +930,7 @@ public class player_car_s : MonoBehaviour {
 					close_to_point = 1;
 			}
 		} else {
-			if (coll_with_finish == 1) {
+			if (coll_with_finish == 1 && finish == 0) {
 				close_to_point = 1;
 				lap_completed_event();
 			}
