@@ -51,6 +51,12 @@ public class Host
 				Input.Tap("mouse 0");
 				Run(1);
 				break;
+			case "touch":
+				Mouse(F(w[1]), F(w[2]));
+				Input.TouchAt(Input.mousePosition);
+				Run(1);
+				break;
+			case "fps": Frames.rate = int.Parse(w[1]); break;
 			case "key": Input.Tap(rest); Run(1); break;
 			case "hold": Input.Hold(rest); break;
 			case "release": Input.Release(rest); break;
@@ -61,7 +67,7 @@ public class Host
 			case "prefs": foreach (KeyValuePair<string, string> p in PlayerPrefs.All()) print("  " + p.Key + " = " + p.Value); break;
 			case "attach": Attach(w[1], w.Skip(2)); Run(1); break;
 			case "quit": Application.Quit(); print("== quit"); break;
-			default: print("commands: run N, click X Y, mouse X Y, key K, hold K, release K, scroll V, type TEXT, screen W H, show, prefs, attach CLASS field=value.., quit"); break;
+			default: print("commands: run N, click X Y, touch X Y, mouse X Y, key K, hold K, release K, scroll V, type TEXT, screen W H, fps N, show, prefs, attach CLASS field=value.., quit"); break;
 		}
 	}
 

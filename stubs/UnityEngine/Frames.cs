@@ -14,6 +14,9 @@ namespace UnityEngine
 		public static Action<string> console = Console.WriteLine;
 		public static bool quit;
 		public static int frame_count;
+		/// <summary>Frames a second, the host's (50 by default); fixed steps keep their own 50 a second, so a frame may have none, one or several.</summary>
+		public static int rate = 50;
+		static int fixed_due;
 		internal static readonly List<KeyValuePair<Object, float>> destroy_queue = new List<KeyValuePair<Object, float>>();
 		internal static string pending_level;
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -27,6 +30,8 @@ namespace UnityEngine
 			Input.Reset();
 			Time.timeScale = 1f;
 			Time.time = 0f;
+			rate = 50;
+			fixed_due = 0;
 			LoadNow(level);
 		}
 
@@ -39,7 +44,7 @@ namespace UnityEngine
 			if (build_level != null) build_level(level);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, physics contacts, Update, OnGUI, destroys, level load.</summary>
+		/// <summary>Runs one frame: Start, the fixed steps due (FixedUpdate, physics contacts), Update, OnGUI, destroys, level load.</summary>
 		public static void Step()
 		{
 			if (quit) return;
@@ -55,8 +60,11 @@ namespace UnityEngine
 			all = all.Where(b => b.started).ToList();
 			if (Time.timeScale != 0f)
 			{
-				foreach (MonoBehaviour b in all) if (Live(b)) Invoke(b, "FixedUpdate");
-				Physics.Step();
+				for (fixed_due += 50; fixed_due >= rate; fixed_due -= rate)
+				{
+					foreach (MonoBehaviour b in all) if (Live(b)) Invoke(b, "FixedUpdate");
+					Physics.Step();
+				}
 			}
 			foreach (MonoBehaviour b in all) if (Live(b)) Invoke(b, "Update");
 			GUI.drawn.Clear();

@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float time;
 		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static float deltaTime { get { return 0.02f * timeScale; } }
+		public static float deltaTime { get { return timeScale / Frames.rate; } }
 	}
 
 	public static class Screen
@@ -56,8 +56,9 @@ namespace UnityEngine
 		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>(), tapped = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		static Touch[] touches = new Touch[0];
+		public static int touchCount { get { return touches.Length; } }
+		public static Touch GetTouch(int index) { if (index >= touches.Length) throw new ArgumentException("Index out of bounds."); return touches[index]; }
 
 		static string Name(KeyCode key)
 		{
@@ -89,6 +90,13 @@ namespace UnityEngine
 		public static void Tap(string name) { Hold(name); tapped.Add(name); }
 		/// <summary>Sets an axis ("Mouse X", "Mouse Y", "Mouse ScrollWheel") for the next frame.</summary>
 		public static void SetAxis(string name, float value) { axes[name] = value; }
+		/// <summary>One touch at a point (bottom-left pixels), Began for the next frame; like Unity's simulated mouse it moves the mouse there and presses the left button.</summary>
+		public static void TouchAt(Vector2 at)
+		{
+			touches = new[] { new Touch { phase = TouchPhase.Began, position = at } };
+			mousePosition = at;
+			Tap("mouse 0");
+		}
 		internal static string typed = "";
 		public static void Type(string text) { typed += text; }
 
@@ -105,6 +113,7 @@ namespace UnityEngine
 			down.Clear();
 			up.Clear();
 			axes.Clear();
+			touches = new Touch[0];
 			foreach (string name in tapped) Release(name);
 			tapped.Clear();
 		}
