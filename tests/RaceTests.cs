@@ -295,4 +295,79 @@ public class RaceTests
 		Assert.Equal(60, Application.targetFrameRate);
 		p.Clean();
 	}
+
+	static Rect Rect_of(string texture) { return GUI.drawn.Last(d => d.ToString().StartsWith("[" + texture + "]")).rect; }
+
+	[Fact]
+	public void the_attack_button_takes_touches_where_it_is_drawn_and_the_turned_map_keeps_its_markers_on_it()
+	{
+		// The attack button is drawn at the bottom left (14,562 144x144); Start put its touch area at the top left.
+		Play p = Race(1).Do("run 410", "touch 80 630");
+		Assert.Single(p.lines, "pressed");
+		p.Do("touch 80 80");
+		Assert.Single(p.lines, "pressed");
+		((mini_map_s)GameObject.Find("hud").GetComponent("mini_map_s")).rechange = true;
+		p.Do("run 3");
+		Rect map = Rect_of("curr_map");
+		foreach (string marker in new[] { "player_image", "enemy_image" })
+		{
+			Rect r = Rect_of(marker);
+			Assert.True(map.Contains(new Vector2(r.x, r.y)), marker + " " + r + " off the map " + map);
+		}
+		p.Clean();
+	}
+
+	[Fact]
+	public void the_mouse_pushed_forward_gives_the_start_bonus_and_the_joystick_nitro_is_taken_between_fixed_steps()
+	{
+		// The mouse moved toward the player (Mouse Y below zero) is the throttle, as in driving.
+		Play p = Race(1).Do("run 340");
+		for (int y = 200; y < 520; y += 4) p.Do("mouse 640 " + y, "run 1");
+		Assert.Contains("  \"PERFECT START!\"", p.lines);
+		Assert.Equal(400f, Player().bonus);
+		// At 100 frames a second the button's first frame has no fixed step.
+		p.Do("fps 100", "hold joystick 1 button 1", "run 4", "release joystick 1 button 1");
+		Assert.Equal(2, Player().nitro_count);
+		p.Clean();
+	}
+
+	[Fact]
+	public void tied_and_same_step_finishers_keep_their_own_places_and_a_finished_rival_coasts_through_gates()
+	{
+		Play p = Race(2, 2);
+		// A gate that takes its index from its name ("control_point 3") hands that index to its lane markers.
+		control_point_s gate = (control_point_s)GameObject.Find("control_point 3").GetComponent("control_point_s");
+		gate.index = 0;
+		gate.get_index_from_name = true;
+		p.Do("run 10");
+		Assert.All(GameObject.FindObjectsOfType(typeof(control_point_part_s)).Cast<control_point_part_s>().Where(m => m.my_base == gate.gameObject), m => Assert.Equal(3, m.index));
+		// Three drivers on equal points: each has one row of the standings.
+		enemy_s jason = Rival(), thomas = (enemy_s)GameObject.Find("enemy_car 1").GetComponent("enemy_s");
+		jason.passed_point = thomas.passed_point = Player().passed_point = 0.5f;
+		p.Do("run 1");
+		string[] rows = GUI.drawn.Where(d => d.label && d.text.StartsWith("    ") && d.text.Contains(": ")).Select(d => d.text.Split(": ")[1]).Distinct().ToArray();
+		Assert.Equal(new[] { "Jason", "Thomas", "Player" }, rows);
+		// Both rivals cross the line in the same step: the player who follows is third. A finished rival coasts on through
+		// more gates than its list of ten triggers holds.
+		p.Do("run 400");
+		jason.passed_point = thomas.passed_point = 100f;
+		p.Do("run 1");
+		for (int step = 0; step < 2; step++)
+		{
+			GameObject[] gates = Enumerable.Range(0, 6).Select(k => new GameObject("gate")).ToArray();
+			foreach (GameObject g in gates)
+			{
+				g.transform.position = jason.transform.position;
+				Collider c = g.AddComponent<Collider>();
+				c.size = new Vector3(8f, 8f, 8f);
+				c.isTrigger = true;
+			}
+			p.Do("run 1");
+			foreach (GameObject g in gates) Object.Destroy(g);
+		}
+		Player().passed_point = 100f;
+		p.Do("run 320");
+		Assert.True(Drawn("number2"));
+		p.Clean();
+	}
 }

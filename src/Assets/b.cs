@@ -75,6 +75,7 @@ public class b : MonoBehaviour
     {
         player_s = GameObject.Find("player_car").GetComponent("player_car_s") as player_car_s;
         enemys = GameObject.FindGameObjectsWithTag("tag_enemy");
+        size_scale = global_size * Screen.height;
     }
 
     public virtual void FixedUpdate()
@@ -115,7 +116,7 @@ public class b : MonoBehaviour
             }
             else
             {
-                GUI.DrawTexture(new Rect(my_map_y + (enemy_coord[i].y - enemy_width / 2), my_map_y + (enemy_coord[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
+                GUI.DrawTexture(new Rect(my_map_x + (enemy_coord[i].y - enemy_width / 2), my_map_y + (enemy_coord[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
             }
         }
         if (!rechange)
@@ -124,7 +125,7 @@ public class b : MonoBehaviour
         }
         else
         {
-            GUI.DrawTexture(new Rect(my_map_y + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
+            GUI.DrawTexture(new Rect(my_map_x + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
         }
     }
 }

@@ -127,6 +127,10 @@ public class button_attack_s : MonoBehaviour
 		
 		this.x = one_pix;
 		this.y = ((float)(Screen.height - this.height)) - one_pix;
+		this.mask_width = this.width;
+		this.mask_height = this.height;
+		this.mask_x = this.x;
+		this.mask_y = this.y;
 		//************************************
 		this.curr_scale = this.value * 1.6f;
 		if (!(this.curr_scale <= 16))

@@ -149,6 +149,10 @@ public class button_nitro_s : MonoBehaviour
 		
 		this.x = this.width + one_pix * 2;
 		this.y = ((float)(Screen.height - this.height)) - one_pix;
+		this.mask_width = this.width;
+		this.mask_height = this.height;
+		this.mask_x = this.x;
+		this.mask_y = this.y;
 		//************************************
 		this.curr_scale = this.value * 1.6f;
 		if (!(this.curr_scale <= 16))

@@ -148,11 +148,11 @@ public class gui_s : MonoBehaviour
 		i2 = 0;
 		while (i2 < total_enemy + 1)
 		{
-			point_count = 0;
+			point_count = -1;
 			i = 0;
 			while (i < total_enemy + 1)
 			{
-				if (!(arr[i] < point_count))
+				if (arr[i] > point_count)
 				{
 					point_count = arr[i];
 					arr2[i2] = arr[i];
@@ -169,7 +169,10 @@ public class gui_s : MonoBehaviour
 			while (i < total_enemy + 1)
 			{
 				if (arr[i] == point_count)
-				 arr[i] = -1;
+				{
+					arr[i] = -1;
+					break;
+				}
 			++i; }
 			
 			i2++;

@@ -77,6 +77,7 @@ public class mini_map_s : MonoBehaviour
     {
         player_s = GameObject.Find("player_car").GetComponent("player_car_s") as player_car_s;
         enemys = GameObject.FindGameObjectsWithTag("tag_enemy");
+        size_scale = global_size * Screen.height;
     }
 
     public virtual void FixedUpdate()
@@ -132,7 +133,7 @@ public class mini_map_s : MonoBehaviour
             }
             else
             {
-                GUI.DrawTexture(new Rect(my_map_y + (enemy_coord[i].y - enemy_width / 2), my_map_y + (enemy_coord[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
+                GUI.DrawTexture(new Rect(my_map_x + (enemy_coord[i].y - enemy_width / 2), my_map_y + (enemy_coord[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
             }
         }
         if (!rechange)
@@ -141,7 +142,7 @@ public class mini_map_s : MonoBehaviour
         }
         else
         {
-            GUI.DrawTexture(new Rect(my_map_y + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
+            GUI.DrawTexture(new Rect(my_map_x + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
         }
         if (map_correction == is_on)
         {
@@ -154,7 +155,7 @@ public class mini_map_s : MonoBehaviour
                     GUI.DrawTexture(new Rect(my_map_x + (point_x - enemy_width / 2), my_map_y + (point_y - enemy_width / 2), enemy_width, enemy_width), enemy_image);
                     continue;
                 }
-                GUI.DrawTexture(new Rect(my_map_y + (enemy_coord_test[i].y - enemy_width / 2), my_map_y + (enemy_coord_test[i].x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
+                GUI.DrawTexture(new Rect(my_map_x + (point_y - enemy_width / 2), my_map_y + (point_x - enemy_width / 2), enemy_width, enemy_width), enemy_image);
             }
         }
     }

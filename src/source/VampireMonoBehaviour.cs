@@ -65,10 +65,10 @@ public class controller_s : UnityEngine.MonoBehaviour
                     if (this.enemy_s[i].passed_point > total_points * need_laps + 1 && this.enemy_s[i].was_finish == 0)
                     {
                         this.enemy_s[i].was_finish = 1;
-                        if (finish[i2] != this.player_car_s.driver_name)
+                        if (finish[i2] == string.Empty)
                             finish[i2] = (this.enemy_s[i].driver_name);
                         else
-                            finish[i2 + 1] = (this.enemy_s[i].driver_name);
+                            finish[++i2] = (this.enemy_s[i].driver_name);
                     }
                 }
             }

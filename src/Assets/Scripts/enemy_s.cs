@@ -208,7 +208,7 @@ public class enemy_s : MonoBehaviour {
 			if(driver_name == "DarkKing"){driver_name = "Тёмный-Царь";}
 			if(driver_name == "DarkKen"){driver_name = "Тёмный-Кен";}
 			if(driver_name == "DarkMax"){driver_name = "Тёмный-Макс";}
-			if(driver_name == "Ken"){driver_name = "Тёмный-Кен";}
+			if(driver_name == "Ken"){driver_name = "Кен";}
 			if(driver_name == "C.Warrior"){driver_name = "К.Воин";}
 		}
 		
@@ -433,6 +433,7 @@ public class enemy_s : MonoBehaviour {
 			my_rot_obj.transform.rotation = Quaternion.Euler(0,my_rot_obj.transform.rotation.eulerAngles.y,0);
 		}
 		else{ //was_finish = 1
+			trigger_count = 0;
 			if(speed > 0){ speed = speed - 0.005f;}
 			if(speed < 0){ speed = 0;}
 		
@@ -632,7 +633,7 @@ public class enemy_s : MonoBehaviour {
 					}
 			}
 			if(in_ray_count > 0){
-				random_enemy = (Mathf.Ceil(UnityEngine.Random.value * in_ray_count)- 1);
+				random_enemy = Mathf.Max(Mathf.Ceil(UnityEngine.Random.value * in_ray_count)- 1, 0);
 				curr_target = target_in_ray[(int)random_enemy];
 				if(player_is_target_random > UnityEngine.Random.value){
 					for(i = 0; i < in_ray_count; i++){

@@ -406,7 +406,7 @@ public class enemy_s_reserve : MonoBehaviour {
 		}
 		
 		if(abs_speed<0.3f) {
-			
+			reset_position++;
 			if(reset_position==100) {
 				reset_position=0;
 				speed=0;
@@ -665,7 +665,7 @@ public class enemy_s_reserve : MonoBehaviour {
 			
 			if(in_ray_count>0) {
 				
-				random_enemy=Mathf.Ceil(Random.value*in_ray_count)-1;
+				random_enemy=Mathf.Max(Mathf.Ceil(Random.value*in_ray_count)-1, 0);
 				
 				curr_target=target_in_ray[(int)random_enemy];
 				

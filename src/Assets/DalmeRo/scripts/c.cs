@@ -384,11 +384,14 @@ public class c : MonoBehaviour
 		lvl_engine = PlayerPrefs.GetInt("lvl_engine");
 		lvl_weapon = PlayerPrefs.GetInt("lvl_weapon");
 		lvl_nitro = PlayerPrefs.GetInt("lvl_nitro");
-		car_mesh_number = 0;
-		lvl_engine = 10f;
-		lvl_nitro = 10;
-		lvl_hydra = 0f;
-		lvl_tire = 10f;
+		if (Application.loadedLevelName == "scene0")
+		{
+			car_mesh_number = 0;
+			lvl_engine = 10f;
+			lvl_nitro = 10;
+			lvl_hydra = 0f;
+			lvl_tire = 10f;
+		}
 		i = 0;
 		for (; i < meshes.Length; i++)
 		{

@@ -1266,7 +1266,7 @@ public class player_car_s : MonoBehaviour {
 	}
 
 	public virtual void nitro_control() {
-		if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift) || Input.GetKeyDown("joystick 1 button 1")) {
+		if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift) || Input.GetKey("joystick 1 button 1")) {
 			if (finish == 0 && car_reset_time < 50 && nitro_count > 0 && nitro_time == 0) {
 				nitro_count -= 1;
 				nitro_time = nitro_max_time;
@@ -1340,7 +1340,7 @@ public class player_car_s : MonoBehaviour {
 		start_race = 1;
 		GameObject.Find("sound_engine").SendMessage("play_engine_start");
 
-		if ((Input.GetKey("w") || Input.GetKey(KeyCode.UpArrow) || Input.GetAxis("Mouse Y") > 0.001f) && finish == 0) {
+		if ((Input.GetKey("w") || Input.GetKey(KeyCode.UpArrow) || Input.GetAxis("Mouse Y") < -0.001f) && finish == 0) {
 			if (first_speed != base_max_speed) {
 				speed = first_speed;
 				if (language == "eng")

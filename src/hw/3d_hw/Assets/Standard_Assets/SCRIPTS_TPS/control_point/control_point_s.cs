@@ -29,6 +29,13 @@ public class control_point_s : MonoBehaviour
 		
         pos_x = ray_start.transform.position.x;
         pos_z = ray_start.transform.position.z;
+        bool verefy = true;
+        if (get_index_from_name == verefy)
+        {
+            if(gameObject.name.Length == 15) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 1, 1));
+            if(gameObject.name.Length == 16) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 2, 2));
+            if(gameObject.name.Length == 17) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 3, 3));
+        }
         for (i = 0; i < 5; i++)
         {
 			obj = (GameObject)Instantiate(
@@ -44,13 +51,6 @@ public class control_point_s : MonoBehaviour
 		((Renderer)arrow.GetComponent(typeof(Renderer))).enabled = false;
 		((Renderer)ray_start.GetComponent(typeof(Renderer))).enabled = false;
 		((Renderer)ray_end.GetComponent(typeof(Renderer))).enabled = false;
-        bool verefy = true;
-        if (get_index_from_name == verefy)
-        {
-            if(gameObject.name.Length == 15) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 1, 1));
-            if(gameObject.name.Length == 16) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 2, 2));
-            if(gameObject.name.Length == 17) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 3, 3));
-        }
 	}
 
 	public void FixedUpdate () 
