@@ -370,4 +370,36 @@ public class RaceTests
 		Assert.True(Drawn("number2"));
 		p.Clean();
 	}
+
+	[Fact]
+	public void the_spare_car_script_c_takes_the_saved_car_and_upgrades()
+	{
+		// c and enemy_s_reserve are copies of the car scripts that no level adds: these tests add them to a race's object.
+		Play p = Race(1);
+		PlayerPrefs.SetInt("car_number", 2);
+		PlayerPrefs.SetInt("lvl_engine", 4);
+		PlayerPrefs.SetInt("lvl_hydra", 3);
+		PlayerPrefs.SetInt("lvl_tire", 2);
+		c car = Levels.Add<c>(new GameObject("c"), "meshes", new GameObject[0], "rot_obj", Player().rot_obj, "skidmark_point", Player().skidmark_point);
+		p.Do("run 1");
+		Assert.Equal(new float[] { 2, 4, 3, 3, 2 }, new float[] { car.car_mesh_number, car.lvl_engine, car.lvl_nitro, car.lvl_hydra, car.lvl_tire });
+		p.Clean();
+	}
+
+	[Fact]
+	public void the_spare_rival_script_puts_a_stuck_car_back_on_its_last_point()
+	{
+		Play p = Race(1);
+		Rival().enabled = false;
+		enemy_s_reserve car = Levels.Add<enemy_s_reserve>(Rival().gameObject, "driver_name", "Jason", "max_car_speed", 0.85f, "acceleration", 0.01f,
+			"shot_rel", 1000000f, "my_cannon", 1, "rot_obj", Player().rot_obj, "meshes", Rival().meshes);
+		p.Do("run 100");
+		Assert.True(car.passed_point >= 1f);
+		// Its engine dies at the finish line, point 0: it stops and is put back on that point's inner lane (28, 0).
+		car.max_car_speed = 0f;
+		p.Do("run 250");
+		Assert.Equal(28f, car.transform.position.x, 2);
+		Assert.Equal(0f, car.transform.position.z, 2);
+		p.Clean();
+	}
 }
