@@ -39,6 +39,27 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void a_touch_presses_the_button_drawn_there_and_nothing_beside_it()
+	{
+		Play p = Menu().Do("touch 700 400", "touch 290 260", "run 2");
+		Assert.Equal("eng", PlayerPrefs.GetString("language"));
+		Assert.Equal("scene_base", Application.loadedLevelName);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("tag_options"));
+		Assert.False(p.host.quit);
+		p.Do("touch 50 668", "touch 700 400");
+		Assert.Equal("rus", PlayerPrefs.GetString("language"));
+		// The race pause's MUSIC and SOUND rows: a touch steps its own row once.
+		p.Clean();
+		p = new Play("scene1", p.folder);
+		PlayerPrefs.SetInt("car_number", 0);
+		p.Do("run 2", "key escape", "run 6", "touch 640 218");
+		Assert.Equal(new[] { 0f, 80f }, new[] { PlayerPrefs.GetFloat("music_value"), PlayerPrefs.GetFloat("sound_value") });
+		p.Do("touch 640 273");
+		Assert.Equal(new[] { 0f, 90f }, new[] { PlayerPrefs.GetFloat("music_value"), PlayerPrefs.GetFloat("sound_value") });
+		p.Clean();
+	}
+
+	[Fact]
 	public void the_options_overlay_blocks_the_menu_and_its_sliders_store_the_volumes()
 	{
 		Play p = Menu().Do("click 100 273", "run 6", "click 100 218");

@@ -54,6 +54,19 @@ public class RatingTests
 	}
 
 	[Fact]
+	public void a_touch_presses_ok_and_back_where_they_are_drawn_and_nothing_beside_them()
+	{
+		string players = Directory.CreateTempSubdirectory("players").FullName;
+		Play p = Player(players, "1", "scene_get_name", 800).Do("touch 800 400", "run 1");
+		Assert.Equal("scene_get_name", Application.loadedLevelName);
+		p.Do("touch 640 604", "run 5", "touch 700 400", "run 1");
+		Assert.Equal("scene_rating", Application.loadedLevelName);
+		p.Do("touch 1209 70");
+		Assert.Equal("scene_missions", Application.loadedLevelName);
+		p.Clean();
+	}
+
+	[Fact]
 	public void the_slide_bar_and_the_wheel_scroll_the_rows_and_back_returns_to_the_map()
 	{
 		string players = Directory.CreateTempSubdirectory("players").FullName;

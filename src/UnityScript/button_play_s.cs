@@ -91,6 +91,10 @@ public class button_play_s : MonoBehaviour
 		width = height * 6f;
 		x = (float)Screen.width * -0.05f;
 		y = (float)Screen.height * 0.265f + height * (float)line_number;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_options")) == 0 && Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
 		{
 			lock_width = width / 5f;

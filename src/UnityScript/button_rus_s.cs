@@ -68,6 +68,10 @@ public class button_rus_s : MonoBehaviour
 		y = (float)Screen.height * 0.8719959f;
 		height = (float)Screen.height * 0.1119999f;
 		width = height;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_options")) == 0)
 		{
 			if (time < 5)

@@ -120,6 +120,10 @@ public class button_music_s : MonoBehaviour
 			width = height * 6f;
 			x = (float)(Screen.width / 2) - width / 2f;
 			y = 0.265f * (float)Screen.height + height * (float)line_number;
+			mask_width = width;
+			mask_height = height;
+			mask_x = x;
+			mask_y = y;
 			lock_width = width / 5f;
 			lock_height = height;
 			lock_y = y;
@@ -169,7 +173,7 @@ public class button_music_s : MonoBehaviour
 					{
 						scale = 1.1f;
 					}
-					if (Input.GetMouseButtonDown(0))
+					if (Input.GetMouseButtonDown(0) && Input.touchCount == 0)
 					{
 						press();
 					}

@@ -153,6 +153,10 @@ public class button_screen_s : MonoBehaviour
 			width = height * 6f;
 			x = (float)(Screen.width / 2) - width / 2f;
 			y = 0.265f * (float)Screen.height + height * (float)line_number;
+			mask_width = width;
+			mask_height = height;
+			mask_x = x;
+			mask_y = y;
 			lock_width = width / 5f;
 			lock_height = height;
 			lock_y = y;

@@ -59,6 +59,10 @@ public class button_board_back_s : MonoBehaviour {
         height = width;
         x = Screen.width - width;
         y = 0;
+        mask_width = width;
+        mask_height = height;
+        mask_x = x;
+        mask_y = y;
         if (time < 5)
             time = time + 1;
         if (time == 5) {

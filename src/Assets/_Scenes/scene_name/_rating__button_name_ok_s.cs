@@ -59,6 +59,10 @@ public class button_name_ok_s : MonoBehaviour {
         height = Screen.height * 0.236f;
         width = height;
         x = Screen.width / 2 - width / 2;
+        mask_width = width;
+        mask_height = height;
+        mask_x = x;
+        mask_y = y;
         if (time < 5)
             time = time + 1;
         if (time == 5) {

@@ -57,6 +57,10 @@ public class button_eng_s : MonoBehaviour
 			height=Screen.height*0.1119999f;
 			width=height;
 			x+=width*1.2f;
+			mask_width=width;
+			mask_height=height;
+			mask_x=x;
+			mask_y=y;
 				
 		if(GameObject.FindGameObjectsWithTag("tag_options").Length==0){
 			   

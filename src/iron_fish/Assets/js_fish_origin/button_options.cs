@@ -73,6 +73,10 @@ public class button_options_s : MonoBehaviour
 			width=height*6;
 		x=Screen.width*-0.05f;
 		y=Screen.height*0.265f+height*line_number;
+		mask_width=width;
+		mask_height=height;
+		mask_x=x;
+		mask_y=y;
 					
 		if(GameObject.FindGameObjectsWithTag("tag_options").Length==0 && GameObject.FindGameObjectsWithTag("tag_message").Length==0){
 				
