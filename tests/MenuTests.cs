@@ -97,6 +97,14 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void the_layout_slider_takes_a_drag_at_any_frame_rate()
+	{
+		Menu().Do("attach slidebar_base_s vertical=false x_koeff=0.1 y_koeff=0.9 width_koeff=0.5 height_koeff=0.05", "fps 100",
+			"mouse 100 666", "hold mouse 0", "run 1", "mouse 400 666", "run 1", "release mouse 0", "run 1").Clean();
+		Assert.Equal(0.97f, PlayerPrefs.GetFloat("slider_value"));
+	}
+
+	[Fact]
 	public void cheats_open_every_event_or_wipe_the_game_and_its_board_entry()
 	{
 		Play p = Menu().Do("hold s", "hold d", "key f11", "release s", "release d", "run 2");

@@ -75,6 +75,11 @@ public class RatingTests
 		Assert.StartsWith("\n10: P10\n", GUI.drawn.First(d => d.label).text);
 		p.Do("mouse 28 240", "hold mouse 0", "run 1", "mouse 28 700", "run 1", "release mouse 0", "run 1");
 		Assert.Equal(new string((char)10, 10), GUI.drawn.First(d => d.label).text);
+		// At 100 frames a second, half the frames have no fixed step: the press and the release are still taken.
+		p.Do("fps 100", "mouse 28 620", "hold mouse 0", "run 1", "mouse 28 240", "run 1");
+		Assert.StartsWith("\n1: P1\n", GUI.drawn.First(d => d.label).text);
+		p.Do("release mouse 0", "run 1", "mouse 28 700", "run 2");
+		Assert.StartsWith("\n1: P1\n", GUI.drawn.First(d => d.label).text);
 		p.Do("click 1209 70");
 		Assert.Equal("scene_missions", Application.loadedLevelName);
 		p.Clean();

@@ -103,6 +103,7 @@ public class board_slider_s : MonoBehaviour {
     }
 
     public virtual void Update() {
+        FixedUpdate();
         if (Input.GetAxis("Mouse ScrollWheel") < 0) {
             if (value < 1)
                 value += 0.1f;

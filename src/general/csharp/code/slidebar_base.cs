@@ -40,7 +40,7 @@ public class slidebar_base_s : MonoBehaviour
         this.value = PlayerPrefs.GetFloat("slider_value");
     }
 
-    public virtual void FixedUpdate()
+    public virtual void Update()
     {
         this.x = (float) Screen.height * this.x_koeff;
         this.y = (float) Screen.height * this.y_koeff;
