@@ -64,7 +64,7 @@ public class ixvotra_splash_script : MonoBehaviour
 		{
 			step = 100f;
 		}
-		if (step == 100f && splash1_exists == 0)
+		if (!(step < 100f) && splash1_exists == 0)
 		{
 			step = 201f;
 		}

@@ -27,10 +27,10 @@ public class base_button : MonoBehaviour
 	
 	void Start ()
 	{
-		x=Screen.width/2-width/2;
-		y=Screen.height/2-height/2;
 		width=Screen.width/5;
 		height=Screen.height/8;
+		x=Screen.width/2-width/2;
+		y=Screen.height/2-height/2;
 
 		mask_width=width;
 		mask_height=height;
