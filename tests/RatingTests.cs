@@ -54,6 +54,19 @@ public class RatingTests
 	}
 
 	[Fact]
+	public void a_touch_presses_ok_and_back_where_they_are_drawn_and_nothing_beside_them()
+	{
+		string players = Directory.CreateTempSubdirectory("players").FullName;
+		Play p = Player(players, "1", "scene_get_name", 800).Do("touch 800 400", "run 1");
+		Assert.Equal("scene_get_name", Application.loadedLevelName);
+		p.Do("touch 640 604", "run 5", "touch 700 400", "run 1");
+		Assert.Equal("scene_rating", Application.loadedLevelName);
+		p.Do("touch 1209 70");
+		Assert.Equal("scene_missions", Application.loadedLevelName);
+		p.Clean();
+	}
+
+	[Fact]
 	public void the_slide_bar_and_the_wheel_scroll_the_rows_and_back_returns_to_the_map()
 	{
 		string players = Directory.CreateTempSubdirectory("players").FullName;
@@ -62,6 +75,11 @@ public class RatingTests
 		Assert.StartsWith("\n10: P10\n", GUI.drawn.First(d => d.label).text);
 		p.Do("mouse 28 240", "hold mouse 0", "run 1", "mouse 28 700", "run 1", "release mouse 0", "run 1");
 		Assert.Equal(new string((char)10, 10), GUI.drawn.First(d => d.label).text);
+		// At 100 frames a second, half the frames have no fixed step: the press and the release are still taken.
+		p.Do("fps 100", "mouse 28 620", "hold mouse 0", "run 1", "mouse 28 240", "run 1");
+		Assert.StartsWith("\n1: P1\n", GUI.drawn.First(d => d.label).text);
+		p.Do("release mouse 0", "run 1", "mouse 28 700", "run 2");
+		Assert.StartsWith("\n1: P1\n", GUI.drawn.First(d => d.label).text);
 		p.Do("click 1209 70");
 		Assert.Equal("scene_missions", Application.loadedLevelName);
 		p.Clean();
