@@ -68,6 +68,24 @@ public class GarageTests
 		Assert.Contains("== level scene_missions", Garage(0, 5000).Do("key escape").lines);
 	}
 
+	[Fact]
+	public void a_touch_on_each_drawn_button_opens_its_box_once_and_none_where_start_put_the_masks()
+	{
+		Play p = Garage(0, 5000).Do("touch 86 86", "run 6", "touch 800 440", "run 2");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("tag_message"));
+		Assert.Equal("scene_garage", Application.loadedLevelName);
+		foreach (string at in new[] { armor, engine, hydra, tire, nitro, weapon })
+		{
+			p.Do("touch " + at, "run 6");
+			Assert.Single(GameObject.FindGameObjectsWithTag("tag_message"), g => g.name == "message(Clone)");
+			p.Do("click 712 479", "run 3");
+		}
+		foreach (string head in new[] { "ARMOR", "ENGINE", "ABSORBER", "TIRES", "NITRO", "WEAPON" })
+			Assert.Contains("\"" + head + "\nBuy this upgrade?\"", p.output);
+		p.Clean();
+		Assert.Contains("== level scene_missions", p.Do("touch 150 19", "run 1").lines);
+	}
+
 	[Theory]
 	[InlineData(0, 299, "NOT ENOUGH MONEY!")]
 	[InlineData(10, 5000, "YOU HAVE MAXIMUM UPGRADE!")]

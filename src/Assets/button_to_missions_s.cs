@@ -107,6 +107,10 @@ public class button_to_missions_s : MonoBehaviour
             height = Screen.height * 0.1f;
             width = height * 2.9f;
             x = width / 4.5f;
+            mask_width = width;
+            mask_height = height;
+            mask_x = x;
+            mask_y = y;
             if (time < 5)
             {
                 time++;

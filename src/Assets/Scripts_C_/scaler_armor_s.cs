@@ -124,6 +124,10 @@ public class scaler_armor_s  : MonoBehaviour {
 	one_pix = width*0.1f;     
 	x=Screen.width/2-width-one_pix/2;
     y=Screen.height-height-one_pix;
+	mask_width = width;
+	mask_height = height;
+	mask_x=x;
+	mask_y=y;
 	
 	if(Time.timeScale==1){
 	curr_scale = value*1.6f;

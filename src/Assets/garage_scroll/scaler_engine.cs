@@ -103,6 +103,10 @@ public class scaler_engine_s : MonoBehaviour
 		one_pix = width * 0.1f;
 		x = (Screen.width / 2 - width - width-one_pix*1.5f);
 		y = (Screen.height - height - (one_pix));
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 
 		if(Time.timeScale == 1)
 		{

@@ -102,6 +102,10 @@ public class scaler_hydra_s : MonoBehaviour
 
 		x = (Screen.width / 2 + (one_pix/2));
 		y = (Screen.height - height - (one_pix));
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		
 		if(Time.timeScale == 1)
 		{

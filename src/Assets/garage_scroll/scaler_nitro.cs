@@ -101,6 +101,10 @@ public class scaler_nitro_s : MonoBehaviour
 
 		x = (one_pix*1.5f);
 		y = (one_pix*2.2f + height);
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		
 		if(Time.timeScale == 1)
 		{

@@ -96,6 +96,10 @@ public class scaler_tire_s : MonoBehaviour
 		this.one_pix = this.width * 0.1f;
 		this.x = (float)(Screen.width) / 2 + this.width + this.one_pix * 1.5f;
 		this.y = (float)(Screen.height) - this.height - this.one_pix;
+		this.mask_width = this.width;
+		this.mask_height = this.height;
+		this.mask_x = this.x;
+		this.mask_y = this.y;
 		if (Time.timeScale == 1)
 		{
 			this.curr_scale = this.value * 1.6f;
