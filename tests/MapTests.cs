@@ -12,7 +12,7 @@ public class MapTests
 		rating = "click 640 669", ok = "click 640 410";
 
 	/// <summary>A first launch (defaults written), then the given saved values, then the event map.</summary>
-	static Play Map(params object[] prefs)
+	internal static Play Map(params object[] prefs)
 	{
 		Play p = new Play("splash").Do("run 2", "key space", "run 2");
 		for (int i = 0; i < prefs.Length; i += 2)
@@ -174,6 +174,37 @@ public class MapTests
 		Goes("scene_get_name", new object[0], rating);
 		Goes("scene_rating", new object[] { "rating_name", "Bob_0.5" }, rating);
 		Goes("scene_garage", new object[] { "car_number", 0, "pre_car_number", 0 }, garage);
+	}
+
+	static int Boxes() { return GameObject.FindGameObjectsWithTag("tag_message").Count(g => g.name == "message(Clone)"); }
+
+	static int Sounds() { return Object.FindObjectsOfType(typeof(AudioSource)).Length; }
+
+	[Fact]
+	public void a_touch_works_on_each_drawn_button_once_and_not_where_start_put_its_mask()
+	{
+		Play p = Map("event_open", 1);
+		int sounds = Sounds();
+		p.Do("touch 60 218", "run 6");
+		Assert.Contains(p.lines, l => l.Contains("Event 1 - Memories."));
+		Assert.Equal(sounds + 1, Sounds());
+		p.Do("touch 142 554", "run 15", "touch 142 554", "run 15");
+		Assert.Equal(2, PlayerPrefs.GetInt("upper_line"));
+		sounds = Sounds();
+		p.Do("touch 800 440", "run 2", "touch 400 240", "run 2");
+		Assert.Equal("scene_missions", Application.loadedLevelName);
+		Assert.Equal(0, Boxes());
+		Assert.Equal(2, PlayerPrefs.GetInt("upper_line"));
+		Assert.Equal(sounds, Sounds());
+		p.Do("touch 142 155", "run 15");
+		Assert.Equal(1, PlayerPrefs.GetInt("upper_line"));
+		p.Do("touch 60 218", "run 6", "touch 640 230", "run 6");
+		Assert.Equal(1, Boxes());
+		p.Do(ok, "run 2", "touch 510 360", "run 6");
+		Assert.Equal(1, Boxes());
+		p.Do(ok, "run 2", "touch 770 360", "run 1");
+		Assert.Equal("scene_shop", Application.loadedLevelName);
+		p.Clean();
 	}
 
 	static void Goes(string level, object[] prefs, string command)

@@ -54,6 +54,16 @@ public class RatingTests
 	}
 
 	[Fact]
+	public void under_the_reminder_a_touch_on_the_map_s_rating_button_opens_it_and_one_beside_it_does_not()
+	{
+		Play p = MapTests.Map("show_message_rating", 1).Do("touch 800 440", "run 2");
+		Assert.Equal("scene_missions", Application.loadedLevelName);
+		p.Do("touch 640 669", "run 1");
+		Assert.Equal("scene_get_name", Application.loadedLevelName);
+		p.Clean();
+	}
+
+	[Fact]
 	public void the_slide_bar_and_the_wheel_scroll_the_rows_and_back_returns_to_the_map()
 	{
 		string players = Directory.CreateTempSubdirectory("players").FullName;

@@ -78,6 +78,10 @@ public class button_garage_s : MonoBehaviour
 		width = height;
 		x = (float)Screen.width / 2f - width / 2f - width;
 		y = (float)Screen.height / 2f - height / 2f;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
 		{
 			if (time < 5)
@@ -131,7 +135,7 @@ public class button_garage_s : MonoBehaviour
 					{
 						scale = 1.1f;
 					}
-					if (Input.GetMouseButtonDown(0))
+					if (Input.GetMouseButtonDown(0) && Input.touchCount == 0)
 					{
 						press();
 					}

@@ -75,6 +75,10 @@ public class button_shop_s : MonoBehaviour
 		width = height;
 		x = (float)Screen.width / 2f - width / 2f + width;
 		y = (float)Screen.height / 2f - height / 2f;
+		mask_width = width;
+		mask_height = height;
+		mask_x = x;
+		mask_y = y;
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
 		{
 			if (time < 5)

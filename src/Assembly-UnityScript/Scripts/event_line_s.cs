@@ -102,6 +102,10 @@ public class event_line_s : MonoBehaviour
 			lock_height = height;
 			lock_y = y;
 			lock_x = x + width - lock_width * 1.5f;
+			mask_width = width;
+			mask_height = height;
+			mask_x = x;
+			mask_y = y;
 			if (time < 5)
 			{
 				time++;
@@ -145,7 +149,7 @@ public class event_line_s : MonoBehaviour
 					{
 						scale = 1.1f;
 					}
-					if (Input.GetMouseButtonDown(0))
+					if (Input.GetMouseButtonDown(0) && Input.touchCount == 0)
 					{
 						press();
 					}

@@ -110,6 +110,10 @@ public class arrow_up_s : MonoBehaviour
 			y = (float)Screen.height * 0.176f;
 			height = (float)Screen.height * 0.08f;
 			width = height * 1.3f;
+			mask_width = width;
+			mask_height = height;
+			mask_x = x;
+			mask_y = y;
 			if (time < 5)
 			{
 				time++;
@@ -153,7 +157,7 @@ public class arrow_up_s : MonoBehaviour
 					{
 						scale = 1.1f;
 					}
-					if (Input.GetMouseButtonDown(0))
+					if (Input.GetMouseButtonDown(0) && Input.touchCount == 0)
 					{
 						press();
 					}

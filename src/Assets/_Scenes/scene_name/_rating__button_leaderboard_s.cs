@@ -61,6 +61,10 @@ public class button_leaderboard_s : MonoBehaviour {
         width = height;
         x = Screen.width / 2 - width / 2;
         y = Screen.height - height;
+        mask_width = width;
+        mask_height = height;
+        mask_x = x;
+        mask_y = y;
         if (time < 5)
             time = time + 1;
         if (time == 5) {

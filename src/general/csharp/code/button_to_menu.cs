@@ -76,6 +76,10 @@ public class button_to_menu_s : MonoBehaviour
         this.width = this.height;
         this.x = (float) (Screen.width / 2) - (this.width / (float) 2);
         this.y = ((float) (Screen.height / 2) - (this.height / (float) 2)) + this.height;
+        this.mask_width = this.width;
+        this.mask_height = this.height;
+        this.mask_x = this.x;
+        this.mask_y = this.y;
         if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
         {
             if (Input.GetKeyDown(KeyCode.Escape))

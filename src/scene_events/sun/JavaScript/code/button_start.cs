@@ -149,6 +149,10 @@ public class button_start_s : MonoBehaviour
         this.width = this.height;
         this.x = (float) (Screen.width / 2) - (this.width / (float) 2);
         this.y = ((float) (Screen.height / 2) - (this.height / (float) 2)) - this.height;
+        this.mask_width = this.width;
+        this.mask_height = this.height;
+        this.mask_x = this.x;
+        this.mask_y = this.y;
         if ((Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0) && ((double) this.alpha == 1.0))
         {
             if (this.time < 5)
@@ -204,7 +208,7 @@ public class button_start_s : MonoBehaviour
                     {
                         this.scale = 1.1f;
                     }
-                    if (Input.GetMouseButtonDown(0))
+                    if (Input.GetMouseButtonDown(0) && Input.touchCount == 0)
                     {
                         this.press();
                     }
