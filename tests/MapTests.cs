@@ -77,6 +77,17 @@ public class MapTests
 	}
 
 	[Fact]
+	public void the_slide_bar_takes_a_press_and_a_release_in_frames_with_no_fixed_step()
+	{
+		// From 50 frames a second, the first frame after "fps 100" runs no fixed step, the next one does, and so on.
+		Play p = Map().Do("fps 100", "mouse 323 250", "hold mouse 0", "run 1", "mouse 323 700", "run 3", "release mouse 0", "run 1",
+			"mouse 323 250", "run 2");
+		Assert.Equal(19, PlayerPrefs.GetInt("upper_line"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("slider_value"));
+		p.Clean();
+	}
+
+	[Fact]
 	public void panels_show_money_and_the_total_of_best_scores()
 	{
 		Play p = Map("money", 1234567, "score_for_event0", "120", "score_for_event3", "450");

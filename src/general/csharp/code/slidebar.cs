@@ -46,6 +46,23 @@ public class slidebar_s : MonoBehaviour
         this.value = this.a / 19f;
     }
 
+    // The press and the release are read each frame: a frame may run no fixed step.
+    public virtual void Update()
+    {
+        if ((((Input.mousePosition.x > this.min_x) && (Input.mousePosition.x < this.max_x)) && ((Screen.height - Input.mousePosition.y) > this.y)) && ((Screen.height - Input.mousePosition.y) < (this.y + this.height)))
+        {
+            if (Input.GetMouseButtonDown(0))
+            {
+                this.me_enabled = 1;
+            }
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            PlayerPrefs.SetFloat("slider_value", this.value);
+            this.me_enabled = 0;
+        }
+    }
+
     public virtual void FixedUpdate()
     {
         this.x = (float) Screen.height * this.x_koeff;
@@ -73,13 +90,6 @@ public class slidebar_s : MonoBehaviour
             this.min_x = this.x;
             this.max_x = this.x + this.width;
             this.button_y = this.min_y + (((this.max_y - this.button_height) - this.min_y) * this.value);
-        }
-        if ((((Input.mousePosition.x > this.min_x) && (Input.mousePosition.x < this.max_x)) && ((Screen.height - Input.mousePosition.y) > this.y)) && ((Screen.height - Input.mousePosition.y) < (this.y + this.height)))
-        {
-            if (Input.GetMouseButtonDown(0))
-            {
-                this.me_enabled = 1;
-            }
         }
         if (this.me_enabled == 1)
         {
@@ -109,11 +119,6 @@ public class slidebar_s : MonoBehaviour
                 }
                 this.button_y = this.mouse_y;
             }
-        }
-        if (Input.GetMouseButtonUp(0))
-        {
-            PlayerPrefs.SetFloat("slider_value", this.value);
-            this.me_enabled = 0;
         }
         string a = null;
         if (!this.vertical)
