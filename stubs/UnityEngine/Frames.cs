@@ -97,6 +97,7 @@ namespace UnityEngine
 
 		internal static void Quit()
 		{
+			if (quit) return;
 			foreach (MonoBehaviour b in Scripts()) Invoke(b, "OnApplicationQuit");
 			quit = true;
 		}
