@@ -75,13 +75,13 @@ public class scaler_weapon_s : MonoBehaviour
 		this.mask_y = this.y;
 		if (this.mask_width != this.width)
 		{
-			float _i = this.mask_width - this.width;
-			this.mask_x -= _i / 2;
+			float diff_x = this.mask_width - this.width;
+			this.mask_x -= diff_x / 2;
 		}
 		if (this.mask_height != this.height)
 		{
-			float _i2 = this.mask_height - this.height;
-			this.mask_y -= _i2 / 2;
+			float diff_y = this.mask_height - this.height;
+			this.mask_y -= diff_y / 2;
 		}
 		this.value = (float)(PlayerPrefs.GetInt("lvl_weapon"));
 		this.car_number = PlayerPrefs.GetInt("car_number");

@@ -59,13 +59,13 @@ public class button_to_menu_s : MonoBehaviour
         this.mask_y = this.y;
         if ((double) this.mask_width != (double) this.width)
         {
-            float a = this.mask_width - this.width;
-            this.mask_x -= a / (float) 2;
+            float diff_x = this.mask_width - this.width;
+            this.mask_x -= diff_x / 2f;
         }
         if ((double) this.mask_height != (double) this.height)
         {
-            float d = this.mask_height - this.height;
-            this.mask_y -= d / (float) 2;
+            float diff_y = this.mask_height - this.height;
+            this.mask_y -= diff_y / 2f;
         }
         this.language = PlayerPrefs.GetString("language");
     }
