@@ -366,32 +366,32 @@ public class button_start_s : MonoBehaviour
 
     public virtual string convert_to_money(int value)
     {
-        string a = value.ToString();
-        string d = string.Empty;
-        string e = string.Empty;
-        int f = 0;
+        string digits = value.ToString();
+        string reversed = string.Empty;
+        string result = string.Empty;
+        int group_count = 0;
         this.i = 0;
-        while (this.i < Extensions.get_length(a))
+        while (this.i < Extensions.get_length(digits))
         {
-            d = RuntimeServices.op_Addition(d, a.Substring((a.Length - 1) - this.i, 1));
-            f++;
-            if (f == 3)
+            reversed = RuntimeServices.op_Addition(reversed, digits.Substring((digits.Length - 1) - this.i, 1));
+            group_count++;
+            if (group_count == 3)
             {
-                f = 0;
-                if ((a.Length > 3) && ((a.Length - 1) != this.i))
+                group_count = 0;
+                if ((digits.Length > 3) && ((digits.Length - 1) != this.i))
                 {
-                    d = RuntimeServices.op_Addition(d, ",");
+                    reversed = RuntimeServices.op_Addition(reversed, ",");
                 }
             }
             this.i++;
         }
         this.i = 0;
-        while (this.i < Extensions.get_length(d))
+        while (this.i < Extensions.get_length(reversed))
         {
-            e = RuntimeServices.op_Addition(e, d.Substring((d.Length - 1) - this.i, 1));
+            result = RuntimeServices.op_Addition(result, reversed.Substring((reversed.Length - 1) - this.i, 1));
             this.i++;
         }
-        e = RuntimeServices.op_Addition("$", e);
-        return e;
+        result = RuntimeServices.op_Addition("$", result);
+        return result;
     }
 }

@@ -202,19 +202,19 @@ public class back_missions_s : MonoBehaviour
 
 	public virtual string convert_to_money(int value)
 	{
-		string text = value.ToString();
+		string digits = value.ToString();
 		string reversed = string.Empty;
 		string result = string.Empty;
-		int num = 0;
+		int group_count = 0;
 		i = 0;
-		while (i < text.Length)
+		while (i < digits.Length)
 		{
-			reversed = reversed + text.Substring(text.Length - 1 - i, 1);
-			num++;
-			if (num == 3)
+			reversed = reversed + digits.Substring(digits.Length - 1 - i, 1);
+			group_count++;
+			if (group_count == 3)
 			{
-				num = 0;
-				if (text.Length > 3 && text.Length - 1 != i)
+				group_count = 0;
+				if (digits.Length > 3 && digits.Length - 1 != i)
 				{
 					reversed += ",";
 				}
