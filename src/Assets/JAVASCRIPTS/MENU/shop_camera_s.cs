@@ -53,11 +53,11 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
             ++index;
         }
         this.sound_value = (float)PlayerPrefs.GetFloat("sound_value") / 100f;
-        int index1 = 0;
-        while (index1 < 5)
+        int car_index = 0;
+        while (car_index < 5)
         {
-            this.cars[index1] = GameObject.Find(RuntimeServices.op_Addition("car_mesh", (index1 + 1).ToString()));
-            ++index1;
+            this.cars[car_index] = GameObject.Find(RuntimeServices.op_Addition("car_mesh", (car_index + 1).ToString()));
+            ++car_index;
         }
         this.scaler_defense_s =
             UnityEngine.GameObject.Find("scaler_defense").GetComponent("shop_defense_s") as shop_defense_s;
@@ -279,13 +279,12 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
             }
         }
 
-        float num1 = this.transform.position.x -
+        float cam_x = this.transform.position.x -
                      (this.transform.position.x -
                       this.cars[this.curr_car].transform.position.x) / 25f;
         Vector3 position = this.transform.position;
-        position.x = num1;
-        Vector3 vector3 = position;
-        this.transform.position = vector3;
+        position.x = cam_x;
+        this.transform.position = position;
         this.scaler_defense_s.car_mesh_number = (float)this.curr_car;
         this.scaler_friction_s.car_mesh_number = (float)this.curr_car;
         this.scaler_speed_s.car_mesh_number = (float)this.curr_car;
@@ -351,36 +350,35 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
 
     public virtual string convert_to_money(int value)
     {
-        string str1 = value.ToString();
-        string str2 = string.Empty;
-        string str3 = string.Empty;
-        int num = 0;
+        string digits = value.ToString();
+        string reversed = string.Empty;
+        string result = string.Empty;
+        int group_count = 0;
         this.i = 0;
-        while (this.i < str1.Length)
+        while (this.i < digits.Length)
         {
-            str2 = RuntimeServices.op_Addition(str2,
-                str1.Substring(str1.Length - 1 - this.i, 1));
-            ++num;
-            if (num == 3)
+            reversed = RuntimeServices.op_Addition(reversed,
+                digits.Substring(digits.Length - 1 - this.i, 1));
+            ++group_count;
+            if (group_count == 3)
             {
-                num = 0;
-                if (str1.Length > 3 && str1.Length - 1 != this.i)
-                    str2 = RuntimeServices.op_Addition(str2, ",");
+                group_count = 0;
+                if (digits.Length > 3 && digits.Length - 1 != this.i)
+                    reversed = RuntimeServices.op_Addition(reversed, ",");
             }
 
             ++this.i;
         }
 
         this.i = 0;
-        while (this.i < str2.Length)
+        while (this.i < reversed.Length)
         {
-            str3 = RuntimeServices.op_Addition(str3,
-                str2.Substring(str2.Length - 1 - this.i, 1));
+            result = RuntimeServices.op_Addition(result,
+                reversed.Substring(reversed.Length - 1 - this.i, 1));
             ++this.i;
         }
 
-        string str4 = RuntimeServices.op_Addition("$", str3);
-        return str4;
+        return RuntimeServices.op_Addition("$", result);
     }
 
     public virtual void OnApplicationQuit()
