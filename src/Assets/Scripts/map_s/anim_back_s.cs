@@ -28,16 +28,16 @@ public class anim_back_s : MonoBehaviour
 
 	private float angle;
 
-	private int rel1;
+	private int image_rel;
 
-	private int rel2;
+	private int round_rel;
 
 	public virtual void Start()
 	{
 		scale = 1f;
 		round_scale = 1f;
-		rel1 = 490;
-		rel2 = 390;
+		image_rel = 490;
+		round_rel = 390;
 	}
 
 	public virtual void Update()
@@ -51,10 +51,10 @@ public class anim_back_s : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		angle -= 0.3f;
-		rel1++;
-		if (rel1 == 500)
+		image_rel++;
+		if (image_rel == 500)
 		{
-			rel1 = 0;
+			image_rel = 0;
 			scale = 1.5f;
 			alpha = 0f;
 		}
@@ -78,10 +78,10 @@ public class anim_back_s : MonoBehaviour
 		{
 			round_alpha -= 0.0001f;
 		}
-		rel2++;
-		if (rel2 == 400)
+		round_rel++;
+		if (round_rel == 400)
 		{
-			rel2 = 0;
+			round_rel = 0;
 			round_scale = 1f;
 			round_alpha = 0.5f;
 		}

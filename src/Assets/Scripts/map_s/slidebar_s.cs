@@ -32,7 +32,7 @@ public class slidebar_s : MonoBehaviour
     private float max_y;
     private int transform_value;
     private int pre_transform_value;
-    private float a;
+    private float upper_line;
     private float alpha;
 
     public slidebar_s()
@@ -42,8 +42,8 @@ public class slidebar_s : MonoBehaviour
 
     public virtual void Start()
     {
-        this.a = (float) PlayerPrefs.GetInt("upper_line");
-        this.value = this.a / 19f;
+        this.upper_line = PlayerPrefs.GetInt("upper_line");
+        this.value = this.upper_line / 19f;
     }
 
     // The press and the release are read each frame: a frame may run no fixed step.
@@ -120,20 +120,20 @@ public class slidebar_s : MonoBehaviour
                 this.button_y = this.mouse_y;
             }
         }
-        string a = null;
+        string value_text = null;
         if (!this.vertical)
         {
-            a = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
+            value_text = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
         }
         else
         {
-            a = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
+            value_text = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
         }
-        if (a == string.Empty)
+        if (value_text == string.Empty)
         {
-            a = "0";
+            value_text = "0";
         }
-        this.value = UnityBuiltins.parseFloat(a);
+        this.value = UnityBuiltins.parseFloat(value_text);
         this.transform_value = (int) Mathf.Round(this.value * 19f);
         if (this.pre_transform_value != this.transform_value)
         {
@@ -160,8 +160,8 @@ public class slidebar_s : MonoBehaviour
         GUI.DrawTexture(new Rect(this.button_x, this.button_y, this.button_width, this.button_height), this.slide_button);
     }
 
-    public virtual void change_value(float value2)
+    public virtual void change_value(float line)
     {
-        this.value = value2 / 19f;
+        this.value = line / 19f;
     }
 }
