@@ -52,7 +52,7 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
                 break;
             ++index;
         }
-        this.sound_value = (float)PlayerPrefs.GetFloat("sound_value") / 100f;
+        this.sound_value = PlayerPrefs.GetFloat("sound_value") / 100f;
         int car_index = 0;
         while (car_index < 5)
         {
@@ -137,23 +137,22 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
                 {
                     this.my_message =
                         (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-                            (UnityEngine.Object)this.message, Vector3.zero,
+                            this.message, Vector3.zero,
                             Quaternion.Euler(0.0f, 0.0f, 0.0f));
                     if (this.language == "eng")
                         this.my_message.SendMessage("set_text",
-                            (object)
-                                "Congratulation!\nYou purchased your first car.\nNow you can start the race!");
+                            "Congratulation!\nYou purchased your first car.\nNow you can start the race!");
                     else
                         this.my_message.SendMessage("set_text",
-                            (object)"Поздравляем!\nВы купили свою первую тачку!\nТеперь вы можете начать гонку!");
-                    this.my_message.SendMessage("button_mode", (object)1);
-                    this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            "Поздравляем!\nВы купили свою первую тачку!\nТеперь вы можете начать гонку!");
+                    this.my_message.SendMessage("button_mode", 1);
+                    this.my_message.SendMessage("get_host", this.gameObject);
                     PlayerPrefs.SetInt("car_number", 0);
                     this.money_s.money = this.money_s.money - this.car_prices[0];
                     PlayerPrefs.SetInt("money", (int)this.money_s.money);
                     this.my_sound_car_buy =
                         (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-                            (UnityEngine.Object)this.sound_car_buy, Vector3.zero,
+                            this.sound_car_buy, Vector3.zero,
                             Quaternion.identity);
                     ((UnityEngine.AudioSource)this.my_sound_car_buy.GetComponent(typeof(AudioSource))).
                         volume = this.sound_value;
@@ -163,31 +162,31 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
                 {
                     this.my_message =
                         (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-                            (UnityEngine.Object)this.message, Vector3.zero,
+                            this.message, Vector3.zero,
                             Quaternion.Euler(0.0f, 0.0f, 0.0f));
                     if (this.language == "eng")
                         this.my_message.SendMessage("set_text",
-                            (object)"You don\x2019t need a second car!");
+                            "You don\x2019t need a second car!");
                     else
                         this.my_message.SendMessage("set_text",
-                            (object)"Эта тачка у вас уже есть!");
-                    this.my_message.SendMessage("button_mode", (object)1);
-                    this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            "Эта тачка у вас уже есть!");
+                    this.my_message.SendMessage("button_mode", 1);
+                    this.my_message.SendMessage("get_host", this.gameObject);
                 }
                 else
                 {
                     this.my_message =
                         (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-                            (UnityEngine.Object)this.message, Vector3.zero,
+                            this.message, Vector3.zero,
                             Quaternion.Euler(0.0f, 0.0f, 0.0f));
                     if (this.language == "eng")
                         this.my_message.SendMessage("set_text",
-                            (object)"You don\x2019t need this piece of garbage.");
+                            "You don\x2019t need this piece of garbage.");
                     else
                         this.my_message.SendMessage("set_text",
-                            (object)"Вам не нужен этот кусок мусора!\nВаша тачка намного лучше!");
-                    this.my_message.SendMessage("button_mode", (object)1);
-                    this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            "Вам не нужен этот кусок мусора!\nВаша тачка намного лучше!");
+                    this.my_message.SendMessage("button_mode", 1);
+                    this.my_message.SendMessage("get_host", this.gameObject);
                 }
             }
             if (this.curr_car > 0)
@@ -197,61 +196,61 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
                     if (!(this.money_s.money < this.car_prices[this.curr_car]))
                     {
                         this.my_message = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-                            (UnityEngine.Object)this.message, Vector3.zero,
+                            this.message, Vector3.zero,
                             Quaternion.Euler(0.0f, 0.0f, 0.0f));
                         if (this.language == "eng")
                             this.my_message.SendMessage("set_text",
-                                (object)"Congratulation!\nYou purchased this car!");
+                                "Congratulation!\nYou purchased this car!");
                         else
-                            this.my_message.SendMessage("set_text", (object)"Поздравляем!\nВы купили новую тачку!");
-                        this.my_message.SendMessage("button_mode", (object)1);
-                        this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            this.my_message.SendMessage("set_text", "Поздравляем!\nВы купили новую тачку!");
+                        this.my_message.SendMessage("button_mode", 1);
+                        this.my_message.SendMessage("get_host", this.gameObject);
                         PlayerPrefs.SetInt("car_number", this.curr_car);
                         this.money_s.money = this.money_s.money - this.car_prices[this.curr_car];
                         PlayerPrefs.SetInt("money", (int)this.money_s.money);
                         this.my_sound_car_buy =
-                            (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.sound_car_buy, Vector3.zero,
+                            (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.sound_car_buy, Vector3.zero,
                                 Quaternion.identity);
                         ((UnityEngine.AudioSource)this.my_sound_car_buy.GetComponent(typeof(AudioSource))).volume = this.sound_value;
                         this.reset_car_upgrades();
                     }
                     else
                     {
-                        this.my_message = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.message, Vector3.zero,
+                        this.my_message = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.message, Vector3.zero,
                             Quaternion.Euler(0.0f, 0.0f, 0.0f));
                         if (this.language == "eng")
-                            this.my_message.SendMessage("set_text", (object)"Not enough money!");
+                            this.my_message.SendMessage("set_text", "Not enough money!");
                         else
-                            this.my_message.SendMessage("set_text", (object)"Денег слишком мало!");
-                        this.my_message.SendMessage("button_mode", (object)1);
-                        this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            this.my_message.SendMessage("set_text", "Денег слишком мало!");
+                        this.my_message.SendMessage("button_mode", 1);
+                        this.my_message.SendMessage("get_host", this.gameObject);
                     }
                 }
                 else if (PlayerPrefs.GetInt("car_number") == this.curr_car)
                 {
                     this.my_message =
-                        (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.message,
+                        (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.message,
                             Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
                     if (this.language == "eng")
                         this.my_message.SendMessage("set_text",
-                            (object)"You don\x2019t need a second car!");
+                            "You don\x2019t need a second car!");
                     else
-                        this.my_message.SendMessage("set_text", (object)"Эта тачка у вас уже есть!");
-                    this.my_message.SendMessage("button_mode", (object)1);
-                    this.my_message.SendMessage("get_host", (object)this.gameObject);
+                        this.my_message.SendMessage("set_text", "Эта тачка у вас уже есть!");
+                    this.my_message.SendMessage("button_mode", 1);
+                    this.my_message.SendMessage("get_host", this.gameObject);
                 }
                 else
                 {
-                    this.my_message = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.message,
+                    this.my_message = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.message,
                         Vector3.zero, Quaternion.Euler(0.0f, 0.0f, 0.0f));
                     if (this.language == "eng")
                         this.my_message.SendMessage("set_text",
-                            (object)"You don\x2019t need this piece of garbage.");
+                            "You don\x2019t need this piece of garbage.");
                     else
                         this.my_message.SendMessage("set_text",
-                            (object)"Вам не нужен этот кусок мусора!\nВаша тачка намного лучше!");
-                    this.my_message.SendMessage("button_mode", (object)1);
-                    this.my_message.SendMessage("get_host", (object)this.gameObject);
+                            "Вам не нужен этот кусок мусора!\nВаша тачка намного лучше!");
+                    this.my_message.SendMessage("button_mode", 1);
+                    this.my_message.SendMessage("get_host", this.gameObject);
                 }
             }
         }
@@ -262,7 +261,7 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
             {
                 --this.curr_car;
                 this.my_sound_cam_move =
-                    (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.sound_cam_move,
+                    (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.sound_cam_move,
                         Vector3.zero, Quaternion.identity);
                 ((UnityEngine.AudioSource)this.my_sound_cam_move.GetComponent(typeof(AudioSource))).volume =
                     this.sound_value;
@@ -272,7 +271,7 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
             {
                 ++this.curr_car;
                 this.my_sound_cam_move =
-                    (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.sound_cam_move,
+                    (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.sound_cam_move,
                         Vector3.zero, Quaternion.identity);
                 ((UnityEngine.AudioSource)this.my_sound_cam_move.GetComponent(typeof(AudioSource))).volume =
                     this.sound_value;
@@ -285,53 +284,53 @@ public class shop_camera_s : UnityEngine.MonoBehaviour {
         Vector3 position = this.transform.position;
         position.x = cam_x;
         this.transform.position = position;
-        this.scaler_defense_s.car_mesh_number = (float)this.curr_car;
-        this.scaler_friction_s.car_mesh_number = (float)this.curr_car;
-        this.scaler_speed_s.car_mesh_number = (float)this.curr_car;
-        this.scaler_hydraulics_s.car_mesh_number = (float)this.curr_car;
+        this.scaler_defense_s.car_mesh_number = this.curr_car;
+        this.scaler_friction_s.car_mesh_number = this.curr_car;
+        this.scaler_speed_s.car_mesh_number = this.curr_car;
+        this.scaler_hydraulics_s.car_mesh_number = this.curr_car;
     }
 
     public virtual void OnGUI()
     {
         GUI.color = new Color(1f, 1f, 1f, 1f);
         GUIUtility.ScaleAroundPivot(
-            new Vector2((float)Screen.height / this.font_size, (float)Screen.height / this.font_size),
-            new Vector2((float)(Screen.width / 2), (float)Screen.height * 0.025f));
+            new Vector2(Screen.height / this.font_size, Screen.height / this.font_size),
+            new Vector2((float)(Screen.width / 2), Screen.height * 0.025f));
         GUI.Label(
-            new Rect(3f, 3f + Screen.height * 0.05f, (float)Screen.width, (float)Screen.height),
+            new Rect(3f, 3f + Screen.height * 0.05f, Screen.width, Screen.height),
             this.car_name[this.curr_car], this.font_shadow);
-        GUI.Label(new Rect(0.0f, Screen.height * 0.05f, (float)Screen.width, (float)Screen.height),
+        GUI.Label(new Rect(0.0f, Screen.height * 0.05f, Screen.width, Screen.height),
             this.car_name[this.curr_car], this.font);
         GUI.matrix = Matrix4x4.identity;
         GUIUtility.ScaleAroundPivot(
-            new Vector2((float)Screen.height / this.font_size, (float)Screen.height / this.font_size),
-            new Vector2((float)(Screen.width / 2), (float)Screen.height * 0.75f));
-        GUI.Label(new Rect(3f, 3f + Screen.height * 0.75f, (float)Screen.width, (float)Screen.height),
+            new Vector2(Screen.height / this.font_size, Screen.height / this.font_size),
+            new Vector2((float)(Screen.width / 2), Screen.height * 0.75f));
+        GUI.Label(new Rect(3f, 3f + Screen.height * 0.75f, Screen.width, Screen.height),
             this.car_info[this.curr_car], this.font_shadow2);
-        GUI.Label(new Rect(0.0f, Screen.height * 0.75f, (float)Screen.width, (float)Screen.height),
+        GUI.Label(new Rect(0.0f, Screen.height * 0.75f, Screen.width, Screen.height),
             this.car_info[this.curr_car], this.font2);
         GUI.color = new Color(1f, 1f, 1f, this.alpha);
         GUI.matrix = Matrix4x4.identity;
         GUIUtility.ScaleAroundPivot(
-            new Vector2((float)Screen.height / this.font_size / 1.6f,
-                (float)Screen.height / this.font_size / 1.6f),
-            new Vector2((float)(Screen.width / 2), (float)Screen.height * 0.95f));
+            new Vector2(Screen.height / this.font_size / 1.6f,
+                Screen.height / this.font_size / 1.6f),
+            new Vector2((float)(Screen.width / 2), Screen.height * 0.95f));
         if (this.language == "eng")
         {
             GUI.Label(
-                new Rect(3f, 3f + Screen.height * 0.95f, (float)Screen.width, (float)Screen.height),
+                new Rect(3f, 3f + Screen.height * 0.95f, Screen.width, Screen.height),
                 "press ENTER to buy", this.font_shadow2);
             GUI.Label(
-                new Rect(0.0f, Screen.height * 0.95f, (float)Screen.width, (float)Screen.height),
+                new Rect(0.0f, Screen.height * 0.95f, Screen.width, Screen.height),
                 "press ENTER to buy", this.font2);
         }
         else
         {
             GUI.Label(
-                new Rect(3f, 3f + Screen.height * 0.95f, (float)Screen.width, (float)Screen.height),
+                new Rect(3f, 3f + Screen.height * 0.95f, Screen.width, Screen.height),
                 "нажмите ENTER для покупки", this.font_shadow2);
             GUI.Label(
-                new Rect(0.0f, Screen.height * 0.95f, (float)Screen.width, (float)Screen.height),
+                new Rect(0.0f, Screen.height * 0.95f, Screen.width, Screen.height),
                 "нажмите ENTER для покупки", this.font2);
         }
     }

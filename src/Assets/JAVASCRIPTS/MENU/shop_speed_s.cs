@@ -33,19 +33,19 @@ public class shop_speed_s : UnityEngine.MonoBehaviour
         this.speed = 1f;
         this.speed += this.car_mesh_number * 0.1f;
         this.curr_value = this.speed - 1f;
-        this.height = (float) Screen.height * 0.046f;
+        this.height = Screen.height * 0.046f;
         this.width = this.height * 8f;
         this.one_pix = this.height * 0.5f;
-        this.x = (float) Screen.width - this.width - this.one_pix;
+        this.x = Screen.width - this.width - this.one_pix;
         this.y = this.one_pix;
-        this.height2 = (float) Screen.height * 0.046f;
+        this.height2 = Screen.height * 0.046f;
         this.width2 = this.height2 * 8f;
         this.one_pix = this.height2 * 0.5f;
-        this.x2 = (float) Screen.width - this.width2 - this.one_pix / 2f;
+        this.x2 = Screen.width - this.width2 - this.one_pix / 2f;
         this.y2 = this.one_pix * 1.4f;
         this.width2 -= this.one_pix;
         this.height2 -= this.one_pix * 0.82f;
-        if ((double) this.curr_value == 0.0)
+        if (this.curr_value == 0f)
             this.curr_value = 0.01f;
         this.scale = this.curr_value / this.max_value;
         this.y += this.one_pix * 3f;
@@ -54,20 +54,20 @@ public class shop_speed_s : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), (Texture) this.image_back);
-        if ((double) this.scale > 0.0)
+        GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image_back);
+        if (this.scale > 0f)
         {
             GUIUtility.ScaleAroundPivot(new Vector2(this.scale, 1f), new Vector2(this.x2, this.y2));
             GUI.DrawTexture(new Rect(this.x2, this.y2, this.width2, this.height2),
-                (Texture) this.image_up);
+                this.image_up);
         }
 
         GUI.matrix = Matrix4x4.identity;
         if (this.language == "eng")
-            GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), (Texture) this.text);
+            GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.text);
         else
             GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height),
-                (Texture) this.text_rus);
+                this.text_rus);
     }
 
     public virtual void Main()
