@@ -63,8 +63,8 @@ public class scaler_tire_s : MonoBehaviour
 	public virtual void Start()
 	{
 		this.sound_value = PlayerPrefs.GetFloat("sound_value") / 100;
-		this.width = (float)(Screen.width) * 0.12f;
-		this.height = (float)(Screen.height) * 0.2f;
+		this.width = Screen.width * 0.12f;
+		this.height = Screen.height * 0.2f;
 		this.width = this.height;
 		this.one_pix = this.width * 0.1f;
 		this.x = this.one_pix;
@@ -83,19 +83,19 @@ public class scaler_tire_s : MonoBehaviour
 			float diff_y = this.mask_height - this.height;
 			this.mask_y -= diff_y / 2;
 		}
-		this.value = (float)(PlayerPrefs.GetInt("lvl_tire"));
+		this.value = PlayerPrefs.GetInt("lvl_tire");
 		this.car_number = PlayerPrefs.GetInt("car_number");
 		this.money_s = GameObject.Find("money_back").GetComponent("money_back_s") as money_back_s;
 		this.language = PlayerPrefs.GetString("language");
 	}
 	public virtual void Update()
 	{
-		this.width = (float)(Screen.width) * 0.12f;
-		this.height = (float)(Screen.height) * 0.2f;
+		this.width = Screen.width * 0.12f;
+		this.height = Screen.height * 0.2f;
 		this.width = this.height;
 		this.one_pix = this.width * 0.1f;
 		this.x = (float)(Screen.width) / 2 + this.width + this.one_pix * 1.5f;
-		this.y = (float)(Screen.height) - this.height - this.one_pix;
+		this.y = Screen.height - this.height - this.one_pix;
 		this.mask_width = this.width;
 		this.mask_height = this.height;
 		this.mask_x = this.x;
@@ -117,7 +117,7 @@ public class scaler_tire_s : MonoBehaviour
 			if (this.time == 5)
 			{
 				this.mouse_x = Input.mousePosition.x;
-				this.mouse_y = (float)(Screen.height) - Input.mousePosition.y;
+				this.mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -135,7 +135,7 @@ public class scaler_tire_s : MonoBehaviour
 					while (this.i < Input.touchCount)
 					{
 						this.touch_x = Input.GetTouch(this.i).position.x;
-						this.touch_y = (float)(Screen.height) - Input.GetTouch(this.i).position.y;
+						this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
 						if (this.touch_x <= this.mask_x || this.touch_x >= this.mask_x + this.mask_width || this.touch_y <= this.mask_y || this.touch_y >= this.mask_y + this.mask_height)
 						{
 						}
@@ -151,7 +151,7 @@ public class scaler_tire_s : MonoBehaviour
 						this.i++;
 					}
 				}
-				if ((float)(Screen.height) - Input.mousePosition.y > this.y && (float)(Screen.height) - Input.mousePosition.y < this.y + this.height && Input.mousePosition.x > this.x && Input.mousePosition.x < this.x + this.width)
+				if (Screen.height - Input.mousePosition.y > this.y && Screen.height - Input.mousePosition.y < this.y + this.height && Input.mousePosition.x > this.x && Input.mousePosition.x < this.x + this.width)
 				{
 					this.scale = 1.05f;
 					GameObject.Find("info_drawer").SendMessage("set_info", 5);
@@ -185,14 +185,14 @@ public class scaler_tire_s : MonoBehaviour
 					this.my_message.SendMessage("set_text", "МАКСИМАЛЬНО ПРОКАЧЕНО!");
 				}
 				this.my_message.SendMessage("button_mode", 1);
-				this.my_message.SendMessage("get_host", ((Component)(this)).gameObject);
+				this.my_message.SendMessage("get_host", this.gameObject);
 			}
 			else
 			{
-				if (this.money_s.money >= (float)(this.prices_int[this.car_number]))
+				if (this.money_s.money >= this.prices_int[this.car_number])
 				{
 					this.value += 1;
-					this.money_s.money = this.money_s.money - (float)(this.prices_int[this.car_number]);
+					this.money_s.money = this.money_s.money - this.prices_int[this.car_number];
 					PlayerPrefs.SetInt("money", (int)this.money_s.money);
 					PlayerPrefs.SetInt("lvl_tire", (int)this.value);
 					GameObject.Find("scaler_friction").SendMessage("set_tire", this.value);
@@ -214,7 +214,7 @@ public class scaler_tire_s : MonoBehaviour
 						this.my_message.SendMessage("set_text", "НЕ ХВАТАЕТ ДЕНЕГ!");
 					}
 					this.my_message.SendMessage("button_mode", 1);
-					this.my_message.SendMessage("get_host", ((Component)(this)).gameObject);
+					this.my_message.SendMessage("get_host", this.gameObject);
 				}
 			}
 		}
@@ -251,7 +251,7 @@ public class scaler_tire_s : MonoBehaviour
 				this.my_message.SendMessage("set_text", "ШИНЫ\nКупить этот апгрейд?");
 			}
 			this.my_message.SendMessage("button_mode", 2);
-			this.my_message.SendMessage("get_host", ((Component)(this)).gameObject);
+			this.my_message.SendMessage("get_host", this.gameObject);
 		}
 	}
 	public virtual void message_result(string value)
