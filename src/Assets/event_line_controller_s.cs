@@ -104,8 +104,8 @@ public class event_line_controller_s : MonoBehaviour
 			}
 			black_height = (float)((double)Screen.height * 0.55);
 			black_width = black_height;
-			black_x = (float)Screen.width - black_width;
-			black_y = (float)Screen.height / 2f - black_height / 2f;
+			black_x = Screen.width - black_width;
+			black_y = Screen.height / 2f - black_height / 2f;
 		}
 		alpha_rel++;
 		if (alpha_rel < 10)
@@ -158,40 +158,40 @@ public class event_line_controller_s : MonoBehaviour
 			{
 				if (event_open >= selected_line)
 				{
-					GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
+					GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
 					GUI.Label(new Rect(black_x, black_y, black_width, black_height), event_text[selected_line], font);
 					GUI.matrix = Matrix4x4.identity;
-					GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x, black_y + black_height / 2f));
+					GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x, black_y + black_height / 2f));
 					GUI.Label(new Rect(black_x, black_y + black_height / 2f, black_width, black_height), "\n\n  CONDITION:\n  PRIZE:  \n  TYPE:\n  RIVALS:\n  WEAPON:\n  BEST TIME:\n  SCORE:", font2);
 					GUI.matrix = Matrix4x4.identity;
-					GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y + black_height / 2f));
+					GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y + black_height / 2f));
 					GUI.Label(new Rect(black_x + black_width / 2f, black_y + black_height / 2f, black_width, black_height), event_info[selected_line], font3);
 				}
 				else
 				{
-					GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
+					GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
 					GUI.Label(new Rect(black_x, black_y, black_width, black_height), "\n\n\n\n\n\nTHE EVENT IS BLOCKED\n", font);
 				}
 			}
 			else if (event_open >= selected_line)
 			{
-				GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
+				GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
 				GUI.Label(new Rect(black_x, black_y, black_width, black_height), event_text[selected_line], font);
 				GUI.matrix = Matrix4x4.identity;
-				GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x, black_y + black_height / 2f));
+				GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x, black_y + black_height / 2f));
 				GUI.Label(new Rect(black_x, black_y + black_height / 2f, black_width, black_height), "\n\n  УСЛОВИЯ:\n  ПРИЗ:  \n  КРУГИ:\n  СОПЕРНИКИ:\n  ОРУЖИЕ:\n  ЛУЧШЕЕ ВРЕМЯ:\n  ЛУЧШИЙ СЧЁТ:", font2);
 				GUI.matrix = Matrix4x4.identity;
-				GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y + black_height / 2f));
+				GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y + black_height / 2f));
 				GUI.Label(new Rect(black_x + black_width / 2f, black_y + black_height / 2f, black_width, black_height), event_info[selected_line], font3);
 			}
 			else if (language == "eng")
 			{
-				GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
+				GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
 				GUI.Label(new Rect(black_x, black_y, black_width, black_height), "\n\n\n\n\n\nTHE EVENT IS BLOCKED\n", font);
 			}
 			else
 			{
-				GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
+				GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(black_x + black_width / 2f, black_y));
 				GUI.Label(new Rect(black_x, black_y, black_width, black_height), "\n\n\n\n\n\nСОБЫТИЕ ЗАКРЫТО\n", font);
 			}
 		}

@@ -42,7 +42,7 @@ public class anim_back_s : MonoBehaviour
 
 	public virtual void Update()
 	{
-		width = (float)Screen.height * 0.45f;
+		width = Screen.height * 0.45f;
 		height = width;
 		x = Screen.width / 2 - width / 2f;
 		y = (float)(Screen.height / 2) - height / 2f;

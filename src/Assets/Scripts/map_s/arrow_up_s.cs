@@ -76,7 +76,7 @@ public class arrow_up_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sound_value = (float)PlayerPrefs.GetFloat("sound_value") / 100f;
+		sound_value = PlayerPrefs.GetFloat("sound_value") / 100f;
 		x = Screen.width / 2 - width / 2f;
 		y = (float)(Screen.height / 2) - height / 2f;
 		width = Screen.width / 5;
@@ -106,9 +106,9 @@ public class arrow_up_s : MonoBehaviour
 	{
 		if (GameObject.FindGameObjectsWithTag("tag_message").Length == 0)
 		{
-			x = (float)Screen.width * 0.08199997f;
-			y = (float)Screen.height * 0.176f;
-			height = (float)Screen.height * 0.08f;
+			x = Screen.width * 0.08199997f;
+			y = Screen.height * 0.176f;
+			height = Screen.height * 0.08f;
 			width = height * 1.3f;
 			mask_width = width;
 			mask_height = height;
@@ -121,7 +121,7 @@ public class arrow_up_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -138,7 +138,7 @@ public class arrow_up_s : MonoBehaviour
 					for (int i = 0; i < Input.touchCount; i++)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -150,7 +150,7 @@ public class arrow_up_s : MonoBehaviour
 						}
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))

@@ -74,10 +74,10 @@ public class button_garage_s : MonoBehaviour
 
 	public virtual void Update()
 	{
-		height = (float)Screen.height * 0.18f;
+		height = Screen.height * 0.18f;
 		width = height;
-		x = (float)Screen.width / 2f - width / 2f - width;
-		y = (float)Screen.height / 2f - height / 2f;
+		x = Screen.width / 2f - width / 2f - width;
+		y = Screen.height / 2f - height / 2f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -91,7 +91,7 @@ public class button_garage_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -108,7 +108,7 @@ public class button_garage_s : MonoBehaviour
 					for (i = 0; i < Input.touchCount; i++)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -120,7 +120,7 @@ public class button_garage_s : MonoBehaviour
 						}
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (language == "eng")

@@ -57,35 +57,35 @@ public class button_start_s : MonoBehaviour
 
     public button_start_s()
     {
-        this.scale = (float) 1;
+        this.scale = 1f;
         this.need_car_class = new int[100];
         this.allow = 1;
-        this.alpha = (float) 1;
+        this.alpha = 1f;
     }
 
     public virtual void Start()
     {
         this.language = PlayerPrefs.GetString("language");
-        this.x = (float) (Screen.width / 2) - this.width / (float) 2;
-        this.y = (float) (Screen.height / 2) - this.height / (float) 2;
+        this.x = (float) (Screen.width / 2) - this.width / 2f;
+        this.y = (float) (Screen.height / 2) - this.height / 2f;
         this.width = (float) (Screen.width / 5);
         this.height = (float) (Screen.height / 8);
         this.mask_width = this.width;
         this.mask_height = this.height;
         this.mask_x = this.x;
         this.mask_y = this.y;
-        if ((double) this.mask_width != (double) this.width)
+        if (this.mask_width != this.width)
         {
             float diff_x = this.mask_width - this.width;
             this.mask_x -= diff_x / 2f;
         }
-        if ((double) this.mask_height != (double) this.height)
+        if (this.mask_height != this.height)
         {
             float diff_y = this.mask_height - this.height;
             this.mask_y -= diff_y / 2f;
         }
         this.event_open = PlayerPrefs.GetInt("event_open");
-        this.line_controller_s = ((object) GameObject.Find("event_lines").GetComponent("event_line_controller_s")) as event_line_controller_s;
+        this.line_controller_s = GameObject.Find("event_lines").GetComponent("event_line_controller_s") as event_line_controller_s;
         this.car_mesh_number = PlayerPrefs.GetInt("car_number");
         this.set_car_class_for_events();
         if ((PlayerPrefs.GetInt("car_number") > 0) && (PlayerPrefs.GetInt("pre_car_number") != -1) && (PlayerPrefs.GetInt("pre_car_number") < PlayerPrefs.GetInt("car_number")))
@@ -93,26 +93,26 @@ public class button_start_s : MonoBehaviour
             this.pre_car_number = PlayerPrefs.GetInt("pre_car_number");
             if (this.pre_car_number == 0)
             {
-                this.money = (float) 3000;
+                this.money = 3000f;
             }
             if (this.pre_car_number == 1)
             {
-                this.money = (float) 6000;
+                this.money = 6000f;
             }
             if (this.pre_car_number == 2)
             {
-                this.money = (float) 12000;
+                this.money = 12000f;
             }
             if (this.pre_car_number == 3)
             {
-                this.money = (float) 20000;
+                this.money = 20000f;
             }
-            this.money += (float) PlayerPrefs.GetInt("car_cost");
-            this.money *= (float) 0.3f;
+            this.money += PlayerPrefs.GetInt("car_cost");
+            this.money *= 0.3f;
             this.money = Mathf.Ceil(this.money);
-            PlayerPrefs.SetInt("money", (int) ((float) PlayerPrefs.GetInt("money") + this.money));
+            PlayerPrefs.SetInt("money", (int) (PlayerPrefs.GetInt("money") + this.money));
             GameObject.Find("back_drawer").SendMessage("update_money");
-            this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+            this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
             if (this.language == "eng")
             {
                 this.my_message.SendMessage("set_text", RuntimeServices.op_Addition("Good news!\nYour old car was sold at the auction!\nYou got: ", this.convert_to_money((int) this.money)));
@@ -129,7 +129,7 @@ public class button_start_s : MonoBehaviour
         if (PlayerPrefs.GetInt("show_message_rating") == 1)
         {
             PlayerPrefs.SetInt("show_message_rating", 2);
-            this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+            this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
             if (this.language == "eng")
             {
                 this.my_message.SendMessage("set_text", "Great Victory!\nDon't forget submit your score!\nJust press the button on bottom part of screen!");
@@ -145,15 +145,15 @@ public class button_start_s : MonoBehaviour
 
     public virtual void Update()
     {
-        this.height = (float) Screen.height * 0.18f;
+        this.height = Screen.height * 0.18f;
         this.width = this.height;
-        this.x = (float) (Screen.width / 2) - (this.width / (float) 2);
-        this.y = ((float) (Screen.height / 2) - (this.height / (float) 2)) - this.height;
+        this.x = (float) (Screen.width / 2) - (this.width / 2f);
+        this.y = ((float) (Screen.height / 2) - (this.height / 2f)) - this.height;
         this.mask_width = this.width;
         this.mask_height = this.height;
         this.mask_x = this.x;
         this.mask_y = this.y;
-        if ((Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0) && ((double) this.alpha == 1.0))
+        if ((Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0) && (this.alpha == 1f))
         {
             if (this.time < 5)
             {
@@ -172,7 +172,7 @@ public class button_start_s : MonoBehaviour
                 }
                 else
                 {
-                    this.scale = (float) 1;
+                    this.scale = 1f;
                 }
                 if (this.activate == 1)
                 {
@@ -226,7 +226,7 @@ public class button_start_s : MonoBehaviour
         }
         else
         {
-            this.alpha = (float) 1;
+            this.alpha = 1f;
         }
     }
 
@@ -236,7 +236,7 @@ public class button_start_s : MonoBehaviour
         {
             this.angle -= 0.35f;
         }
-        if (!((double) this.ef_alpha <= (double) 0))
+        if (!(this.ef_alpha <= 0f))
         {
             this.ef_alpha -= 0.05f;
             this.ef_scale += 0.15f;
@@ -247,17 +247,17 @@ public class button_start_s : MonoBehaviour
     {
         if (this.ef_scale != 0)
         {
-            GUI.color = new Color((float) 1, (float) 1, (float) 1, this.ef_alpha);
-            GUIUtility.ScaleAroundPivot(new Vector2(this.ef_scale, this.ef_scale), new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
+            GUI.color = new Color(1f, 1f, 1f, this.ef_alpha);
+            GUIUtility.ScaleAroundPivot(new Vector2(this.ef_scale, this.ef_scale), new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
             GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.ef);
         }
         GUI.matrix = Matrix4x4.identity;
-        GUIUtility.RotateAroundPivot(this.angle, new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
-        GUI.color = new Color((float) 1, (float) 1, (float) 1, this.alpha);
-        GUIUtility.ScaleAroundPivot(new Vector2(1.7f, 1.7f), new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
+        GUIUtility.RotateAroundPivot(this.angle, new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
+        GUI.color = new Color(1f, 1f, 1f, this.alpha);
+        GUIUtility.ScaleAroundPivot(new Vector2(1.7f, 1.7f), new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
         GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.gear);
         GUI.matrix = Matrix4x4.identity;
-        GUIUtility.ScaleAroundPivot(new Vector2(this.scale * 1.3f, this.scale * 1.3f), new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(this.scale * 1.3f, this.scale * 1.3f), new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
         GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.button_image);
     }
 
@@ -265,7 +265,7 @@ public class button_start_s : MonoBehaviour
     {
         if (this.line_controller_s.selected_line <= this.event_open)
         {
-            this.ef_alpha = (float) 1;
+            this.ef_alpha = 1f;
             this.ef_scale = 0.7f;
         }
     }
@@ -287,7 +287,7 @@ public class button_start_s : MonoBehaviour
                 {
                     if (this.line_controller_s.selected_line == 1)
                     {
-                        this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+                        this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
                         if (this.language == "eng")
                         {
                             this.my_message.SendMessage("set_text", "You must buy a car.\nPlease follow to shop.");
@@ -301,7 +301,7 @@ public class button_start_s : MonoBehaviour
                     }
                     else
                     {
-                        this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+                        this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
                         if (this.language == "eng")
                         {
                             this.my_message.SendMessage("set_text", "Class of your car too low!\nYou must buy a new car!");
@@ -317,7 +317,7 @@ public class button_start_s : MonoBehaviour
             }
             else
             {
-                this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+                this.my_message = (GameObject) UnityEngine.Object.Instantiate(this.message, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
                 this.my_message.SendMessage("set_text", "The event is blocked!");
                 this.my_message.SendMessage("button_mode", 1);
                 this.my_message.SendMessage("get_host", base.gameObject);

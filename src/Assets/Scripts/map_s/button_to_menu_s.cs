@@ -43,26 +43,26 @@ public class button_to_menu_s : MonoBehaviour
 
     public button_to_menu_s()
     {
-        this.scale = (float) 1;
+        this.scale = 1f;
         this.allow = 1;
     }
 
     public virtual void Start()
     {
-        this.x = (float) (Screen.width / 2) - this.width / (float) 2;
-        this.y = (float) (Screen.height / 2) - this.height / (float) 2;
+        this.x = (float) (Screen.width / 2) - this.width / 2f;
+        this.y = (float) (Screen.height / 2) - this.height / 2f;
         this.width = (float) (Screen.width / 5);
         this.height = (float) (Screen.height / 8);
         this.mask_width = this.width;
         this.mask_height = this.height;
         this.mask_x = this.x;
         this.mask_y = this.y;
-        if ((double) this.mask_width != (double) this.width)
+        if (this.mask_width != this.width)
         {
             float diff_x = this.mask_width - this.width;
             this.mask_x -= diff_x / 2f;
         }
-        if ((double) this.mask_height != (double) this.height)
+        if (this.mask_height != this.height)
         {
             float diff_y = this.mask_height - this.height;
             this.mask_y -= diff_y / 2f;
@@ -72,10 +72,10 @@ public class button_to_menu_s : MonoBehaviour
 
     public virtual void Update()
     {
-        this.height = (float) Screen.height * 0.18f;
+        this.height = Screen.height * 0.18f;
         this.width = this.height;
-        this.x = (float) (Screen.width / 2) - (this.width / (float) 2);
-        this.y = ((float) (Screen.height / 2) - (this.height / (float) 2)) + this.height;
+        this.x = (float) (Screen.width / 2) - (this.width / 2f);
+        this.y = ((float) (Screen.height / 2) - (this.height / 2f)) + this.height;
         this.mask_width = this.width;
         this.mask_height = this.height;
         this.mask_x = this.x;
@@ -103,7 +103,7 @@ public class button_to_menu_s : MonoBehaviour
                 }
                 else
                 {
-                    this.scale = (float) 1;
+                    this.scale = 1f;
                 }
                 if (this.activate == 1)
                 {
@@ -160,11 +160,11 @@ public class button_to_menu_s : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUIUtility.RotateAroundPivot(this.angle, new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
-        GUIUtility.ScaleAroundPivot(new Vector2(1.7f, 1.7f), new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
+        GUIUtility.RotateAroundPivot(this.angle, new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
+        GUIUtility.ScaleAroundPivot(new Vector2(1.7f, 1.7f), new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
         GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.gear);
         GUI.matrix = Matrix4x4.identity;
-        GUIUtility.ScaleAroundPivot(new Vector2(this.scale, this.scale), new Vector2(this.x + (this.width / (float) 2), this.y + (this.height / (float) 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(this.scale, this.scale), new Vector2(this.x + (this.width / 2f), this.y + (this.height / 2f)));
         GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.button_image);
     }
 

@@ -65,10 +65,10 @@ public class event_line_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		width = (float)Screen.width * 0.2640002f;
-		height = (float)Screen.height * 0.07799998f;
-		x = (float)Screen.width * 0.1f;
-		y = (float)Screen.height * 0.2940002f + height * line_number;
+		width = Screen.width * 0.2640002f;
+		height = Screen.height * 0.07799998f;
+		x = Screen.width * 0.1f;
+		y = Screen.height * 0.2940002f + height * line_number;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -94,10 +94,10 @@ public class event_line_s : MonoBehaviour
 	{
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
 		{
-			height = (float)Screen.height * 0.076f;
+			height = Screen.height * 0.076f;
 			width = height * 5f;
-			x = (float)Screen.width * 0.015f;
-			y = (float)Screen.height * 0.265f + height * line_number;
+			x = Screen.width * 0.015f;
+			y = Screen.height * 0.265f + height * line_number;
 			lock_width = width / 5f;
 			lock_height = height;
 			lock_y = y;
@@ -113,7 +113,7 @@ public class event_line_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -130,7 +130,7 @@ public class event_line_s : MonoBehaviour
 					for (i = 0; i < Input.touchCount; i++)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -142,7 +142,7 @@ public class event_line_s : MonoBehaviour
 						}
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))
@@ -209,7 +209,7 @@ public class event_line_s : MonoBehaviour
 			GUI.DrawTexture(new Rect(x, y, width, height), ef_image);
 			GUI.color = new Color(1f, 1f, 1f, 1f);
 		}
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2(x + width / 2f, y + height / 2f));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width / size, Screen.width / size), new Vector2(x + width / 2f, y + height / 2f));
 		if (language == "eng")
 		{
 			GUI.Label(new Rect(x + 3f, y + 3f, width, height), "Event: " + (1 + curr_event), font2);

@@ -65,12 +65,12 @@ public class slidebar_s : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        this.x = (float) Screen.height * this.x_koeff;
-        this.y = (float) Screen.height * this.y_koeff;
+        this.x = Screen.height * this.x_koeff;
+        this.y = Screen.height * this.y_koeff;
         if (!this.vertical)
         {
-            this.width = (float) Screen.height * this.width_koeff;
-            this.height = (float) Screen.height * this.height_koeff;
+            this.width = Screen.height * this.width_koeff;
+            this.height = Screen.height * this.height_koeff;
             this.button_y = this.y;
             this.button_width = this.width * 0.13f;
             this.button_height = this.button_width;
@@ -80,8 +80,8 @@ public class slidebar_s : MonoBehaviour
         }
         else
         {
-            this.width = (float) Screen.height * this.height_koeff;
-            this.height = (float) Screen.height * this.width_koeff;
+            this.width = Screen.height * this.height_koeff;
+            this.height = Screen.height * this.width_koeff;
             this.button_x = this.x;
             this.button_height = this.height * 0.13f;
             this.button_width = this.button_height;
@@ -95,7 +95,7 @@ public class slidebar_s : MonoBehaviour
         {
             if (!this.vertical)
             {
-                this.mouse_x = Input.mousePosition.x - (this.button_width / (float) 2);
+                this.mouse_x = Input.mousePosition.x - (this.button_width / 2f);
                 if (!(this.mouse_x >= this.min_x))
                 {
                     this.mouse_x = this.min_x;
@@ -108,7 +108,7 @@ public class slidebar_s : MonoBehaviour
             }
             else
             {
-                this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / (float) 2);
+                this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / 2f);
                 if (!(this.mouse_y >= this.min_y))
                 {
                     this.mouse_y = this.min_y;
@@ -140,7 +140,7 @@ public class slidebar_s : MonoBehaviour
             GameObject.Find("event_lines").SendMessage("set_upper_line", this.transform_value);
             this.pre_transform_value = this.transform_value;
         }
-        if (!((double) this.alpha >= 1.0))
+        if (!(this.alpha >= 1f))
         {
             this.alpha += 0.01f;
         }
@@ -148,7 +148,7 @@ public class slidebar_s : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.color = new Color((float) 1, (float) 1, (float) 1, this.alpha);
+        GUI.color = new Color(1f, 1f, 1f, this.alpha);
         if (!this.vertical)
         {
             GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.slide_back_vertical);

@@ -96,9 +96,9 @@ public class back_missions_s : MonoBehaviour
 				break;
 			}
 		}
-		money = (float)PlayerPrefs.GetInt("money");
+		money = PlayerPrefs.GetInt("money");
 		font_size = 1000f;
-		add_slide = (float)Screen.height * 0.5f;
+		add_slide = Screen.height * 0.5f;
 		for (int i = 0; i < 30; i++)
 		{
 			if (PlayerPrefs.GetString("score_for_event" + i) != "NOTHING")
@@ -113,31 +113,31 @@ public class back_missions_s : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		step++;
-		font_size = (float)Screen.height / 1000f;
-		font_size2 = (float)Screen.height / 1300f;
+		font_size = Screen.height / 1000f;
+		font_size2 = Screen.height / 1300f;
 		alpha_rel++;
 		if (alpha_rel > 100)
 		{
 			alpha -= 0.05f;
 		}
-		back_width = (float)Screen.height * 0.4f;
-		back_height = (float)Screen.height * 0.1f;
+		back_width = Screen.height * 0.4f;
+		back_height = Screen.height * 0.1f;
 		back_x = Screen.width - back_width;
-		back_y = (float)Screen.height * 0.785f;
-		back_width2 = (float)Screen.height * 0.3f;
-		back_height2 = (float)Screen.height * 0.07f;
+		back_y = Screen.height * 0.785f;
+		back_width2 = Screen.height * 0.3f;
+		back_height2 = Screen.height * 0.07f;
 		back_x2 = Screen.width - back_width2;
-		back_y2 = (float)Screen.height * 0.884f;
+		back_y2 = Screen.height * 0.884f;
 		back_y2 += back_height2;
 		back_height2 = -back_height2;
-		back_widthB = (float)Screen.height * 0.4f;
-		back_heightB = (float)Screen.height * 0.1f;
+		back_widthB = Screen.height * 0.4f;
+		back_heightB = Screen.height * 0.1f;
 		back_xB = Screen.width - back_widthB;
-		back_yB = (float)Screen.height * 0.11f;
-		back_width2B = (float)Screen.height * 0.3f;
-		back_height2B = (float)Screen.height * 0.07f;
+		back_yB = Screen.height * 0.11f;
+		back_width2B = Screen.height * 0.3f;
+		back_height2B = Screen.height * 0.07f;
 		back_x2B = Screen.width - back_width2B;
-		back_y2B = (float)Screen.height * 0.042f;
+		back_y2B = Screen.height * 0.042f;
 		back_yB += back_heightB;
 		back_heightB = -back_height;
 		back_x += add_slide;
@@ -197,7 +197,7 @@ public class back_missions_s : MonoBehaviour
 
 	public virtual void update_money()
 	{
-		money = (float)PlayerPrefs.GetInt("money");
+		money = PlayerPrefs.GetInt("money");
 	}
 
 	public virtual string convert_to_money(int value)

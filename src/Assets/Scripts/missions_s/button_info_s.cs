@@ -47,7 +47,7 @@ public class button_info_s : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(Screen.width / 2, y + height / 2f));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(Screen.width / 2, y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, alpha);
 		GUI.Label(new Rect(x + 3f, y + 3f, width, height), text, font2);
 		GUI.Label(new Rect(x, y, width, height), text, font);
