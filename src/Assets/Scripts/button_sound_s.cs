@@ -100,13 +100,13 @@ public class button_sound_s : MonoBehaviour
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float num = mask_width - width;
-			mask_x -= num / 2f;
+			float raz_x = mask_width - width;
+			mask_x -= raz_x / 2f;
 		}
 		if (mask_height != height)
 		{
-			float num2 = mask_height - height;
-			mask_y -= num2 / 2f;
+			float raz_y = mask_height - height;
+			mask_y -= raz_y / 2f;
 		}
 		size = 2000f;
 		value = PlayerPrefs.GetFloat("sound_value");

@@ -51,13 +51,13 @@ public class button_ok_s : MonoBehaviour
 		this.mask_y = this.y;
 		if (this.mask_width != this.width)
 		{
-			float _i = this.mask_width - this.width;
-			this.mask_x -= _i / 2;
+			float raz_x = this.mask_width - this.width;
+			this.mask_x -= raz_x / 2;
 		}
 		if (this.mask_height != this.height)
 		{
-			float _i2 = this.mask_height - this.height;
-			this.mask_y -= _i2 / 2;
+			float raz_y = this.mask_height - this.height;
+			this.mask_y -= raz_y / 2;
 		}
 	}
 	public virtual void Update()

@@ -47,12 +47,12 @@ public class button_leaderboard_s : MonoBehaviour {
         mask_x = x;
         mask_y = y;
         if (mask_width != width) {
-            float a = mask_width - width;
-            mask_x -= a / 2;
+            float raz_x = mask_width - width;
+            mask_x -= raz_x / 2;
         }
         if (mask_height != height) {
-            float d = mask_height - height;
-            mask_y -= d / 2;
+            float raz_y = mask_height - height;
+            mask_y -= raz_y / 2;
         }
     }
 
