@@ -258,8 +258,7 @@ public class button_screen_s : MonoBehaviour
 
 	public virtual void press()
 	{
-		bool fullScreen = true;
-		if (Screen.fullScreen == fullScreen)
+		if (Screen.fullScreen)
 		{
 			Screen.SetResolution(960, 540, false);
 			value = 0f;

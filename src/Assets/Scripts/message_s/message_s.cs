@@ -58,11 +58,10 @@ public class message_s : MonoBehaviour
 		}
 		if (result != string.Empty)
 		{
-			GameObject[] array = null;
-			array = GameObject.FindGameObjectsWithTag("tag_message");
-			for (i = 0; i < array.Length; i++)
+			GameObject[] messages = GameObject.FindGameObjectsWithTag("tag_message");
+			for (i = 0; i < messages.Length; i++)
 			{
-				Destroy(array[i]);
+				Destroy(messages[i]);
 			}
 			my_host.SendMessage("message_result", result);
 		}
