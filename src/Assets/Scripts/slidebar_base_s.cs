@@ -112,20 +112,20 @@ public class slidebar_base_s : MonoBehaviour
                 this.me_enabled = 0;
             }
         }
-        string a = null;
+        string temp = null;
         if (!this.vertical)
         {
-            a = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
+            temp = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
         }
         else
         {
-            a = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
+            temp = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
         }
-        if (a == string.Empty)
+        if (temp == string.Empty)
         {
-            a = "0";
+            temp = "0";
         }
-        this.value = UnityBuiltins.parseFloat(a);
+        this.value = UnityBuiltins.parseFloat(temp);
     }
 
     public virtual void OnGUI()

@@ -89,16 +89,16 @@ public class board_slider_s : MonoBehaviour {
                 me_enabled = 0;
         }
 
-        string a = null ;
+        string temp = null;
         if (!vertical)
-            a = ((button_x - min_x) / ((max_x - button_width) - min_x)).ToString("#.##");
+            temp = ((button_x - min_x) / ((max_x - button_width) - min_x)).ToString("#.##");
         else
-            a = ((button_y - min_y) / ((max_y - button_height) - min_y)).ToString("#.##");
+            temp = ((button_y - min_y) / ((max_y - button_height) - min_y)).ToString("#.##");
 
-        if (a == string.Empty)
-            a = "0";
+        if (temp == string.Empty)
+            temp = "0";
         
-        value = (float)UnityScript.Lang.UnityBuiltins.parseFloat(a);
+        value = UnityScript.Lang.UnityBuiltins.parseFloat(temp);
         score_drawer_s.start_i = (int)Mathf.Ceil(value * 90);
     }
 
