@@ -15,10 +15,10 @@ public class score_drawer_s : MonoBehaviour {
     private string[] text = new string[110];
     private string[] score = new string[110];
     private float font_size;
-    private int number;
-    private int number2;
+    private int name_count;
+    private int score_count;
     private int i;
-    private int i2;
+    private int cut_length;
     public int start_i;
     private int end_i;
     private string collapsed_text;
@@ -78,32 +78,30 @@ public class score_drawer_s : MonoBehaviour {
     }
 
     public virtual void add_name(string value) {
-        text[number] = (number + 1) + ": " + cut_name(value);
-        if (number == 0)
+        text[name_count] = (name_count + 1) + ": " + cut_name(value);
+        if (name_count == 0)
             GameObject.Find("first_place").SendMessage("set_first", cut_name(value));
-        if (number == 1)
+        if (name_count == 1)
             GameObject.Find("second_place").SendMessage("set_first", cut_name(value));
-        if (number == 2)
+        if (name_count == 2)
             GameObject.Find("third_place").SendMessage("set_first", cut_name(value));
-        number++;
+        name_count++;
     }
 
     public virtual void add_score(int value) {
-        score[number2] = value.ToString();
-        number2++;
+        score[score_count] = value.ToString();
+        score_count++;
     }
 
     public virtual string cut_name(string value) {
         i = 0;
-        i2 = 0;
-        string a = value;
+        cut_length = 0;
         for (i = value.Length;i > 0;i--)
             if (value.Substring(i - 1, 1) == "_") {
-                i2 = value.Length - i + 1;
+                cut_length = value.Length - i + 1;
                 break;
             }
-        a = value.Substring(0, value.Length - i2);
-        return a;
+        return value.Substring(0, value.Length - cut_length);
     }
 
     public virtual void set_rank(string value) {

@@ -12,7 +12,7 @@ public class welcome_text_s : MonoBehaviour {
     public GUIStyle font2;
     private float font_size;
     private int one_draw;
-    private string q = "Player";
+    private string player_name = "Player";
     private string language;
     private string path;
     private int i;
@@ -33,7 +33,7 @@ public class welcome_text_s : MonoBehaviour {
 
     public virtual void FixedUpdate() {
         font2.fontSize = (int)Mathf.Ceil(Screen.height / 8f);
-        PlayerPrefs.SetString("rating_name", q + PlayerPrefs.GetString("name_id"));
+        PlayerPrefs.SetString("rating_name", player_name + PlayerPrefs.GetString("name_id"));
     }
 
     public virtual void OnGUI() {
@@ -45,7 +45,7 @@ public class welcome_text_s : MonoBehaviour {
             GUI.Label(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), "Приветствуем Вас\nв ОНЛАЙН рейтинге!\nПожалуйста, введите имя:\n(вы не сможете поменять его больше)", font);
         GUI.matrix = Matrix4x4.identity;
         GUI.SetNextControlName("MyTextField");
-        q = GUI.TextField(new Rect(Screen.width * 0.05f, Screen.height * 0.5f, Screen.width - Screen.width * 0.1f, Screen.height * 0.2f), q, 10, font2);
+        player_name = GUI.TextField(new Rect(Screen.width * 0.05f, Screen.height * 0.5f, Screen.width - Screen.width * 0.1f, Screen.height * 0.2f), player_name, 10, font2);
         GUI.FocusControl("MyTextField");
     }
 
