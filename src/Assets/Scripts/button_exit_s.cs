@@ -139,11 +139,11 @@ public class button_exit_s : MonoBehaviour
 	void OnGUI ()
 	{
 						GUI.depth = -500;
-			GUI.color=new Color((float)1,(float)1,(float)1,0.85f);
+			GUI.color=new Color(1f,1f,1f,0.85f);
 		GUIUtility.ScaleAroundPivot(new Vector2(scale,scale), new Vector2(x+(width)/2,y+(height)/2));
 		GUI.DrawTexture(new Rect(x,y,width,height),button_image);
 		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width/size,Screen.width/size), new Vector2(x+(width)/2.5f,y+(height)/2));
-		GUI.color=new Color((float)1,(float)1,(float)1,(float)1);
+		GUI.color=new Color(1f,1f,1f,1f);
 		if(language=="eng")
 		{	
 					GUI.Label(new Rect(x+3+(width)/2.5f,y+3,width*1*1,height),"EXIT",font2);

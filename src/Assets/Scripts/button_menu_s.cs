@@ -115,7 +115,7 @@ public class button_menu_s : MonoBehaviour
 		value = PlayerPrefs.GetFloat("screen_mode");
 		if (Application.loadedLevelName == "scene_base")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)base.gameObject);
+			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		else if (language == "eng")
 		{
@@ -129,7 +129,7 @@ public class button_menu_s : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((float)GameObject.FindGameObjectsWithTag("tag_message").Length == 0f || Application.loadedLevelName == "scene_base")
+		if (GameObject.FindGameObjectsWithTag("tag_message").Length == 0 || Application.loadedLevelName == "scene_base")
 		{
 			height = 0.076f * (float)Screen.height;
 			width = height * 6f;
@@ -172,7 +172,7 @@ public class button_menu_s : MonoBehaviour
 						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 						{
 							scale = 1.1f;
-							MonoBehaviour.print((object)"pressed");
+							print("pressed");
 							if (Input.GetTouch(i).phase == TouchPhase.Began)
 							{
 								press();
@@ -211,7 +211,7 @@ public class button_menu_s : MonoBehaviour
 		GUI.depth = -1200;
 		GUI.color = new Color(1f, 1f, 1f, 0.85f);
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
-		GUI.DrawTexture(new Rect(x, y, width, height), (Texture)button_image);
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
 		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (!(value == 0f))

@@ -114,7 +114,7 @@ public class button_music_s : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((float)GameObject.FindGameObjectsWithTag("tag_message").Length == 0f || Application.loadedLevelName == "scene_base")
+		if (GameObject.FindGameObjectsWithTag("tag_message").Length == 0 || Application.loadedLevelName == "scene_base")
 		{
 			height = 0.076f * (float)Screen.height;
 			width = height * 6f;
@@ -157,7 +157,7 @@ public class button_music_s : MonoBehaviour
 						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 						{
 							scale = 1.1f;
-							MonoBehaviour.print((object)"pressed");
+							print("pressed");
 							if (Input.GetTouch(i).phase == TouchPhase.Began)
 							{
 								press();
@@ -196,7 +196,7 @@ public class button_music_s : MonoBehaviour
 		GUI.depth = -1200;
 		GUI.color = new Color(1f, 1f, 1f, 0.85f);
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
-		GUI.DrawTexture(new Rect(x, y, width, height), (Texture)button_image);
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
 		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (value == 0f)
@@ -220,9 +220,9 @@ public class button_music_s : MonoBehaviour
 		}
 		else
 		{
-			my_sound_change = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)sound_change, Vector3.zero, Quaternion.identity);
+			my_sound_change = (GameObject)UnityEngine.Object.Instantiate(sound_change, Vector3.zero, Quaternion.identity);
 			((AudioSource)my_sound_change.GetComponent(typeof(AudioSource))).volume = value / 100f;
-			UnityEngine.Object.Destroy((UnityEngine.Object)my_sound_change, 2f);
+			UnityEngine.Object.Destroy(my_sound_change, 2f);
 		}
 		PlayerPrefs.SetFloat("music_value", value);
 		GameObject.Find("music_controller").SendMessage("change_volume");

@@ -13,6 +13,6 @@ public class debug_info_s : MonoBehaviour {
     }
 
     public virtual void OnGUI() {
-        GUI.Label(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), "debug info:\nS+D+F11 = cheat mode\nS+D+F12 = clear memory", font);
+        GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "debug info:\nS+D+F11 = cheat mode\nS+D+F12 = clear memory", font);
     }
 }

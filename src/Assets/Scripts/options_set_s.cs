@@ -23,7 +23,7 @@ public class options_set_s : MonoBehaviour
 	{
 		GUI.depth = -1000;
 		GUI.color = new Color(1f, 1f, 1f, 0.8f);
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), (Texture)black);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), black);
 		if (language == "eng")
 		{
 			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Music By: audionautix.com, Kevin MacLeod", font);

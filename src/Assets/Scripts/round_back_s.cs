@@ -18,8 +18,8 @@ public class round_back_s : UnityEngine.MonoBehaviour
     {
         this.width = (float) Screen.height * 0.85f;
         this.height = this.width;
-        this.x = (float) (Screen.width / 2) - (this.width / (float) 2);
-        this.y = (float) (Screen.height / 2) - (this.height / (float) 2);
+        this.x = (float) (Screen.width / 2) - (this.width / 2f);
+        this.y = (float) (Screen.height / 2) - (this.height / 2f);
         this.angle += 0.3f;
     }
 

@@ -81,7 +81,7 @@ public class slidebar_base_s : MonoBehaviour
             {
                 if (!this.vertical)
                 {
-                    this.mouse_x = Input.mousePosition.x - (this.button_width / (float) 2);
+                    this.mouse_x = Input.mousePosition.x - (this.button_width / 2f);
                     if (!(this.mouse_x >= this.min_x))
                     {
                         this.mouse_x = this.min_x;
@@ -94,7 +94,7 @@ public class slidebar_base_s : MonoBehaviour
                 }
                 else
                 {
-                    this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / (float) 2);
+                    this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / 2f);
                     if (!(this.mouse_y >= this.min_y))
                     {
                         this.mouse_y = this.min_y;
