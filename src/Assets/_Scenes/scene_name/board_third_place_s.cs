@@ -25,7 +25,7 @@ public class board_third_place_s : MonoBehaviour {
 
     public virtual void OnGUI() {
         GUI.DrawTexture(new Rect(x, y, width, height), image);
-        GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)(x + width / 2), (float)(y + height / 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(x + width / 2, y + height / 2));
         GUI.Label(new Rect(x, y, width, height), text, font);
     }
 

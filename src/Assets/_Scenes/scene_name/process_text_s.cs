@@ -23,7 +23,7 @@ public class process_text_s : MonoBehaviour {
     }
 
     public virtual void OnGUI() {
-        GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)(Screen.width / 2), (float)(Screen.height * 0.95f)));
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2((float)(Screen.width / 2), Screen.height * 0.95f));
         GUI.Label(new Rect(x, y, width, height), text, font);
     }
 }

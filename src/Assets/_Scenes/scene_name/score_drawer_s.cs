@@ -48,32 +48,32 @@ public class score_drawer_s : MonoBehaviour {
     }
 
     public virtual void OnGUI() {
-        GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)0, (float)(Screen.height / 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(0f, (float)(Screen.height / 2)));
         if (text[0] != string.Empty) {
             collapsed_text = string.Empty;
             for (i = start_i;i < start_i + 10;i = i + 1)
                 collapsed_text = collapsed_text + ("\n" + text[i]);
-            GUI.Label(new Rect((float)0, Screen.height * 0.3f, (float)Screen.width, Screen.height * 0.3f), collapsed_text, font);
+            GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), collapsed_text, font);
         }
         else {
             if (language == "eng")
-                GUI.Label(new Rect((float)0, Screen.height * 0.3f, (float)Screen.width, Screen.height * 0.3f), "     Loading Data. Please Wait...", font);
+                GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), "     Loading Data. Please Wait...", font);
             else
-                GUI.Label(new Rect((float)0, Screen.height * 0.3f, (float)Screen.width, Screen.height * 0.3f), "              Загрузка Данных.\n         Пожалуйста, подождите...", font);
+                GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), "              Загрузка Данных.\n         Пожалуйста, подождите...", font);
         }
         GUI.matrix = Matrix4x4.identity;
-        GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)Screen.width, (float)(Screen.height / 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(Screen.width, (float)(Screen.height / 2)));
         collapsed_score = string.Empty;
         for (i = start_i;i < start_i + 10;i = i + 1)
             collapsed_score = collapsed_score + ("\n" + score[i]);
-        GUI.Label(new Rect((float)0, Screen.height * 0.3f, (float)Screen.width, Screen.height * 0.3f), collapsed_score, font2);
+        GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), collapsed_score, font2);
         GUI.matrix = Matrix4x4.identity;
         if (rank_text != string.Empty) {
-            GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)(Screen.width / 2), (float)(Screen.height * 0.9f)));
+            GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2((float)(Screen.width / 2), Screen.height * 0.9f));
             if (language == "eng")
-                GUI.Label(new Rect((float)0, Screen.height * 0.8f, (float)Screen.width, Screen.height * 0.2f), "Your Rank: " + rank_text + "\nYour Score: " + total_score, font3);
+                GUI.Label(new Rect(0f, Screen.height * 0.8f, Screen.width, Screen.height * 0.2f), "Your Rank: " + rank_text + "\nYour Score: " + total_score, font3);
             else
-                GUI.Label(new Rect((float)0, Screen.height * 0.8f, (float)Screen.width, Screen.height * 0.2f), "Ваша позиция: " + rank_text + "\nВаш счёт: " + total_score, font3);
+                GUI.Label(new Rect(0f, Screen.height * 0.8f, Screen.width, Screen.height * 0.2f), "Ваша позиция: " + rank_text + "\nВаш счёт: " + total_score, font3);
         }
     }
 

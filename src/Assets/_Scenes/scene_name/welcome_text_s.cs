@@ -37,12 +37,12 @@ public class welcome_text_s : MonoBehaviour {
     }
 
     public virtual void OnGUI() {
-        GUIUtility.ScaleAroundPivot(new Vector2((float)(Screen.height / font_size), (float)(Screen.height / font_size)), new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
+        GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
 
         if (language == "eng")
-            GUI.Label(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), "Welcome to ONLINE Rating!\n\nPlease, enter your name:\n(you can't change it anymore)", font);
+            GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Welcome to ONLINE Rating!\n\nPlease, enter your name:\n(you can't change it anymore)", font);
         else
-            GUI.Label(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), "Приветствуем Вас\nв ОНЛАЙН рейтинге!\nПожалуйста, введите имя:\n(вы не сможете поменять его больше)", font);
+            GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Приветствуем Вас\nв ОНЛАЙН рейтинге!\nПожалуйста, введите имя:\n(вы не сможете поменять его больше)", font);
         GUI.matrix = Matrix4x4.identity;
         GUI.SetNextControlName("MyTextField");
         player_name = GUI.TextField(new Rect(Screen.width * 0.05f, Screen.height * 0.5f, Screen.width - Screen.width * 0.1f, Screen.height * 0.2f), player_name, 10, font2);
