@@ -68,10 +68,10 @@ public class button_close_s : MonoBehaviour
 		{
 			line_number = 4;
 		}
-		height = (float)Screen.height * 0.076f;
+		height = Screen.height * 0.076f;
 		width = height * 6f;
 		x = (float)(Screen.width / 2) - width / 2f;
-		y = (float)Screen.height * 0.265f + height * (float)line_number;
+		y = Screen.height * 0.265f + height * line_number;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -125,10 +125,10 @@ public class button_close_s : MonoBehaviour
 	{
 		if (Extensions.get_length(GameObject.FindGameObjectsWithTag("tag_message")) == 0)
 		{
-			height = (float)Screen.height * 0.076f;
+			height = Screen.height * 0.076f;
 			width = height * 6f;
 			x = (float)(Screen.width / 2) - width / 2f;
-			y = (float)Screen.height * 0.265f + height * (float)line_number;
+			y = Screen.height * 0.265f + height * line_number;
 			mask_width = width;
 			mask_height = height;
 			mask_x = x;
@@ -144,7 +144,7 @@ public class button_close_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -162,7 +162,7 @@ public class button_close_s : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -175,7 +175,7 @@ public class button_close_s : MonoBehaviour
 						i++;
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))
@@ -207,7 +207,7 @@ public class button_close_s : MonoBehaviour
 		GUI.depth = -1200;
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
 		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width / size, Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (value == 0f)
 		{

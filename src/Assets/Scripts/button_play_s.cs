@@ -60,10 +60,10 @@ public class button_play_s : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		width = (float)Screen.width * 0.2640002f;
-		height = (float)Screen.height * 0.07799998f;
-		x = (float)Screen.width * -0.022f;
-		y = (float)Screen.height * 0.2940002f;
+		width = Screen.width * 0.2640002f;
+		height = Screen.height * 0.07799998f;
+		x = Screen.width * -0.022f;
+		y = Screen.height * 0.2940002f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -87,10 +87,10 @@ public class button_play_s : MonoBehaviour
 			one_load = 1;
 			language = PlayerPrefs.GetString("language");
 		}
-		height = (float)Screen.height * 0.076f;
+		height = Screen.height * 0.076f;
 		width = height * 6f;
-		x = (float)Screen.width * -0.05f;
-		y = (float)Screen.height * 0.265f + height * (float)line_number;
+		x = Screen.width * -0.05f;
+		y = Screen.height * 0.265f + height * line_number;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -108,7 +108,7 @@ public class button_play_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -126,7 +126,7 @@ public class button_play_s : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -139,7 +139,7 @@ public class button_play_s : MonoBehaviour
 						i++;
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))
@@ -189,7 +189,7 @@ public class button_play_s : MonoBehaviour
 		GUI.color = new Color(1f, 1f, 1f, 0.85f);
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
 		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2(x + width / 2.5f, y + height / 2f));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width / size, Screen.width / size), new Vector2(x + width / 2.5f, y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (language == "eng")
 		{

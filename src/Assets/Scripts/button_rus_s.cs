@@ -64,9 +64,9 @@ public class button_rus_s : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		x = (float)Screen.width * 0.007999994f;
-		y = (float)Screen.height * 0.8719959f;
-		height = (float)Screen.height * 0.1119999f;
+		x = Screen.width * 0.007999994f;
+		y = Screen.height * 0.8719959f;
+		height = Screen.height * 0.1119999f;
 		width = height;
 		mask_width = width;
 		mask_height = height;
@@ -81,7 +81,7 @@ public class button_rus_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -99,7 +99,7 @@ public class button_rus_s : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 						{
 							scale = 1.1f;
@@ -112,7 +112,7 @@ public class button_rus_s : MonoBehaviour
 						i++;
 					}
 				}
-				if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+				if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))

@@ -99,10 +99,10 @@ public class button_screen_s : MonoBehaviour
 		{
 			line_number = 3;
 		}
-		height = 0.076f * (float)Screen.height;
+		height = 0.076f * Screen.height;
 		width = height * 6f;
 		x = (float)(Screen.width / 2) - width / 2f;
-		y = 0.265f * (float)Screen.height + height * (float)line_number;
+		y = 0.265f * Screen.height + height * line_number;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -149,10 +149,10 @@ public class button_screen_s : MonoBehaviour
 					value = 0f;
 				}
 			}
-			height = 0.076f * (float)Screen.height;
+			height = 0.076f * Screen.height;
 			width = height * 6f;
 			x = (float)(Screen.width / 2) - width / 2f;
-			y = 0.265f * (float)Screen.height + height * (float)line_number;
+			y = 0.265f * Screen.height + height * line_number;
 			mask_width = width;
 			mask_height = height;
 			mask_x = x;
@@ -168,7 +168,7 @@ public class button_screen_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -186,7 +186,7 @@ public class button_screen_s : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 						{
 							scale = 1.1f;
@@ -199,7 +199,7 @@ public class button_screen_s : MonoBehaviour
 						i++;
 					}
 				}
-				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
+				if (Screen.height - Input.mousePosition.y > y && Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))
@@ -229,7 +229,7 @@ public class button_screen_s : MonoBehaviour
 		GUI.depth = -1200;
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
 		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width / size, Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (language == "eng")
 		{

@@ -81,14 +81,14 @@ public class ixvotra_splash_script : MonoBehaviour
 	{
 		if (!(step >= 100f) && splash2_exists == 1)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), splash2);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), splash2);
 		}
 		if (!(step <= 100f) && splash1_exists == 1)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), splash1);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), splash1);
 		}
 		GUI.color = new Color(1f, 1f, 1f, alpha);
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), black);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), black);
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 	}
 	public virtual void OnApplicationQuit()

@@ -27,14 +27,14 @@ public class language_text_s : MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(0f, (float)Screen.height));
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(0f, Screen.height));
 		if (language == "eng")
 		{
-			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Language:", font);
+			GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Language:", font);
 		}
 		else
 		{
-			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Язык:", font);
+			GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Язык:", font);
 		}
 	}
 	public virtual void update_lang()

@@ -26,11 +26,11 @@ public class options_set_s : MonoBehaviour
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), black);
 		if (language == "eng")
 		{
-			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Music By: audionautix.com, Kevin MacLeod", font);
+			GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Music By: audionautix.com, Kevin MacLeod", font);
 		}
 		else
 		{
-			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), "Авторы музыки: audionautix.com, Kevin MacLeod", font);
+			GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Авторы музыки: audionautix.com, Kevin MacLeod", font);
 		}
 	}
 }

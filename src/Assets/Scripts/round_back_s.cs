@@ -16,7 +16,7 @@ public class round_back_s : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        this.width = (float) Screen.height * 0.85f;
+        this.width = Screen.height * 0.85f;
         this.height = this.width;
         this.x = (float) (Screen.width / 2) - (this.width / 2f);
         this.y = (float) (Screen.height / 2) - (this.height / 2f);

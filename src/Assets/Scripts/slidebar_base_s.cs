@@ -42,12 +42,12 @@ public class slidebar_base_s : MonoBehaviour
 
     public virtual void Update()
     {
-        this.x = (float) Screen.height * this.x_koeff;
-        this.y = (float) Screen.height * this.y_koeff;
+        this.x = Screen.height * this.x_koeff;
+        this.y = Screen.height * this.y_koeff;
         if (!this.vertical)
         {
-            this.width = (float) Screen.height * this.width_koeff;
-            this.height = (float) Screen.height * this.height_koeff;
+            this.width = Screen.height * this.width_koeff;
+            this.height = Screen.height * this.height_koeff;
             this.button_y = this.y;
             this.button_width = this.width * 0.13f;
             this.button_height = this.button_width;
@@ -57,8 +57,8 @@ public class slidebar_base_s : MonoBehaviour
         }
         else
         {
-            this.width = (float) Screen.height * this.height_koeff;
-            this.height = (float) Screen.height * this.width_koeff;
+            this.width = Screen.height * this.height_koeff;
+            this.height = Screen.height * this.width_koeff;
             this.button_x = this.x;
             this.button_height = this.height * 0.13f;
             this.button_width = this.button_height;

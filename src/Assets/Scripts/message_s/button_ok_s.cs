@@ -44,7 +44,7 @@ public class button_ok_s : MonoBehaviour
 		this.width = (float)(Screen.height) / 10;
 		this.height = this.width;
 		this.x = (float)(Screen.width) / 2 - this.width / 2;
-		this.y = (float)(Screen.height) * 0.55f;
+		this.y = Screen.height * 0.55f;
 		this.mask_width = this.width;
 		this.mask_height = this.height;
 		this.mask_x = this.x;
@@ -65,7 +65,7 @@ public class button_ok_s : MonoBehaviour
 		this.width = (float)(Screen.height) / 10;
 		this.height = this.width;
 		this.x = (float)(Screen.width) / 2 - this.width / 2;
-		this.y = (float)(Screen.height) * 0.55f;
+		this.y = Screen.height * 0.55f;
 		if (this.time < 5)
 		{
 			this.time++;
@@ -73,7 +73,7 @@ public class button_ok_s : MonoBehaviour
 		if (this.time == 5)
 		{
 			this.mouse_x = Input.mousePosition.x;
-			this.mouse_y = (float)(Screen.height) - Input.mousePosition.y;
+			this.mouse_y = Screen.height - Input.mousePosition.y;
 			if (Input.touchCount > 0)
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -91,7 +91,7 @@ public class button_ok_s : MonoBehaviour
 				while (this.i < Input.touchCount)
 				{
 					this.touch_x = Input.GetTouch(this.i).position.x;
-					this.touch_y = (float)(Screen.height) - Input.GetTouch(this.i).position.y;
+					this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
 					if (this.touch_x <= this.mask_x || this.touch_x >= this.mask_x + this.mask_width || this.touch_y <= this.mask_y || this.touch_y >= this.mask_y + this.mask_height)
 					{
 					}
@@ -107,7 +107,7 @@ public class button_ok_s : MonoBehaviour
 					this.i++;
 				}
 			}
-			if ((float)(Screen.height) - Input.mousePosition.y > this.y && (float)(Screen.height) - Input.mousePosition.y < this.y + this.height && Input.mousePosition.x > this.x && Input.mousePosition.x < this.x + this.width)
+			if (Screen.height - Input.mousePosition.y > this.y && Screen.height - Input.mousePosition.y < this.y + this.height && Input.mousePosition.x > this.x && Input.mousePosition.x < this.x + this.width)
 			{
 				this.scale = 1.05f;
 				if (Input.GetMouseButton(0))

@@ -74,7 +74,7 @@ public class button_yes_s : MonoBehaviour
 		width = Screen.height / 10;
 		height = width;
 		x = Screen.width / 2 - width / 2 - width;
-		y = (float)Screen.height * 0.615f;
+		y = Screen.height * 0.615f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -97,7 +97,7 @@ public class button_yes_s : MonoBehaviour
 		width = Screen.height / 10;
 		height = width;
 		x = Screen.width / 2 - width / 2 - width;
-		y = (float)Screen.height * 0.615f;
+		y = Screen.height * 0.615f;
 		if (time < 5)
 		{
 			time++;
@@ -105,7 +105,7 @@ public class button_yes_s : MonoBehaviour
 		if (time == 5)
 		{
 			mouse_x = Input.mousePosition.x;
-			mouse_y = (float)Screen.height - Input.mousePosition.y;
+			mouse_y = Screen.height - Input.mousePosition.y;
 			if (Input.touchCount > 0)
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -122,7 +122,7 @@ public class button_yes_s : MonoBehaviour
 				for (int i = 0; i < Input.touchCount; i++)
 				{
 					touch_x = Input.GetTouch(i).position.x;
-					touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
 					if (!(touch_x <= mask_x) && !(touch_x >= mask_x + mask_width) && !(touch_y <= mask_y) && !(touch_y >= mask_y + mask_height))
 					{
 						scale = 1.1f;
@@ -134,7 +134,7 @@ public class button_yes_s : MonoBehaviour
 					}
 				}
 			}
-			if (!((float)Screen.height - Input.mousePosition.y <= y) && !((float)Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
+			if (!(Screen.height - Input.mousePosition.y <= y) && !(Screen.height - Input.mousePosition.y >= y + height) && !(Input.mousePosition.x <= x) && !(Input.mousePosition.x >= x + width))
 			{
 				scale = 1.05f;
 				if (Input.GetMouseButton(0))

@@ -77,9 +77,9 @@ public class message_s : MonoBehaviour
 		GUI.depth = -1000;
 		GUI.color = new Color(1f, 1f, 1f, 0.9f);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), back);
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.height / font_size, (float)Screen.height / font_size), new Vector2(Screen.width / 2, (float)Screen.height * 0.45f));
-		GUI.Label(new Rect(0f, (float)Screen.height * 0.3f, Screen.width, (float)Screen.height * 0.3f), text, font);
-		GUI.Label(new Rect(0f, (float)Screen.height * 0.3f, Screen.width, (float)Screen.height * 0.3f), text, font);
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / font_size, Screen.height / font_size), new Vector2(Screen.width / 2, Screen.height * 0.45f));
+		GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), text, font);
+		GUI.Label(new Rect(0f, Screen.height * 0.3f, Screen.width, Screen.height * 0.3f), text, font);
 	}
 
 	public virtual void set_text(string value)
