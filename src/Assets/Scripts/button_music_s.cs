@@ -90,23 +90,23 @@ public class button_music_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		width = (float)Screen.width * 0.2640002f;
-		height = (float)Screen.height * 0.07799998f;
+		width = Screen.width * 0.2640002f;
+		height = Screen.height * 0.07799998f;
 		x = (float)(Screen.width / 2) - width / 2f;
-		y = (float)Screen.height * 0.2940002f;
+		y = Screen.height * 0.2940002f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float num = mask_width - width;
-			mask_x -= num / 2f;
+			float raz_x = mask_width - width;
+			mask_x -= raz_x / 2f;
 		}
 		if (mask_height != height)
 		{
-			float num2 = mask_height - height;
-			mask_y -= num2 / 2f;
+			float raz_y = mask_height - height;
+			mask_y -= raz_y / 2f;
 		}
 		size = 2000f;
 		value = PlayerPrefs.GetFloat("music_value");
@@ -114,12 +114,12 @@ public class button_music_s : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((float)GameObject.FindGameObjectsWithTag("tag_message").Length == 0f || Application.loadedLevelName == "scene_base")
+		if (GameObject.FindGameObjectsWithTag("tag_message").Length == 0 || Application.loadedLevelName == "scene_base")
 		{
-			height = 0.076f * (float)Screen.height;
+			height = 0.076f * Screen.height;
 			width = height * 6f;
 			x = (float)(Screen.width / 2) - width / 2f;
-			y = 0.265f * (float)Screen.height + height * (float)line_number;
+			y = 0.265f * Screen.height + height * line_number;
 			mask_width = width;
 			mask_height = height;
 			mask_x = x;
@@ -135,7 +135,7 @@ public class button_music_s : MonoBehaviour
 			if (time == 5)
 			{
 				mouse_x = Input.mousePosition.x;
-				mouse_y = (float)Screen.height - Input.mousePosition.y;
+				mouse_y = Screen.height - Input.mousePosition.y;
 				if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -153,11 +153,11 @@ public class button_music_s : MonoBehaviour
 					while (i < Input.touchCount)
 					{
 						touch_x = Input.GetTouch(i).position.x;
-						touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+						touch_y = Screen.height - Input.GetTouch(i).position.y;
 						if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 						{
 							scale = 1.1f;
-							MonoBehaviour.print((object)"pressed");
+							print("pressed");
 							if (Input.GetTouch(i).phase == TouchPhase.Began)
 							{
 								press();
@@ -166,7 +166,7 @@ public class button_music_s : MonoBehaviour
 						i++;
 					}
 				}
-				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
+				if (Screen.height - Input.mousePosition.y > y && Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))
@@ -196,8 +196,8 @@ public class button_music_s : MonoBehaviour
 		GUI.depth = -1200;
 		GUI.color = new Color(1f, 1f, 1f, 0.85f);
 		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(x + width / 2f, y + height / 2f));
-		GUI.DrawTexture(new Rect(x, y, width, height), (Texture)button_image);
-		GUIUtility.ScaleAroundPivot(new Vector2((float)Screen.width / size, (float)Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
+		GUI.DrawTexture(new Rect(x, y, width, height), button_image);
+		GUIUtility.ScaleAroundPivot(new Vector2(Screen.width / size, Screen.width / size), new Vector2((float)(Screen.width / 2), y + height / 2f));
 		GUI.color = new Color(1f, 1f, 1f, 1f);
 		if (value == 0f)
 		{
@@ -220,9 +220,9 @@ public class button_music_s : MonoBehaviour
 		}
 		else
 		{
-			my_sound_change = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)sound_change, Vector3.zero, Quaternion.identity);
+			my_sound_change = (GameObject)UnityEngine.Object.Instantiate(sound_change, Vector3.zero, Quaternion.identity);
 			((AudioSource)my_sound_change.GetComponent(typeof(AudioSource))).volume = value / 100f;
-			UnityEngine.Object.Destroy((UnityEngine.Object)my_sound_change, 2f);
+			UnityEngine.Object.Destroy(my_sound_change, 2f);
 		}
 		PlayerPrefs.SetFloat("music_value", value);
 		GameObject.Find("music_controller").SendMessage("change_volume");

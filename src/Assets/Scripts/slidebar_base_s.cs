@@ -42,12 +42,12 @@ public class slidebar_base_s : MonoBehaviour
 
     public virtual void Update()
     {
-        this.x = (float) Screen.height * this.x_koeff;
-        this.y = (float) Screen.height * this.y_koeff;
+        this.x = Screen.height * this.x_koeff;
+        this.y = Screen.height * this.y_koeff;
         if (!this.vertical)
         {
-            this.width = (float) Screen.height * this.width_koeff;
-            this.height = (float) Screen.height * this.height_koeff;
+            this.width = Screen.height * this.width_koeff;
+            this.height = Screen.height * this.height_koeff;
             this.button_y = this.y;
             this.button_width = this.width * 0.13f;
             this.button_height = this.button_width;
@@ -57,8 +57,8 @@ public class slidebar_base_s : MonoBehaviour
         }
         else
         {
-            this.width = (float) Screen.height * this.height_koeff;
-            this.height = (float) Screen.height * this.width_koeff;
+            this.width = Screen.height * this.height_koeff;
+            this.height = Screen.height * this.width_koeff;
             this.button_x = this.x;
             this.button_height = this.height * 0.13f;
             this.button_width = this.button_height;
@@ -81,7 +81,7 @@ public class slidebar_base_s : MonoBehaviour
             {
                 if (!this.vertical)
                 {
-                    this.mouse_x = Input.mousePosition.x - (this.button_width / (float) 2);
+                    this.mouse_x = Input.mousePosition.x - (this.button_width / 2f);
                     if (!(this.mouse_x >= this.min_x))
                     {
                         this.mouse_x = this.min_x;
@@ -94,7 +94,7 @@ public class slidebar_base_s : MonoBehaviour
                 }
                 else
                 {
-                    this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / (float) 2);
+                    this.mouse_y = (Screen.height - Input.mousePosition.y) - (this.button_height / 2f);
                     if (!(this.mouse_y >= this.min_y))
                     {
                         this.mouse_y = this.min_y;
@@ -112,20 +112,20 @@ public class slidebar_base_s : MonoBehaviour
                 this.me_enabled = 0;
             }
         }
-        string a = null;
+        string temp = null;
         if (!this.vertical)
         {
-            a = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
+            temp = ((this.button_x - this.min_x) / ((this.max_x - this.button_width) - this.min_x)).ToString("#.##");
         }
         else
         {
-            a = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
+            temp = ((this.button_y - this.min_y) / ((this.max_y - this.button_height) - this.min_y)).ToString("#.##");
         }
-        if (a == string.Empty)
+        if (temp == string.Empty)
         {
-            a = "0";
+            temp = "0";
         }
-        this.value = UnityBuiltins.parseFloat(a);
+        this.value = UnityBuiltins.parseFloat(temp);
     }
 
     public virtual void OnGUI()
