@@ -85,13 +85,13 @@ public class button_to_missions_s : MonoBehaviour
         mask_y = y;
         if (mask_width != width)
         {
-            float diff_x = mask_width - width;
-            mask_x = mask_x - diff_x / 2;
+            float raz_x = mask_width - width;
+            mask_x = mask_x - raz_x / 2;
         }
         if (mask_height != height)
         {
-            float diff_y = mask_height - height;
-            mask_y = mask_y - diff_y / 2;
+            float raz_y = mask_height - height;
+            mask_y = mask_y - raz_y / 2;
         }
     }
 

@@ -75,13 +75,13 @@ public class scaler_weapon_s : MonoBehaviour
 		this.mask_y = this.y;
 		if (this.mask_width != this.width)
 		{
-			float diff_x = this.mask_width - this.width;
-			this.mask_x -= diff_x / 2;
+			float raz_x = this.mask_width - this.width;
+			this.mask_x -= raz_x / 2;
 		}
 		if (this.mask_height != this.height)
 		{
-			float diff_y = this.mask_height - this.height;
-			this.mask_y -= diff_y / 2;
+			float raz_y = this.mask_height - this.height;
+			this.mask_y -= raz_y / 2;
 		}
 		this.value = PlayerPrefs.GetInt("lvl_weapon");
 		this.car_number = PlayerPrefs.GetInt("car_number");

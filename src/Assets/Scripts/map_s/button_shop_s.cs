@@ -58,13 +58,13 @@ public class button_shop_s : MonoBehaviour
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float diff_x = mask_width - width;
-			mask_x -= diff_x / 2f;
+			float raz_x = mask_width - width;
+			mask_x -= raz_x / 2f;
 		}
 		if (mask_height != height)
 		{
-			float diff_y = mask_height - height;
-			mask_y -= diff_y / 2f;
+			float raz_y = mask_height - height;
+			mask_y -= raz_y / 2f;
 		}
 		language = PlayerPrefs.GetString("language");
 	}

@@ -76,13 +76,13 @@ public class button_start_s : MonoBehaviour
         this.mask_y = this.y;
         if (this.mask_width != this.width)
         {
-            float diff_x = this.mask_width - this.width;
-            this.mask_x -= diff_x / 2f;
+            float raz_x = this.mask_width - this.width;
+            this.mask_x -= raz_x / 2f;
         }
         if (this.mask_height != this.height)
         {
-            float diff_y = this.mask_height - this.height;
-            this.mask_y -= diff_y / 2f;
+            float raz_y = this.mask_height - this.height;
+            this.mask_y -= raz_y / 2f;
         }
         this.event_open = PlayerPrefs.GetInt("event_open");
         this.line_controller_s = GameObject.Find("event_lines").GetComponent("event_line_controller_s") as event_line_controller_s;

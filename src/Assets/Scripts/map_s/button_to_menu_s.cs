@@ -59,13 +59,13 @@ public class button_to_menu_s : MonoBehaviour
         this.mask_y = this.y;
         if (this.mask_width != this.width)
         {
-            float diff_x = this.mask_width - this.width;
-            this.mask_x -= diff_x / 2f;
+            float raz_x = this.mask_width - this.width;
+            this.mask_x -= raz_x / 2f;
         }
         if (this.mask_height != this.height)
         {
-            float diff_y = this.mask_height - this.height;
-            this.mask_y -= diff_y / 2f;
+            float raz_y = this.mask_height - this.height;
+            this.mask_y -= raz_y / 2f;
         }
         this.language = PlayerPrefs.GetString("language");
     }

@@ -75,13 +75,13 @@ public class event_line_s : MonoBehaviour
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float diff_x = mask_width - width;
-			mask_x -= diff_x / 2f;
+			float raz_x = mask_width - width;
+			mask_x -= raz_x / 2f;
 		}
 		if (mask_height != height)
 		{
-			float diff_y = mask_height - height;
-			mask_y -= diff_y / 2f;
+			float raz_y = mask_height - height;
+			mask_y -= raz_y / 2f;
 		}
 		size = 2000f;
 		line_controller_s = (GameObject.Find("event_lines").GetComponent("event_line_controller_s") as event_line_controller_s);
