@@ -372,15 +372,15 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void the_spare_car_script_c_takes_the_saved_car_and_upgrades()
+	public void the_spare_car_script_takes_the_saved_car_and_upgrades()
 	{
-		// c and enemy_s_reserve are copies of the car scripts that no level adds: these tests add them to a race's object.
+		// player_car_s_reserve and enemy_s_reserve are copies of the car scripts that no level adds: these tests add them to a race's object.
 		Play p = Race(1);
 		PlayerPrefs.SetInt("car_number", 2);
 		PlayerPrefs.SetInt("lvl_engine", 4);
 		PlayerPrefs.SetInt("lvl_hydra", 3);
 		PlayerPrefs.SetInt("lvl_tire", 2);
-		c car = Levels.Add<c>(new GameObject("c"), "meshes", new GameObject[0], "rot_obj", Player().rot_obj, "skidmark_point", Player().skidmark_point);
+		player_car_s_reserve car = Levels.Add<player_car_s_reserve>(new GameObject("player_car_s_reserve"), "meshes", new GameObject[0], "rot_obj", Player().rot_obj, "skidmark_point", Player().skidmark_point);
 		p.Do("run 1");
 		Assert.Equal(new float[] { 2, 4, 3, 3, 2 }, new float[] { car.car_mesh_number, car.lvl_engine, car.lvl_nitro, car.lvl_hydra, car.lvl_tire });
 		p.Clean();

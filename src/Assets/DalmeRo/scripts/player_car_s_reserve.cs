@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class c : MonoBehaviour
+public class player_car_s_reserve : MonoBehaviour
 {
 	private int i;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class b : MonoBehaviour
+public class mini_map_s_reserve : MonoBehaviour
 {
     public float global_size;
     
@@ -64,7 +64,7 @@ public class b : MonoBehaviour
     {
     }
 
-    public b()
+    public mini_map_s_reserve()
     {
         enemys = new GameObject[7];
         enemy_coord = new Vector2[7];
