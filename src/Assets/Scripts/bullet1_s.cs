@@ -46,44 +46,43 @@ public class bullet1_s : MonoBehaviour
 		step++;
 		if (step == 300)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		if (step >= 20)
 		{
-			Transform transform = ((Component)this).transform;
 			float target_y = transform.position.y - (transform.position.y - (my_target.transform.position.y + 0.5f)) / 15f;
-			Vector3 position = ((Component)this).transform.position;
+			Vector3 position = transform.position;
 			position.y = target_y;
-			((Component)this).transform.position = position;
-			((Component)this).transform.rotation = Quaternion.Lerp(((Component)this).transform.rotation, Quaternion.LookRotation(my_target.transform.position - ((Component)this).transform.position), to_target);
+			transform.position = position;
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(my_target.transform.position - transform.position), to_target);
 		}
 		else
 		{
-			((Component)this).transform.rotation = Quaternion.LookRotation(my_target.transform.position - ((Component)this).transform.position);
+			transform.rotation = Quaternion.LookRotation(my_target.transform.position - transform.position);
 		}
-		((Component)this).transform.Translate(Vector3.forward * real_speed);
-		coll_ray = my_ray(((Component)this).transform.position, ((Component)this).transform.forward, 2f);
-		if ((UnityEngine.Object)coll_ray.collider != (UnityEngine.Object)null && (UnityEngine.Object)((Component)coll_ray.collider).transform.parent != (UnityEngine.Object)null && ((UnityEngine.Object)((Component)coll_ray.collider).transform.parent).name != main && destr == 0)
+		transform.Translate(Vector3.forward * real_speed);
+		coll_ray = my_ray(transform.position, transform.forward, 2f);
+		if (coll_ray.collider != null && coll_ray.collider.transform.parent != null && coll_ray.collider.transform.parent.name != main && destr == 0)
 		{
 			destr++;
-			if ((UnityEngine.Object)((Component)coll_ray.collider).transform.parent != (UnityEngine.Object)null)
+			if (coll_ray.collider.transform.parent != null)
 			{
-				if (((UnityEngine.Object)((Component)coll_ray.collider).transform.parent).name == "player_car")
+				if (coll_ray.collider.transform.parent.name == "player_car")
 				{
-					my_connect = ((Component)coll_ray.collider).gameObject;
+					my_connect = coll_ray.collider.gameObject;
 					GameObject.Find("controller").SendMessage("cam_quake", new Vector3(0.2f, 0.01f, 40f));
-					((Component)((Component)coll_ray.collider).transform.parent).SendMessage("hp_down", bullet_power);
+					coll_ray.collider.transform.parent.SendMessage("hp_down", bullet_power);
 				}
-				if (((Component)((Component)coll_ray.collider).transform.parent).tag == "tag_enemy")
+				if (coll_ray.collider.transform.parent.tag == "tag_enemy")
 				{
-					my_connect = ((Component)coll_ray.collider).gameObject;
+					my_connect = coll_ray.collider.gameObject;
 					if (main == "player_car")
 					{
-						((Component)((Component)coll_ray.collider).transform.parent).SendMessage("hp_down_by_player", bullet_power);
+						coll_ray.collider.transform.parent.SendMessage("hp_down_by_player", bullet_power);
 					}
 					else
 					{
-						((Component)((Component)coll_ray.collider).transform.parent).SendMessage("hp_down", bullet_power);
+						coll_ray.collider.transform.parent.SendMessage("hp_down", bullet_power);
 					}
 				}
 			}
@@ -92,23 +91,23 @@ public class bullet1_s : MonoBehaviour
 		{
 			return;
 		}
-		if ((UnityEngine.Object)my_connect == (UnityEngine.Object)null)
+		if (my_connect == null)
 		{
-			UnityEngine.Object.Instantiate(exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Instantiate(exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
+			UnityEngine.Object.Destroy(gameObject);
 			return;
 		}
 		destr++;
 		if (destr == 2)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
-			if ((UnityEngine.Object)my_connect != (UnityEngine.Object)null)
+			UnityEngine.Object.Destroy(gameObject);
+			if (my_connect != null)
 			{
-				((GameObject)UnityEngine.Object.Instantiate(exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).transform.parent = ((Component)my_connect.transform.parent).transform;
+				((GameObject)UnityEngine.Object.Instantiate(exp, transform.position, Quaternion.Euler(0f, 0f, 0f))).transform.parent = my_connect.transform.parent.transform;
 			}
 			else
 			{
-				UnityEngine.Object.Instantiate(exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+				UnityEngine.Object.Instantiate(exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
 			}
 		}
 	}

@@ -31,7 +31,7 @@ public class bullet3_exp_s : MonoBehaviour
 		ball.transform.Rotate(8f, 8f, 8f);
 		ball_render.material.SetColor("_TintColor", new Color(1f, 1f, 1f, alpha));
 		ball2_render.material.SetColor("_Color", new Color(1f, 1f, 1f, 0.8f));
-		((Component)this).transform.localScale = ((Component)this).transform.localScale + new Vector3(0.3f, 0.3f, 0.3f);
+		transform.localScale = transform.localScale + new Vector3(0.3f, 0.3f, 0.3f);
 		alpha -= 0.07f;
 		if (!(alpha > 0f))
 		{

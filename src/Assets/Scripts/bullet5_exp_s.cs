@@ -42,11 +42,11 @@ public class bullet5_exp_s : MonoBehaviour
 	{
 		if (!(alpha <= 0f))
 		{
-			particle.transform.position = ((Component)this).transform.position;
+			particle.transform.position = transform.position;
 			particle.transform.rotation = Quaternion.LookRotation(particle.transform.position - my_camera.transform.position);
 			particle.transform.Translate(Vector3.forward * -1f);
 		}
-		((Component)this).transform.localScale = ((Component)this).transform.localScale + new Vector3(0.15f, 0.15f, 0.15f);
+		transform.localScale = transform.localScale + new Vector3(0.15f, 0.15f, 0.15f);
 		ball1.transform.Rotate(3f, 3f, 3f);
 		ball2.transform.Rotate(-3f, -3f, -3f);
 		alpha -= 0.017f;
@@ -60,7 +60,7 @@ public class bullet5_exp_s : MonoBehaviour
 		}
 		if (!(alpha >= -1f))
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

@@ -11,7 +11,7 @@ public class camera_trigger_s : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        ray_down = this.my_ray(this.transform.position, new UnityEngine.Vector3(0, - 1, 0), UnityEngine.Mathf.Abs(this.transform.position.y - ((UnityEngine.Component)this.player_car_s).transform.position.y));
+        ray_down = this.my_ray(this.transform.position, new UnityEngine.Vector3(0, - 1, 0), UnityEngine.Mathf.Abs(this.transform.position.y - this.player_car_s.transform.position.y));
         if (ray_down.collider != null)
         {
             if (this.player_car_s.cam_up < 2)

@@ -14,7 +14,7 @@ public class lava_build_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		my_rend = (Renderer)((Component)this).gameObject.GetComponent(typeof(Renderer));
+		my_rend = (Renderer)gameObject.GetComponent(typeof(Renderer));
 	}
 
 	public virtual void FixedUpdate()

@@ -14,7 +14,7 @@ public class light_rotate_s : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		((Component)this).transform.Rotate(0f, 0f, 5f);
+		transform.Rotate(0f, 0f, 5f);
 	}
 
 	public virtual void Main()

@@ -16,7 +16,7 @@ public class car_decor_s : UnityEngine.MonoBehaviour {
         for (; this.i < 5; ++this.i)
         {
             if (this.i != (int) this.curr_car)
-                UnityEngine.Object.Destroy((UnityEngine.Object) this.cars[this.i]);
+                UnityEngine.Object.Destroy(this.cars[this.i]);
         }
     }
 
