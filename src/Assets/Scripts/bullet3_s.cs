@@ -144,10 +144,10 @@ public class bullet3_s : MonoBehaviour
 		return raycastHit;
 	}
 
-	public virtual void get_main(string value2)
+	public virtual void get_main(string value)
 	{
-		main = value2;
-		if (value2 == "player_car")
+		main = value;
+		if (value == "player_car")
 		{
 			to_target = 0.3f;
 		}

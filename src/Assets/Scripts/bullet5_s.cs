@@ -102,10 +102,10 @@ public class bullet5_s : MonoBehaviour
 		Physics.Raycast(start_pos, (start_pos + dir - start_pos).normalized, out hit, dist);
 		return(hit);
 	}
-    public void get_main(string value2)
+    public void get_main(string value)
     {
-        main = value2;
-        if (value2 == "player_car") to_target = 0.3f;
+        main = value;
+        if (value == "player_car") to_target = 0.3f;
     }
     public void Main () {}
 }

@@ -20,14 +20,14 @@ public class control_point_part_s : MonoBehaviour
         index = value;
     }
 
-    public void set_turn(int value2)
+    public void set_turn(int value)
     {
-        turn = value2;
+        turn = value;
     }
     
-    public void set_base(GameObject value3)
+    public void set_base(GameObject value)
     {
-        my_base = value3;
+        my_base = value;
     }
     public void Main () {}
 }
