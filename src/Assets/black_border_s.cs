@@ -1,12 +1,5 @@
 using System;
 using UnityEngine;
-using Camera=UnityEngine.Camera;
-using Debug=UnityEngine.Debug;
-using GameObject=UnityEngine.GameObject;
-using Gizmos=UnityEngine.Gizmos;
-using MonoBehaviour=UnityEngine.MonoBehaviour;
-using Screen=UnityEngine.Screen;
-using Texture2D=UnityEngine.Texture2D;
 
 [Serializable]
 public class black_border_s : MonoBehaviour
@@ -33,17 +26,17 @@ public class black_border_s : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.width = ((float) Screen.width);
-		this.height = ((float) Screen.height) * 0.3f;
+		this.width = Screen.width;
+		this.height = Screen.height * 0.3f;
 		this.y = -height;
-		this.y2 = ((float) Screen.height);
+		this.y2 = Screen.height;
 	}
 	
 	public virtual void FixedUpdate()
 	{
 		if (image == fire_image)
 		{
-			height = ((float) Screen.height) * 0.55f;
+			height = Screen.height * 0.55f;
 		}
 		
 		rel++;
@@ -83,13 +76,13 @@ public class black_border_s : MonoBehaviour
 		
 		if (image != fire_image)
 		{
-			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image));
-			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), ((Texture) this.image));
+			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image);
+			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), this.image);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(this.x, y + height, this.width, -height), ((Texture) this.image));
-			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), ((Texture) this.image));
+			GUI.DrawTexture(new Rect(this.x, y + height, this.width, -height), this.image);
+			GUI.DrawTexture(new Rect(x2, y2, this.width, this.height), this.image);
 		}
 		
 		

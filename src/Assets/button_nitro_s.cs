@@ -79,8 +79,8 @@ public class button_nitro_s : MonoBehaviour
 	public virtual void Start()
 	{
 
-		this.width = ((float) Screen.width) * 0.12f;
-		this.height = ((float) Screen.height) * 0.2f;
+		this.width = Screen.width * 0.12f;
+		this.height = Screen.height * 0.2f;
 		this.width = this.height;
 		this.one_pix = this.width * 0.1f;
 		
@@ -142,13 +142,13 @@ public class button_nitro_s : MonoBehaviour
 	public virtual void Update()
 	{
 		value = player_s.nitro_count;
-		one_pix = ((float) Screen.height) * 0.02f;
+		one_pix = Screen.height * 0.02f;
 		
-		this.width = ((float) Screen.height) * 0.2f;
+		this.width = Screen.height * 0.2f;
 		this.height = this.width;
 		
 		this.x = this.width + one_pix * 2;
-		this.y = ((float)(Screen.height - this.height)) - one_pix;
+		this.y = (Screen.height - this.height) - one_pix;
 		this.mask_width = this.width;
 		this.mask_height = this.height;
 		this.mask_x = this.x;
@@ -166,7 +166,7 @@ public class button_nitro_s : MonoBehaviour
 		if (this.time == 5)
 		{
 			this.mouse_x = Input.mousePosition.x;
-			this.mouse_y = ((float)(Screen.height - Input.mousePosition.y));
+			this.mouse_y = Screen.height - Input.mousePosition.y;
 			
 			if (Input.touchCount > 0)
 			{
@@ -186,8 +186,8 @@ public class button_nitro_s : MonoBehaviour
 				
 				while (i < Input.touchCount)
 				{
-					touch_x = ((float)(Input.GetTouch(i).position.x));
-					touch_y = ((float)(Screen.height - Input.GetTouch(i).position.y));
+					touch_x = Input.GetTouch(i).position.x;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
 					
 					if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 					 {
@@ -199,9 +199,9 @@ public class button_nitro_s : MonoBehaviour
 				++i; }
 			}
 			
-			if (!(((float)(Screen.height - Input.mousePosition.y)) <= this.y))
+			if (!((Screen.height - Input.mousePosition.y) <= this.y))
 			{
-				if (!(((float)(Screen.height - Input.mousePosition.y)) >= this.y + this.height))
+				if (!((Screen.height - Input.mousePosition.y) >= this.y + this.height))
 				{
 					if (!(Input.mousePosition.x <= this.x))
 					{
@@ -230,31 +230,31 @@ public class button_nitro_s : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.matrix = Matrix4x4.identity;
-		GUIUtility.ScaleAroundPivot(new Vector2(((float) scale), ((float) scale)), new Vector2(this.x + (this.width / 2), this.y + (this.height / 2)));
-		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image_on_back));
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(this.x + (this.width / 2), this.y + (this.height / 2)));
+		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image_on_back);
 		
-		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.scales[((int) this.curr_scale)]));
-		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image_on_up));
-		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image_item));
+		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.scales[((int) this.curr_scale)]);
+		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image_on_up);
+		GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image_item);
 		
 		if (language == "eng")
 		{
-			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.text));
+			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.text);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.text_rus));
+			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.text_rus);
 		}
 		
 		GUI.color = new Color(1,1,1,shift_alpha);
 		if (language == "eng")
 		{
-			GUI.DrawTexture(new Rect(this.x, this.y - height / 6, this.width, height / 6), ((Texture) this.shift_image));
+			GUI.DrawTexture(new Rect(this.x, this.y - height / 6, this.width, height / 6), this.shift_image);
 		}
 		else
 		{
 			
-			GUI.DrawTexture(new Rect(this.x, this.y - height / 6, this.width, height / 6), ((Texture) this.shift_image_rus));
+			GUI.DrawTexture(new Rect(this.x, this.y - height / 6, this.width, height / 6), this.shift_image_rus);
 		}
 		
 	}

@@ -1,14 +1,5 @@
 using System;
 using UnityEngine;
-using Camera=UnityEngine.Camera;
-using Debug=UnityEngine.Debug;
-using GameObject=UnityEngine.GameObject;
-using Gizmos=UnityEngine.Gizmos;
-using MonoBehaviour=UnityEngine.MonoBehaviour;
-using PlayerPrefs=UnityEngine.PlayerPrefs;
-using Quaternion=UnityEngine.Quaternion;
-using Screen=UnityEngine.Screen;
-using Texture2D=UnityEngine.Texture2D;
 
 [Serializable]
 public class countdown_s : MonoBehaviour
@@ -61,7 +52,7 @@ public class countdown_s : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		this.round_width = ((float) Screen.height) * 0.9f;
+		this.round_width = Screen.height * 0.9f;
 		this.round_height = this.round_width;
 		this.round_x = Screen.width / 2 - this.round_width / 2;
 		this.round_y = Screen.height / 2 - this.round_height / 2;
@@ -145,9 +136,9 @@ public class countdown_s : MonoBehaviour
 		
 		GUI.color = new Color(1,1,1,alpha);
 		//******************************************
-		GUIUtility.RotateAroundPivot(angle, new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
-		GUIUtility.ScaleAroundPivot(new Vector2((round_scale+last_scale), round_scale), new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
-		GUI.DrawTexture(new Rect(this.round_x, this.round_y, this.round_width, this.round_height), ((Texture) this.round));
+		GUIUtility.RotateAroundPivot(angle, new Vector2(Screen.width / 2, Screen.height / 2));
+		GUIUtility.ScaleAroundPivot(new Vector2((round_scale+last_scale), round_scale), new Vector2(Screen.width / 2, Screen.height / 2));
+		GUI.DrawTexture(new Rect(this.round_x, this.round_y, this.round_width, this.round_height), this.round);
 		
 		GUI.matrix = Matrix4x4.identity;
 		//*********
@@ -155,14 +146,14 @@ public class countdown_s : MonoBehaviour
 		
 		//**************
 		if (curr_image == number4)
-		 GUIUtility.ScaleAroundPivot(new Vector2(number_scale*2.3f+last_scale, number_scale*1.2f), new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
+		 GUIUtility.ScaleAroundPivot(new Vector2(number_scale*2.3f+last_scale, number_scale*1.2f), new Vector2(Screen.width / 2, Screen.height / 2));
 		else
-		 GUIUtility.ScaleAroundPivot(new Vector2(number_scale+last_scale, number_scale*1.4f), new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2)));
+		 GUIUtility.ScaleAroundPivot(new Vector2(number_scale+last_scale, number_scale*1.4f), new Vector2(Screen.width / 2, Screen.height / 2));
 		 //*********************************************
 		
 		//**************************
 		
-		GUI.DrawTexture(new Rect(this.round_x, this.round_y, this.round_width, this.round_height), ((Texture) this.curr_image));
+		GUI.DrawTexture(new Rect(this.round_x, this.round_y, this.round_width, this.round_height), this.curr_image);
 		
 		GUI.matrix = Matrix4x4.identity;
 		//*********

@@ -1,14 +1,5 @@
 using System;
 using UnityEngine;
-using Camera=UnityEngine.Camera;
-using Debug=UnityEngine.Debug;
-using GameObject=UnityEngine.GameObject;
-using Gizmos=UnityEngine.Gizmos;
-using MonoBehaviour=UnityEngine.MonoBehaviour;
-using PlayerPrefs=UnityEngine.PlayerPrefs;
-using Quaternion=UnityEngine.Quaternion;
-using Screen=UnityEngine.Screen;
-using Texture2D=UnityEngine.Texture2D;
 
 [Serializable]
 public class fast_message_s : MonoBehaviour
@@ -39,14 +30,14 @@ public class fast_message_s : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		this.height = ((float) Screen.height) * 0.07f;
+		this.height = Screen.height * 0.07f;
 		this.width = this.height * 5;
-		this.y = ((float) Screen.height) * 0.5f;
+		this.y = Screen.height * 0.5f;
 		this.x = -this.width;
 		text = "Attack Bonus!";
 		rel = 410;
 		
-		font_size = ((float) Screen.height) * 0.001f;
+		font_size = Screen.height * 0.001f;
 		
 		sound_value = PlayerPrefs.GetFloat("sound_value") / 100;
 	}
@@ -61,9 +52,9 @@ public class fast_message_s : MonoBehaviour
 		//********************
 		if (rel < 400)
 		{
-			this.height = ((float) Screen.height) * 0.07f;
+			this.height = Screen.height * 0.07f;
 			this.width = this.height * 5;
-			this.y = ((float) Screen.height) * 0.5f;
+			this.y = Screen.height * 0.5f;
 			
 			
 			if (rel < 100)
@@ -71,7 +62,7 @@ public class fast_message_s : MonoBehaviour
 			if (rel > 300)
 			 this.x -= (x - -this.width) / 10;
 			
-			font_size = ((float) Screen.height) * 0.001f;
+			font_size = Screen.height * 0.001f;
 		}
 	}
 	
@@ -79,7 +70,7 @@ public class fast_message_s : MonoBehaviour
 	{
 		if (rel < 400)
 		{
-			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), ((Texture) this.image));
+			GUI.DrawTexture(new Rect(this.x, this.y, this.width, this.height), this.image);
 			GUIUtility.ScaleAroundPivot(new Vector2(font_size, font_size), new Vector2(this.x + (this.width / 2), this.y + (this.height / 2)));
 			GUI.Label(new Rect(this.x, this.y, this.width, this.height), text, font);
 		}

@@ -1,13 +1,5 @@
 using System;
 using UnityEngine;
-using Camera=UnityEngine.Camera;
-using GameObject=UnityEngine.GameObject;
-using MonoBehaviour=UnityEngine.MonoBehaviour;
-using PlayerPrefs=UnityEngine.PlayerPrefs;
-using Quaternion=UnityEngine.Quaternion;
-using Screen=UnityEngine.Screen;
-using Texture2D=UnityEngine.Texture2D;
-using Vector3=UnityEngine.Vector3;
 
 [Serializable]
 public class gui_s : MonoBehaviour
@@ -130,11 +122,11 @@ public class gui_s : MonoBehaviour
 			}
 		}
 		//**********************************
-		one_pix = ((float) Screen.height) * 0.02f;
-		this.back_x = ((float)(Screen.width - this.back_width)) - one_pix;
+		one_pix = Screen.height * 0.02f;
+		this.back_x = (Screen.width - this.back_width) - one_pix;
 		this.back_y = one_pix;
 		
-		scale = ((float) Screen.height) * 0.0012f;
+		scale = Screen.height * 0.0012f;
 		
 		//******************************
 		//ranking
@@ -183,16 +175,16 @@ public class gui_s : MonoBehaviour
 		lap_width = this.back_width;
 		lap_height = this.back_width * 10;
 		//*************************************
-		scale = ((float) Screen.height) * 0.0017f;
+		scale = Screen.height * 0.0017f;
 	}
 	
 	public virtual void OnGUI()
 	{
-		GUIUtility.ScaleAroundPivot(new Vector2(((float) scale), ((float) scale)), new Vector2(Screen.width - one_pix, one_pix));
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(Screen.width - one_pix, one_pix));
 		
 		for (i = 0;i < total_enemy + 1;curr_text = "    " + (i + 1) + ": " + places[i],GUI.Label(new Rect(this.back_x + 2, 2 + this.back_y + i * this.back_height, this.back_width, this.back_height), curr_text, this.font_shadow),GUI.Label(new Rect(this.back_x, this.back_y + i * this.back_height, this.back_width, this.back_height), curr_text, this.font),i++)
 		
-		GUI.DrawTexture(new Rect(this.back_x, (this.back_y + i * this.back_height), this.back_width, this.back_height), ((Texture) this.text_back));
+		GUI.DrawTexture(new Rect(this.back_x, (this.back_y + i * this.back_height), this.back_width, this.back_height), this.text_back);
 		
 		
 		if (language == "eng")
