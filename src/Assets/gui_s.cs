@@ -20,8 +20,8 @@ public class gui_s : MonoBehaviour
 	public GUIStyle font_shadow;
 	private float point_count;
 	private enemy_s[] enemy_s;
-	private float[] arr;
-	private float[] arr2;
+	private float[] passed_points;
+	private float[] sorted_points;
 	public string[] places;
 	
 	private int total_enemy;
@@ -63,8 +63,8 @@ public class gui_s : MonoBehaviour
 	public gui_s()
 	{
 		this.enemy_s = new enemy_s[5];
-		arr = new float[6];
-		arr2 = new float[6];
+		passed_points = new float[6];
+		sorted_points = new float[6];
 		places = new string[6];
 	}
 	
@@ -133,9 +133,9 @@ public class gui_s : MonoBehaviour
 		i = 0;
 		while (i < total_enemy)
 		{
-			arr[i] = this.enemy_s[i].passed_point;
+			passed_points[i] = this.enemy_s[i].passed_point;
 		++i; }
-		arr[total_enemy] = this.player_car_s.passed_point;
+		passed_points[total_enemy] = this.player_car_s.passed_point;
 		point_count = 0;
 		i2 = 0;
 		while (i2 < total_enemy + 1)
@@ -144,10 +144,10 @@ public class gui_s : MonoBehaviour
 			i = 0;
 			while (i < total_enemy + 1)
 			{
-				if (arr[i] > point_count)
+				if (passed_points[i] > point_count)
 				{
-					point_count = arr[i];
-					arr2[i2] = arr[i];
+					point_count = passed_points[i];
+					sorted_points[i2] = passed_points[i];
 					
 					if (i == total_enemy)
 					 places[i2] = this.player_car_s.driver_name;
@@ -160,9 +160,9 @@ public class gui_s : MonoBehaviour
 			
 			while (i < total_enemy + 1)
 			{
-				if (arr[i] == point_count)
+				if (passed_points[i] == point_count)
 				{
-					arr[i] = -1;
+					passed_points[i] = -1;
 					break;
 				}
 			++i; }
