@@ -491,11 +491,9 @@ public class player_car_s : MonoBehaviour {
 		Debug.DrawRay(start_pos, ((start_pos + dir) - start_pos).normalized * dist, Color.white);
 		Debug.DrawRay(start_pos, ((start_pos + dir) - start_pos).normalized * 0.1f, Color.blue);
 		RaycastHit hit;
-		RaycastHit myray;
 		Physics.Raycast(start_pos, ((start_pos + dir) - start_pos).normalized, out hit, dist);
 
-		myray = hit;
-		return myray;
+		return hit;
 
 	}
 
