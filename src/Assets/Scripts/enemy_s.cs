@@ -178,7 +178,7 @@ public class enemy_s : MonoBehaviour {
 	public GameObject sound_car_exp;
 	private GameObject my_sound_car_exp;
 	
-	private int step3;
+	private int init_step;
 	
 	string language;
 	
@@ -251,8 +251,8 @@ public class enemy_s : MonoBehaviour {
 }
 
     public virtual void FixedUpdate() {
-		step3++;
-	if(step3 == 2){
+		init_step++;
+	if(init_step == 2){
 		my_children = gameObject.GetComponentsInChildren(typeof(Transform));
 		
 		for(i = 0; i < my_children.Length; i++){
@@ -466,8 +466,7 @@ public class enemy_s : MonoBehaviour {
 			car_end_s.car_mesh_number = car_mesh_number;
 			(Instantiate(big_exp, transform.position, transform.rotation) as GameObject).transform.parent = car_end_s.gameObject.transform;
 			
-			var to_bottom = -1000;
-			var this_next = transform.position; this_next.y = to_bottom; transform.position = this_next;
+			var position = transform.position; position.y = -1000; transform.position = position;
 			
 			
 			hp = 1;
@@ -477,8 +476,7 @@ public class enemy_s : MonoBehaviour {
 	}
 	
 	if(transform.position.y < -500){
-		var to_bottom1 = -500;
-		var this_next1 = transform.position; this_next1.y = to_bottom1; transform.position = this_next1;
+		var position = transform.position; position.y = -500; transform.position = position;
 	}
 	
 	}

@@ -287,14 +287,14 @@ public class enemy_s_reserve : MonoBehaviour {
 			wheel2.transform.rotation=wheel1.transform.rotation;
 			
 			
-			float a=Mathf.Atan2(array_points[current_point].x-transform.position.x, array_points[current_point].z-transform.position.z)*57.29578f ;
-			if(a<0) a+=360;
-			if(a>360) a-=360;
+			float new_rot=Mathf.Atan2(array_points[current_point].x-transform.position.x, array_points[current_point].z-transform.position.z)*57.29578f ;
+			if(new_rot<0) new_rot+=360;
+			if(new_rot>360) new_rot-=360;
 			
-			float d=(transform.rotation.eulerAngles.y - a)*2;
+			float del_rot=(transform.rotation.eulerAngles.y - new_rot)*2;
 			
 			
-			q-=(q-d)/10;
+			q-=(q-del_rot)/10;
 			
 			
 			
@@ -394,14 +394,14 @@ public class enemy_s_reserve : MonoBehaviour {
 			current_point++;
 			if(current_point==points_count) current_point=0;
 			
-			int f;
+			int point_rel;
 			
-			f=(int)(Mathf.Ceil(Random.value*5));
-			if(f==1) array_points[current_point]=array_points1[current_point];
-			if(f==2) array_points[current_point]=array_points2[current_point];
-			if(f==3) array_points[current_point]=array_points3[current_point];
-			if(f==4) array_points[current_point]=array_points4[current_point];
-			if(f==5) array_points[current_point]=array_points5[current_point];
+			point_rel=(int)(Mathf.Ceil(Random.value*5));
+			if(point_rel==1) array_points[current_point]=array_points1[current_point];
+			if(point_rel==2) array_points[current_point]=array_points2[current_point];
+			if(point_rel==3) array_points[current_point]=array_points3[current_point];
+			if(point_rel==4) array_points[current_point]=array_points4[current_point];
+			if(point_rel==5) array_points[current_point]=array_points5[current_point];
 			
 		}
 		
