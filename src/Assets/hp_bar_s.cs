@@ -39,7 +39,6 @@ public class hp_bar_s : MonoBehaviour
     {
         player_s = GameObject.Find("player_car").GetComponent("player_car_s") as player_car_s;
         pre_hp = player_s.hp;
-        return;
     }
 
     public virtual void FixedUpdate()

@@ -82,7 +82,6 @@ public class mini_map_s : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool is_on = true;
         refresh_coord++;
         if (refresh_coord == 3)
         {
@@ -96,24 +95,20 @@ public class mini_map_s : MonoBehaviour
             map_height = map_width;
             for (i = 0; i < Extensions.get_length(enemys); i++)
             {
-                ref Vector2 local = ref enemy_coord[i];
-                local.x = (start_coords.x + enemys[i].transform.position.z * scales.x) * screen_size;
-                ref Vector2 local2 = ref enemy_coord[i];
-                local2.y = (start_coords.y + enemys[i].transform.position.x * scales.y) * screen_size;
+                enemy_coord[i].x = (start_coords.x + enemys[i].transform.position.z * scales.x) * screen_size;
+                enemy_coord[i].y = (start_coords.y + enemys[i].transform.position.x * scales.y) * screen_size;
             }
             player_coord.x = (start_coords.x + player_s.transform.position.z * scales.x) * screen_size;
             player_coord.y = (start_coords.y + player_s.transform.position.x * scales.y) * screen_size;
         }
-        if (map_correction == is_on && test_coord < 990)
+        if (map_correction && test_coord < 990)
         {
             test_coord_step++;
             if (test_coord_step == 20)
             {
                 test_coord_step = 0;
-                ref Vector2 local3 = ref enemy_coord_test[test_coord];
-                local3.x = enemys[0].transform.position.z;
-                ref Vector2 local4 = ref enemy_coord_test[test_coord];
-                local4.y = enemys[0].transform.position.x;
+                enemy_coord_test[test_coord].x = enemys[0].transform.position.z;
+                enemy_coord_test[test_coord].y = enemys[0].transform.position.x;
                 test_coord++;
             }
         }
@@ -121,7 +116,6 @@ public class mini_map_s : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool is_on = true;
         GUIUtility.ScaleAroundPivot(new Vector2(Screen.height / size_scale, Screen.height / size_scale), new Vector2(my_map_x, my_map_y));
         GUI.DrawTexture(new Rect(my_map_x, my_map_y, map_width, map_height), curr_map);
         GUIUtility.ScaleAroundPivot(new Vector2(flip_x, flip_y), new Vector2(my_map_x, my_map_y));
@@ -144,7 +138,7 @@ public class mini_map_s : MonoBehaviour
         {
             GUI.DrawTexture(new Rect(my_map_x + (player_coord.y - enemy_width / 2), my_map_y + (player_coord.x - enemy_width / 2), enemy_width, enemy_width), player_image);
         }
-        if (map_correction == is_on)
+        if (map_correction)
         {
             for (i = 0; i < 1000; i++)
             {

@@ -93,10 +93,8 @@ public class mini_map_s_reserve : MonoBehaviour
             map_height = map_width;
             for (i = 0; i < Extensions.get_length(enemys); i++)
             {
-                ref Vector2 local = ref enemy_coord[i];
-                local.x = (start_coords.x + enemys[i].transform.position.z * scales.x) * screen_size;
-                ref Vector2 local2 = ref enemy_coord[i];
-                local2.y = (start_coords.y + enemys[i].transform.position.x * scales.y) * screen_size;
+                enemy_coord[i].x = (start_coords.x + enemys[i].transform.position.z * scales.x) * screen_size;
+                enemy_coord[i].y = (start_coords.y + enemys[i].transform.position.x * scales.y) * screen_size;
             }
             player_coord.x = (start_coords.x + player_s.transform.position.z * scales.x) * screen_size;
             player_coord.y = (start_coords.y + player_s.transform.position.x * scales.y) * screen_size;

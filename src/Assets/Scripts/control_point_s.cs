@@ -29,8 +29,7 @@ public class control_point_s : MonoBehaviour
 		
         pos_x = ray_start.transform.position.x;
         pos_z = ray_start.transform.position.z;
-        bool verefy = true;
-        if (get_index_from_name == verefy)
+        if (get_index_from_name)
         {
             if(gameObject.name.Length == 15) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 1, 1));
             if(gameObject.name.Length == 16) index = (int)float.Parse(gameObject.name.Substring(gameObject.name.Length - 2, 2));

@@ -17,7 +17,7 @@ public class particle_resizer_s : UnityEngine.MonoBehaviour
         for (i = 0; i < all_obj.Length; i++)
             if (all_obj[i].gameObject != this.gameObject && all_obj[i].name != "not_particle" && all_obj[i].name != "not_particle2")
                 {
-                    my_emitter = ((UnityEngine.ParticleEmitter)(((UnityEngine.Transform)(all_obj[i])).GetComponent<UnityEngine.ParticleEmitter>()));
+                    my_emitter = all_obj[i].GetComponent<UnityEngine.ParticleEmitter>();
                     my_emitter.maxSize = my_emitter.maxSize * size;
                     my_emitter.minSize = my_emitter.minSize * size;
                     UnityEngine.Vector3 velocity;
