@@ -161,9 +161,9 @@ public class enemy_s : MonoBehaviour {
 	private float base_max_speed;
 	private float hp_down_coll = 0.005f;
 	
-	private ParticleEmitter damage_ef1_rend;
-	private ParticleEmitter damage_ef2_rend;
-	private ParticleEmitter damage_ef3_rend;
+	private ParticleEmitter damage_ef1_emit;
+	private ParticleEmitter damage_ef2_emit;
+	private ParticleEmitter damage_ef3_emit;
 	private int damage_rel;
 	private int start_race;
 	
@@ -270,9 +270,9 @@ public class enemy_s : MonoBehaviour {
 			}
 			if(my_children[i].name == "bullet_point"){ bullet_point = my_children[i].gameObject;}
 			if(my_children[i].name == "mesh_for_b5"){ mesh_for_b5 = my_children[i].gameObject;}
-			if(my_children[i].name == "damage_ef1"){ damage_ef1_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
-			if(my_children[i].name == "damage_ef2"){ damage_ef2_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
-			if(my_children[i].name == "damage_ef3"){ damage_ef3_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
+			if(my_children[i].name == "damage_ef1"){ damage_ef1_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
+			if(my_children[i].name == "damage_ef2"){ damage_ef2_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
+			if(my_children[i].name == "damage_ef3"){ damage_ef3_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;}
 			
 		}
 		
@@ -819,13 +819,13 @@ public class enemy_s : MonoBehaviour {
 	}
 	
 	public virtual void damage_ef(){
-		if(hp < 0.4f){damage_ef1_rend.emit = true;}
-		if(hp < 0.25f){damage_ef2_rend.emit = true;}
-		if(hp < 0.1f){damage_ef3_rend.emit = true;}
+		if(hp < 0.4f){damage_ef1_emit.emit = true;}
+		if(hp < 0.25f){damage_ef2_emit.emit = true;}
+		if(hp < 0.1f){damage_ef3_emit.emit = true;}
 		if(hp >= 0.5f){
-			damage_ef1_rend.emit = false;
-			damage_ef2_rend.emit = false;
-			damage_ef3_rend.emit = false;
+			damage_ef1_emit.emit = false;
+			damage_ef2_emit.emit = false;
+			damage_ef3_emit.emit = false;
 		}
 		
 		if(damage_rel < 10){ damage_rel++;}

@@ -146,12 +146,12 @@ public class player_car_s : MonoBehaviour {
 	private float koeef_speed;
 	private float turn_speed = 1;
 	private float hp_down_coll = 0.001f;
-	private ParticleEmitter tire_smoke1_rend;
-	private ParticleEmitter tire_smoke2_rend;
+	private ParticleEmitter tire_smoke1_emit;
+	private ParticleEmitter tire_smoke2_emit;
 	public GameObject fallen_smoke;
-	private ParticleEmitter damage_ef1_rend;
-	private ParticleEmitter damage_ef2_rend;
-	private ParticleEmitter damage_ef3_rend;
+	private ParticleEmitter damage_ef1_emit;
+	private ParticleEmitter damage_ef2_emit;
+	private ParticleEmitter damage_ef3_emit;
 	public int damage_rel;
 	public int start_race;
 	public float first_speed;
@@ -164,7 +164,7 @@ public class player_car_s : MonoBehaviour {
 	private float bonus_value = 200f;
 	private GameObject[] all_tramplines;
 	private int one_nitro_ef;
-	private ParticleEmitter drive_smoke_rend;
+	private ParticleEmitter drive_smoke_emit;
 	public GameObject barrels_set;
 	private GameObject my_barrels_set;
 	public float sound_value;
@@ -612,17 +612,17 @@ public class player_car_s : MonoBehaviour {
 			if (my_children[i].name == "nitro_trail2")
 				my_nitro_emit2 = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "tire_smoke1")
-				tire_smoke1_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				tire_smoke1_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "tire_smoke2")
-				tire_smoke2_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				tire_smoke2_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "damage_ef1")
-				damage_ef1_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				damage_ef1_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "damage_ef2")
-				damage_ef2_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				damage_ef2_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "damage_ef3")
-				damage_ef3_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				damage_ef3_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "drive_smoke")
-				drive_smoke_rend = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
+				drive_smoke_emit = my_children[i].GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
 			if (my_children[i].name == "lamp_light1")
 				light1 = my_children[i].GetComponent(typeof(Renderer)) as Renderer;
 			if (my_children[i].name == "lamp_light2")
@@ -658,8 +658,8 @@ public class player_car_s : MonoBehaviour {
 		light1.material.SetColor("_TintColor", new Color(1, 1, 1, light_alpha));
 		light2.material.SetColor("_TintColor", new Color(1, 1, 1, light_alpha));
 		difference_angle = Quaternion.Angle(Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0), Quaternion.Euler(0, my_rot_obj.transform.rotation.eulerAngles.y, 0));
-		tire_smoke1_rend.emit = false;
-		tire_smoke2_rend.emit = false;
+		tire_smoke1_emit.emit = false;
+		tire_smoke2_emit.emit = false;
 		ray_down = my_ray(transform.position + transform.forward, -transform.up, 1);
 		if (ray_down.collider == null) {
 			if (grave < 4)
@@ -687,8 +687,8 @@ public class player_car_s : MonoBehaviour {
 			shake_after_air = 0;
 			if (speed > 0.3f) {
 				if (Input.GetKey("a") || Input.GetKey("d") || Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow) || Input.GetAxis("Mouse X") > 0.001f || Input.GetAxis("Mouse X") < -0.001f) {
-					tire_smoke1_rend.emit = true;
-					tire_smoke2_rend.emit = true;
+					tire_smoke1_emit.emit = true;
+					tire_smoke2_emit.emit = true;
 				}
 			}
 		}
@@ -853,9 +853,9 @@ public class player_car_s : MonoBehaviour {
 		if (down_sprint < 50) 
 			add_speed-=add_speed/20;
 		if(speed > 0.3f)
-			drive_smoke_rend.emit = true;
+			drive_smoke_emit.emit = true;
 		else
-			drive_smoke_rend.emit = false;
+			drive_smoke_emit.emit = false;
 
 		if (create_barrels > 0) {
 			create_barrels += 1;
@@ -1321,16 +1321,16 @@ public class player_car_s : MonoBehaviour {
 		if (damage_rel < 10)
 			damage_rel += 1;
 		if (hp < 0.4f)
-			damage_ef1_rend.emit = true;
+			damage_ef1_emit.emit = true;
 		if (hp < 0.25f)
-			damage_ef2_rend.emit = true;
+			damage_ef2_emit.emit = true;
 		if (hp < 0.1f)
-			damage_ef3_rend.emit = true;
+			damage_ef3_emit.emit = true;
 
 		if (hp >= 0.5f) {
-			damage_ef1_rend.emit = false;
-			damage_ef2_rend.emit = false;
-			damage_ef3_rend.emit = false;
+			damage_ef1_emit.emit = false;
+			damage_ef2_emit.emit = false;
+			damage_ef3_emit.emit = false;
 		}
 	}
 
@@ -1372,8 +1372,8 @@ public class player_car_s : MonoBehaviour {
 				first_speed += 0.01f;
 				my_wheel_smoke1_emit.emit = true;
 				my_wheel_smoke2_emit.emit = true;
-				tire_smoke1_rend.emit = true;
-				tire_smoke2_rend.emit = true;
+				tire_smoke1_emit.emit = true;
+				tire_smoke2_emit.emit = true;
 				my_controller_s.SendMessage("cam_quake", new Vector3(0.03f, 0.001f, 3));
 				wheels[2].transform.Rotate(first_speed * 10, 0, 0);
 				wheels[3].transform.Rotate(first_speed * 10, 0, 0);
@@ -1383,8 +1383,8 @@ public class player_car_s : MonoBehaviour {
 				first_speed -= 0.005f;
 				my_wheel_smoke1_emit.emit = false;
 				my_wheel_smoke2_emit.emit = false;	
-				tire_smoke1_rend.emit = false;
-				tire_smoke2_rend.emit = false;
+				tire_smoke1_emit.emit = false;
+				tire_smoke2_emit.emit = false;
 				if (light_alpha > 0)
 					light_alpha -= 0.05f;
 			}
@@ -1392,8 +1392,8 @@ public class player_car_s : MonoBehaviour {
 			first_speed -= 0.005f;
 			my_wheel_smoke1_emit.emit = false;
 			my_wheel_smoke2_emit.emit = false;	
-			tire_smoke1_rend.emit = false;
-			tire_smoke2_rend.emit = false;	
+			tire_smoke1_emit.emit = false;
+			tire_smoke2_emit.emit = false;	
 			if (light_alpha > 0)
 				light_alpha -= 0.05f;
 		}

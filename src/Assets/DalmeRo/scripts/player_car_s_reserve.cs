@@ -284,17 +284,17 @@ public class player_car_s_reserve : MonoBehaviour
 
 	private float hp_down_coll = 0.001f;
 
-	private ParticleEmitter tire_smoke1_rend;
+	private ParticleEmitter tire_smoke1_emit;
 
-	private ParticleEmitter tire_smoke2_rend;
+	private ParticleEmitter tire_smoke2_emit;
 
 	public GameObject fallen_smoke;
 
-	private ParticleEmitter damage_ef1_rend;
+	private ParticleEmitter damage_ef1_emit;
 
-	private ParticleEmitter damage_ef2_rend;
+	private ParticleEmitter damage_ef2_emit;
 
-	private ParticleEmitter damage_ef3_rend;
+	private ParticleEmitter damage_ef3_emit;
 
 	public int damage_rel;
 
@@ -320,7 +320,7 @@ public class player_car_s_reserve : MonoBehaviour
 
 	private int one_nitro_ef;
 
-	private ParticleEmitter drive_smoke_rend;
+	private ParticleEmitter drive_smoke_emit;
 
 	public GameObject barrels_set;
 
@@ -814,27 +814,27 @@ public class player_car_s_reserve : MonoBehaviour
 			}
 			if (my_children[i].name == "tire_smoke1")
 			{
-				tire_smoke1_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				tire_smoke1_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 			if (my_children[i].name == "tire_smoke2")
 			{
-				tire_smoke2_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				tire_smoke2_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 			if (my_children[i].name == "damage_ef1")
 			{
-				damage_ef1_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				damage_ef1_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 			if (my_children[i].name == "damage_ef2")
 			{
-				damage_ef2_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				damage_ef2_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 			if (my_children[i].name == "damage_ef3")
 			{
-				damage_ef3_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				damage_ef3_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 			if (my_children[i].name == "drive_smoke")
 			{
-				drive_smoke_rend = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
+				drive_smoke_emit = (ParticleEmitter)my_children[i].GetComponent(typeof(ParticleEmitter));
 			}
 		}
 		my_collider_obj = meshes[car_mesh_number].GetComponent<Collider>();
@@ -860,8 +860,8 @@ public class player_car_s_reserve : MonoBehaviour
 
 	public virtual void car_moving()
 	{
-		tire_smoke1_rend.emit = false;
-		tire_smoke2_rend.emit = false;
+		tire_smoke1_emit.emit = false;
+		tire_smoke2_emit.emit = false;
 		ray_down = my_ray(base.transform.position + base.transform.forward, -base.transform.up, 1f);
 		if (ray_down.collider == null)
 		{
@@ -896,8 +896,8 @@ public class player_car_s_reserve : MonoBehaviour
 			shake_after_air = 0f;
 			if (!(speed <= 0.3f) && (Input.GetKey("a") || Input.GetKey("d")))
 			{
-				tire_smoke1_rend.emit = true;
-				tire_smoke2_rend.emit = true;
+				tire_smoke1_emit.emit = true;
+				tire_smoke2_emit.emit = true;
 			}
 		}
 		input_turn = 0;
@@ -1093,11 +1093,11 @@ public class player_car_s_reserve : MonoBehaviour
 		}
 		if (!(speed <= 0.3f))
 		{
-			drive_smoke_rend.emit = true;
+			drive_smoke_emit.emit = true;
 		}
 		else
 		{
-			drive_smoke_rend.emit = false;
+			drive_smoke_emit.emit = false;
 		}
 		if (create_barrels > 0)
 		{
@@ -1614,21 +1614,21 @@ public class player_car_s_reserve : MonoBehaviour
 		}
 		if (!(hp >= 0.4f))
 		{
-			damage_ef1_rend.emit = true;
+			damage_ef1_emit.emit = true;
 		}
 		if (!(hp >= 0.25f))
 		{
-			damage_ef2_rend.emit = true;
+			damage_ef2_emit.emit = true;
 		}
 		if (!(hp >= 0.1f))
 		{
-			damage_ef3_rend.emit = true;
+			damage_ef3_emit.emit = true;
 		}
 		if (!(hp < 0.5f))
 		{
-			damage_ef1_rend.emit = false;
-			damage_ef2_rend.emit = false;
-			damage_ef3_rend.emit = false;
+			damage_ef1_emit.emit = false;
+			damage_ef2_emit.emit = false;
+			damage_ef3_emit.emit = false;
 		}
 	}
 
@@ -1667,8 +1667,8 @@ public class player_car_s_reserve : MonoBehaviour
 			first_speed += 0.01f;
 			my_wheel_smoke1_emit.emit = true;
 			my_wheel_smoke2_emit.emit = true;
-			tire_smoke1_rend.emit = true;
-			tire_smoke2_rend.emit = true;
+			tire_smoke1_emit.emit = true;
+			tire_smoke2_emit.emit = true;
 			my_controller_s.SendMessage("cam_quake", new Vector3(0.03f, 0.001f, 3f));
 			wheels[2].transform.Rotate(first_speed * 10f, 0f, 0f);
 			wheels[3].transform.Rotate(first_speed * 10f, 0f, 0f);
@@ -1678,8 +1678,8 @@ public class player_car_s_reserve : MonoBehaviour
 			first_speed -= 0.005f;
 			my_wheel_smoke1_emit.emit = false;
 			my_wheel_smoke2_emit.emit = false;
-			tire_smoke1_rend.emit = false;
-			tire_smoke2_rend.emit = false;
+			tire_smoke1_emit.emit = false;
+			tire_smoke2_emit.emit = false;
 		}
 		if (!(first_speed >= 0f))
 		{
