@@ -400,9 +400,9 @@ public class player_car_s_reserve : MonoBehaviour
 				Destroy(meshes[i]);
 			}
 		}
-		my_rigidbody = (Rigidbody)base.gameObject.GetComponent(typeof(Rigidbody));
+		my_rigidbody = (Rigidbody)gameObject.GetComponent(typeof(Rigidbody));
 		my_camera = GameObject.Find("camera");
-		my_rot_obj = (GameObject)Instantiate(rot_obj, base.transform.position, base.transform.rotation);
+		my_rot_obj = (GameObject)Instantiate(rot_obj, transform.position, transform.rotation);
 		my_rot_obj.name = "player_rot_obj";
 		my_skidmarks_point1 = (GameObject)Instantiate(skidmark_point, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
 		my_skidmarks_point2 = (GameObject)Instantiate(skidmark_point, Vector3.zero, Quaternion.Euler(0f, 0f, 0f));
@@ -420,11 +420,11 @@ public class player_car_s_reserve : MonoBehaviour
 		base_max_speed = max_speed;
 		shot = lvl_weapon;
 		nitro_count = lvl_nitro;
-		base_max_speed += (float)car_mesh_number * 0.1f;
-		max_acceleration += (float)car_mesh_number * 0.0005f;
-		skid_balance += (float)car_mesh_number * 0.005f;
-		armor += (float)car_mesh_number * 0.4f;
-		hydraulics += (float)car_mesh_number * 0.2f;
+		base_max_speed += car_mesh_number * 0.1f;
+		max_acceleration += car_mesh_number * 0.0005f;
+		skid_balance += car_mesh_number * 0.005f;
+		armor += car_mesh_number * 0.4f;
+		hydraulics += car_mesh_number * 0.2f;
 		base_max_speed += max_speed * 0.15f / 10f * lvl_engine;
 		max_acceleration += max_acceleration * 0.3f / 10f * lvl_engine;
 		skid_balance += skid_balance * 0.4f / 10f * lvl_tire;
@@ -535,7 +535,7 @@ public class player_car_s_reserve : MonoBehaviour
 					if (speed > 0.4f && start_sound_collision > 99)
 					{
 						start_sound_collision = 0;
-						my_sound_collision = (GameObject)Instantiate(sound_collision, base.transform.position, base.transform.rotation);
+						my_sound_collision = (GameObject)Instantiate(sound_collision, transform.position, transform.rotation);
 						((AudioSource)my_sound_collision.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_collision, 3f);
 					}
@@ -666,10 +666,10 @@ public class player_car_s_reserve : MonoBehaviour
 
 	public virtual void car_reset_function()
 	{
-		ray_left = my_ray(base.transform.position, base.transform.right, 3f);
-		ray_right = my_ray(base.transform.position, -base.transform.right, 3f);
-		ray_up = my_ray(base.transform.position, base.transform.up, 1.5f);
-		ray_back = my_ray(base.transform.position - base.transform.forward * 4.5f + base.transform.up * 2f, base.transform.forward, 10f);
+		ray_left = my_ray(transform.position, transform.right, 3f);
+		ray_right = my_ray(transform.position, -transform.right, 3f);
+		ray_up = my_ray(transform.position, transform.up, 1.5f);
+		ray_back = my_ray(transform.position - transform.forward * 4.5f + transform.up * 2f, transform.forward, 10f);
 		if (ray_back.collider != null && ray_back.collider.name == "road")
 		{
 			car_reset_time++;
@@ -686,7 +686,7 @@ public class player_car_s_reserve : MonoBehaviour
 		{
 			car_reset_time++;
 		}
-		if (!(base.transform.position.y >= 0f))
+		if (!(transform.position.y >= 0f))
 		{
 			car_reset_time++;
 		}
@@ -719,13 +719,13 @@ public class player_car_s_reserve : MonoBehaviour
 				near_dist = 1000f;
 				if (save_point == Vector3.zero)
 				{
-					base.transform.position = array_points[0];
-					base.transform.rotation = rot_points[0];
+					transform.position = array_points[0];
+					transform.rotation = rot_points[0];
 				}
 				else
 				{
-					base.transform.position = save_point;
-					base.transform.rotation = save_point_rot;
+					transform.position = save_point;
+					transform.rotation = save_point_rot;
 				}
 				for (i = 0; i < my_renderer.Length; i++)
 				{
@@ -745,8 +745,8 @@ public class player_car_s_reserve : MonoBehaviour
 
 	public virtual void car_init()
 	{
-		my_children = base.gameObject.GetComponentsInChildren(typeof(Transform));
-		my_renderer = base.gameObject.GetComponentsInChildren(typeof(UnityEngine.Renderer));
+		my_children = gameObject.GetComponentsInChildren(typeof(Transform));
+		my_renderer = gameObject.GetComponentsInChildren(typeof(UnityEngine.Renderer));
 		for (i = 0; i < my_children.Length; i++)
 		{
 			float add_z = -0.4f;
@@ -758,13 +758,13 @@ public class player_car_s_reserve : MonoBehaviour
 			{
 				wheels[0] = my_children[i].gameObject;
 				my_skidmarks_point1.transform.position = wheels[0].transform.position + new Vector3(0f, add_z, 0f);
-				my_skidmarks_point1.transform.parent = base.transform;
+				my_skidmarks_point1.transform.parent = transform;
 			}
 			if (my_children[i].name == "wheel2")
 			{
 				wheels[1] = my_children[i].gameObject;
 				my_skidmarks_point2.transform.position = wheels[1].transform.position + new Vector3(0f, add_z, 0f);
-				my_skidmarks_point2.transform.parent = base.transform;
+				my_skidmarks_point2.transform.parent = transform;
 			}
 			if (my_children[i].name == "wheel3")
 			{
@@ -862,7 +862,7 @@ public class player_car_s_reserve : MonoBehaviour
 	{
 		tire_smoke1_emit.emit = false;
 		tire_smoke2_emit.emit = false;
-		ray_down = my_ray(base.transform.position + base.transform.forward, -base.transform.up, 1f);
+		ray_down = my_ray(transform.position + transform.forward, -transform.up, 1f);
 		if (ray_down.collider == null)
 		{
 			if (!(grave >= 4f))
@@ -886,11 +886,11 @@ public class player_car_s_reserve : MonoBehaviour
 				{
 					speed = 0f;
 				}
-				((GameObject)Instantiate(fallen_smoke, base.transform.position, base.transform.rotation)).transform.parent = base.transform;
-				my_sound_fall_obj = (GameObject)Instantiate(sound_fall, base.transform.position, Quaternion.Euler(0f, 0f, 0f));
+				((GameObject)Instantiate(fallen_smoke, transform.position, transform.rotation)).transform.parent = transform;
+				my_sound_fall_obj = (GameObject)Instantiate(sound_fall, transform.position, Quaternion.Euler(0f, 0f, 0f));
 				my_sound_fall = (AudioSource)my_sound_fall_obj.GetComponent(typeof(AudioSource));
 				my_sound_fall.volume = sound_value;
-				my_sound_fall.transform.parent = base.transform;
+				my_sound_fall.transform.parent = transform;
 				Destroy(my_sound_fall_obj, 2f);
 			}
 			shake_after_air = 0f;
@@ -956,9 +956,9 @@ public class player_car_s_reserve : MonoBehaviour
 				if (one_sound_back == 0)
 				{
 					one_sound_back = 1;
-					my_sound_back_obj = (GameObject)Instantiate(sound_back, base.transform.position, Quaternion.Euler(0f, 0f, 0f));
+					my_sound_back_obj = (GameObject)Instantiate(sound_back, transform.position, Quaternion.Euler(0f, 0f, 0f));
 					my_sound_back = (AudioSource)my_sound_back_obj.GetComponent(typeof(AudioSource));
-					my_sound_back.transform.parent = base.transform;
+					my_sound_back.transform.parent = transform;
 					my_sound_back.volume = sound_value;
 					Destroy(my_sound_back_obj, 5f);
 				}
@@ -1038,17 +1038,17 @@ public class player_car_s_reserve : MonoBehaviour
 			}
 			if (car_mesh_number == 4)
 			{
-				wheel1_ray = my_ray(wheels[0].transform.position, -base.transform.up, 1.3f);
-				wheel2_ray = my_ray(wheels[1].transform.position, -base.transform.up, 1.3f);
+				wheel1_ray = my_ray(wheels[0].transform.position, -transform.up, 1.3f);
+				wheel2_ray = my_ray(wheels[1].transform.position, -transform.up, 1.3f);
 			}
 			else
 			{
-				wheel1_ray = my_ray(wheels[0].transform.position, -base.transform.up, 0.8f);
-				wheel2_ray = my_ray(wheels[1].transform.position, -base.transform.up, 0.8f);
+				wheel1_ray = my_ray(wheels[0].transform.position, -transform.up, 0.8f);
+				wheel2_ray = my_ray(wheels[1].transform.position, -transform.up, 0.8f);
 			}
 			if (wheel1_ray.collider != null || wheel2_ray.collider != null)
 			{
-				base.transform.Rotate(0f, max_rot, 0f);
+				transform.Rotate(0f, max_rot, 0f);
 			}
 		}
 		if (ray_down.collider != null && ray_down.collider.name == "road" && car_reset_time > 0)
@@ -1067,15 +1067,15 @@ public class player_car_s_reserve : MonoBehaviour
 		{
 			speed = 1.2f;
 		}
-		my_rigidbody.MovePosition(base.transform.position + my_rot_obj.transform.forward * speed);
-		my_rot_obj.transform.position = base.transform.position;
+		my_rigidbody.MovePosition(transform.position + my_rot_obj.transform.forward * speed);
+		my_rot_obj.transform.position = transform.position;
 		if (!(speed <= 0f))
 		{
-			my_rot_obj.transform.rotation = Quaternion.Lerp(my_rot_obj.transform.rotation, base.transform.rotation, skid_balance * 0.8f / speed);
+			my_rot_obj.transform.rotation = Quaternion.Lerp(my_rot_obj.transform.rotation, transform.rotation, skid_balance * 0.8f / speed);
 		}
 		else
 		{
-			my_rot_obj.transform.rotation = Quaternion.Lerp(my_rot_obj.transform.rotation, base.transform.rotation, 0.5f);
+			my_rot_obj.transform.rotation = Quaternion.Lerp(my_rot_obj.transform.rotation, transform.rotation, 0.5f);
 		}
 		my_rot_obj.transform.rotation = Quaternion.Euler(0f, my_rot_obj.transform.rotation.eulerAngles.y, 0f);
 		speed -= add_speed;
@@ -1118,8 +1118,8 @@ public class player_car_s_reserve : MonoBehaviour
 	{
 		if (destroy_time == 0)
 		{
-			my_camera.transform.position = base.transform.position;
-			rot = Quaternion.Euler(10f, base.transform.rotation.eulerAngles.y, q / 5f * speed);
+			my_camera.transform.position = transform.position;
+			rot = Quaternion.Euler(10f, transform.rotation.eulerAngles.y, q / 5f * speed);
 			my_camera.transform.rotation = Quaternion.Lerp(my_camera.transform.rotation, rot, 0.05f);
 			if (!(add_cam_speed >= speed))
 			{
@@ -1131,11 +1131,11 @@ public class player_car_s_reserve : MonoBehaviour
 			}
 			dist_from_car = 7f + 2f * add_cam_speed;
 			my_camera.transform.Translate(Vector3.forward * (0f - dist_from_car));
-			camera_ray = my_ray(base.transform.position, my_camera.transform.position - base.transform.position, Vector3.Distance(base.transform.position, my_camera.transform.position));
+			camera_ray = my_ray(transform.position, my_camera.transform.position - transform.position, Vector3.Distance(transform.position, my_camera.transform.position));
 			if (camera_ray.collider != null && (bool)camera_ray.collider.transform.parent && camera_ray.collider.transform.parent.tag != "tag_enemy" && camera_ray.collider.transform.parent.name != "player_car")
 			{
-				my_camera.transform.position = base.transform.position;
-				curr_dist_cam = Vector3.Distance(base.transform.position, camera_ray.point);
+				my_camera.transform.position = transform.position;
+				curr_dist_cam = Vector3.Distance(transform.position, camera_ray.point);
 				my_camera.transform.Translate(Vector3.forward * (0f - curr_dist_cam));
 			}
 			my_camera.transform.position += new Vector3(0f, 1f + cam_up);
@@ -1224,7 +1224,7 @@ public class player_car_s_reserve : MonoBehaviour
 		enemy_dist = 100000f;
 		for (i = 0; i < total_enemy; i++)
 		{
-			ray_to_enemy[i] = my_ray(enemy_s[i].transform.position, base.transform.position - enemy_s[i].transform.position, 100f);
+			ray_to_enemy[i] = my_ray(enemy_s[i].transform.position, transform.position - enemy_s[i].transform.position, 100f);
 			if (ray_to_enemy[i].rigidbody != null && ray_to_enemy[i].rigidbody.name == "player_car")
 			{
 				enemy_in_close[forward_count] = enemy_s[i];
@@ -1238,14 +1238,14 @@ public class player_car_s_reserve : MonoBehaviour
 			if (!(scr_point.x <= 0f) && !(scr_point.x >= 1f) && !(scr_point.y <= 0f) && !(scr_point.y >= 1f) && !(scr_point.z <= 0f))
 			{
 				enemy_on_screen[on_screen_count] = enemy_in_close[i];
-				enemy_on_screen[on_screen_count].my_2d_pos.x = scr_point.x * (float)Screen.width;
-				enemy_on_screen[on_screen_count].my_2d_pos.y = (float)Screen.height - scr_point.y * (float)Screen.height;
+				enemy_on_screen[on_screen_count].my_2d_pos.x = scr_point.x * Screen.width;
+				enemy_on_screen[on_screen_count].my_2d_pos.y = Screen.height - scr_point.y * Screen.height;
 				on_screen_count++;
 			}
 		}
 		for (i = 0; i < on_screen_count; i++)
 		{
-			curr_dist = Vector3.Distance(base.transform.position, enemy_on_screen[i].transform.position);
+			curr_dist = Vector3.Distance(transform.position, enemy_on_screen[i].transform.position);
 			if (!(curr_dist >= enemy_dist))
 			{
 				enemy_dist = curr_dist;
@@ -1275,10 +1275,10 @@ public class player_car_s_reserve : MonoBehaviour
 						((GameObject)Instantiate(bullets_flash[0], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_bullet = (GameObject)Instantiate(bullets[0], bullet_point.transform.position + bullet_point.transform.right * 0.25f, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.15f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 1f);
 					}
@@ -1286,19 +1286,19 @@ public class player_car_s_reserve : MonoBehaviour
 					{
 						my_bullet = (GameObject)Instantiate(bullets[0], bullet_point.transform.position, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_bullet.SendMessage("get_main", gameObject.name);
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 1f);
 					}
 					if (start_shot == 13)
 					{
-						my_bullet = (GameObject)Instantiate(bullets[0], bullet_point.transform.position + bullet_point.transform.right * (0f - 0.25f), cannon.transform.rotation);
+						my_bullet = (GameObject)Instantiate(bullets[0], bullet_point.transform.position + bullet_point.transform.right * -0.25f, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_bullet.SendMessage("get_main", gameObject.name);
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[0], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 1f);
 					}
@@ -1314,10 +1314,10 @@ public class player_car_s_reserve : MonoBehaviour
 						((GameObject)Instantiate(bullets_flash[1], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_bullet = (GameObject)Instantiate(bullets[1], bullet_point.transform.position, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.15f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[1], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[1], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
@@ -1332,11 +1332,11 @@ public class player_car_s_reserve : MonoBehaviour
 					{
 						my_bullet = (GameObject)Instantiate(bullets[2], bullet_point.transform.position, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						((GameObject)Instantiate(bullets_flash[2], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.1f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[2], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[2], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
@@ -1351,11 +1351,11 @@ public class player_car_s_reserve : MonoBehaviour
 					{
 						my_bullet = (GameObject)Instantiate(bullets[3], bullet_point.transform.position + bullet_point.transform.right * 0.3f, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						((GameObject)Instantiate(bullets_flash[3], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.12f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
@@ -1363,23 +1363,23 @@ public class player_car_s_reserve : MonoBehaviour
 					{
 						my_bullet = (GameObject)Instantiate(bullets[3], bullet_point.transform.position, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						((GameObject)Instantiate(bullets_flash[3], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.12f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
 					if (start_shot == 40)
 					{
-						my_bullet = (GameObject)Instantiate(bullets[3], bullet_point.transform.position + bullet_point.transform.right * (0f - 0.3f), cannon.transform.rotation);
+						my_bullet = (GameObject)Instantiate(bullets[3], bullet_point.transform.position + bullet_point.transform.right * -0.3f, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						((GameObject)Instantiate(bullets_flash[3], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.12f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[3], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
@@ -1394,11 +1394,11 @@ public class player_car_s_reserve : MonoBehaviour
 					{
 						my_bullet = (GameObject)Instantiate(bullets[4], bullet_point.transform.position, cannon.transform.rotation);
 						my_bullet.SendMessage("get_target", closed_enemy.gameObject);
-						my_bullet.SendMessage("get_main", base.gameObject.name);
+						my_bullet.SendMessage("get_main", gameObject.name);
 						((GameObject)Instantiate(bullets_flash[4], bullet_point.transform.position, cannon.transform.rotation)).transform.parent = bullet_point.transform;
 						my_controller_s.SendMessage("cam_quake", new Vector3(0.15f, 0.007f, 20f));
-						my_sound_weapon = (GameObject)Instantiate(sound_weapon[4], base.transform.position, base.transform.rotation);
-						my_sound_weapon.transform.parent = base.transform;
+						my_sound_weapon = (GameObject)Instantiate(sound_weapon[4], transform.position, transform.rotation);
+						my_sound_weapon.transform.parent = transform;
 						((AudioSource)my_sound_weapon.GetComponent(typeof(AudioSource))).volume = sound_value;
 						Destroy(my_sound_weapon, 2f);
 					}
@@ -1424,11 +1424,11 @@ public class player_car_s_reserve : MonoBehaviour
 			}
 			if (shock_turn == 1)
 			{
-				base.transform.Rotate(0f, shock_time / 50f, 0f);
+				transform.Rotate(0f, shock_time / 50f, 0f);
 			}
 			else
 			{
-				base.transform.Rotate(0f, 0f - shock_time / 50f, 0f);
+				transform.Rotate(0f, 0f - shock_time / 50f, 0f);
 			}
 		}
 	}
@@ -1460,8 +1460,8 @@ public class player_car_s_reserve : MonoBehaviour
 
 	public virtual void bullet5_shock()
 	{
-		my_sound_shocker_ef = (GameObject)Instantiate(sound_shocker_ef, base.transform.position, Quaternion.identity);
-		my_sound_shocker_ef.transform.parent = base.transform;
+		my_sound_shocker_ef = (GameObject)Instantiate(sound_shocker_ef, transform.position, Quaternion.identity);
+		my_sound_shocker_ef.transform.parent = transform;
 		((AudioSource)my_sound_shocker_ef.GetComponent(typeof(AudioSource))).volume = sound_value;
 		Destroy(my_sound_shocker_ef, 6f);
 		shock_time = 200f;
@@ -1541,9 +1541,9 @@ public class player_car_s_reserve : MonoBehaviour
 		{
 			nitro_count--;
 			nitro_time = nitro_max_time;
-			my_sound_nitro_obj = (GameObject)Instantiate(sound_nitro, base.transform.position, Quaternion.Euler(0f, 0f, 0f));
+			my_sound_nitro_obj = (GameObject)Instantiate(sound_nitro, transform.position, Quaternion.Euler(0f, 0f, 0f));
 			my_sound_nitro = (AudioSource)my_sound_nitro_obj.GetComponent(typeof(AudioSource));
-			my_sound_nitro.transform.parent = base.transform;
+			my_sound_nitro.transform.parent = transform;
 			my_sound_nitro.volume = sound_value;
 			Destroy(my_sound_nitro_obj, 5f);
 		}
@@ -1593,15 +1593,15 @@ public class player_car_s_reserve : MonoBehaviour
 	{
 		if (!(hp > 0f) && destroy_time == 0)
 		{
-			my_sound_car_exp = (GameObject)Instantiate(sound_car_exp, base.transform.position, base.transform.rotation);
+			my_sound_car_exp = (GameObject)Instantiate(sound_car_exp, transform.position, transform.rotation);
 			((AudioSource)my_sound_car_exp.GetComponent(typeof(AudioSource))).volume = sound_value;
 			Destroy(my_sound_car_exp, 3f);
-			Instantiate(big_exp, base.transform.position, base.transform.rotation);
-			end_s = ((GameObject)Instantiate(end, base.transform.position, base.transform.rotation)).GetComponent("player_car_end_s") as player_car_end_s;
+			Instantiate(big_exp, transform.position, transform.rotation);
+			end_s = ((GameObject)Instantiate(end, transform.position, transform.rotation)).GetComponent("player_car_end_s") as player_car_end_s;
 			end_s.car_mesh_number = car_mesh_number;
-			Vector3 position = base.transform.position;
+			Vector3 position = transform.position;
 			position.y = -1000f;
-			base.transform.position = position;
+			transform.position = position;
 			destroy_time = 1;
 		}
 	}
@@ -1756,8 +1756,8 @@ public class player_car_s_reserve : MonoBehaviour
 
 	public virtual void down_speed_collider()
 	{
-		corner_ray1 = my_ray(base.transform.position - base.transform.right * 1.5f + base.transform.up * 2f, base.transform.forward, 7f);
-		corner_ray2 = my_ray(base.transform.position + base.transform.right * 1.5f + base.transform.up * 2f, base.transform.forward, 7f);
+		corner_ray1 = my_ray(transform.position - transform.right * 1.5f + transform.up * 2f, transform.forward, 7f);
+		corner_ray2 = my_ray(transform.position + transform.right * 1.5f + transform.up * 2f, transform.forward, 7f);
 		if (corner_ray1.collider != null || corner_ray2.collider != null)
 		{
 			if (!(speed <= 0.6f))
