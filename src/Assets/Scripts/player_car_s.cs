@@ -196,8 +196,8 @@ public class player_car_s : MonoBehaviour {
 	private Renderer light2;
 	private float light_alpha;
 	private float slow_speed;
-	private float new_s;
-	private float new_a;
+	private float speed_bonus;
+	private float acceleration_bonus;
 	private int allow_weapon = 1;
 	public int button_rel;
 	public int was_exp;
@@ -280,14 +280,14 @@ public class player_car_s : MonoBehaviour {
 
 		my_controller_s = GameObject.Find("controller").GetComponent("controller_s") as controller_s;
 
-		new_s = this.base_max_speed - max_speed;
-		new_s *= 0.62f;
-		base_max_speed = max_speed + new_s;
+		speed_bonus = this.base_max_speed - max_speed;
+		speed_bonus *= 0.62f;
+		base_max_speed = max_speed + speed_bonus;
 
 
-		new_a = max_acceleration - 0.0045f;
-		new_a *= 0.75f;
-		max_acceleration = 0.0045f + new_a;
+		acceleration_bonus = max_acceleration - 0.0045f;
+		acceleration_bonus *= 0.75f;
+		max_acceleration = 0.0045f + acceleration_bonus;
 		print(max_acceleration);
 
 
