@@ -1,13 +1,5 @@
 using System;
 using UnityEngine;
-using Camera=UnityEngine.Camera;
-using GameObject=UnityEngine.GameObject;
-using MonoBehaviour=UnityEngine.MonoBehaviour;
-using PlayerPrefs=UnityEngine.PlayerPrefs;
-using Quaternion=UnityEngine.Quaternion;
-using Screen=UnityEngine.Screen;
-using Texture2D=UnityEngine.Texture2D;
-using Vector3=UnityEngine.Vector3;
 
 [Serializable]
 public class gui_s : MonoBehaviour
@@ -28,8 +20,8 @@ public class gui_s : MonoBehaviour
 	public GUIStyle font_shadow;
 	private float point_count;
 	private enemy_s[] enemy_s;
-	private float[] arr;
-	private float[] arr2;
+	private float[] passed_points;
+	private float[] sorted_points;
 	public string[] places;
 	
 	private int total_enemy;
@@ -71,8 +63,8 @@ public class gui_s : MonoBehaviour
 	public gui_s()
 	{
 		this.enemy_s = new enemy_s[5];
-		arr = new float[6];
-		arr2 = new float[6];
+		passed_points = new float[6];
+		sorted_points = new float[6];
 		places = new string[6];
 	}
 	
@@ -130,20 +122,20 @@ public class gui_s : MonoBehaviour
 			}
 		}
 		//**********************************
-		one_pix = ((float) Screen.height) * 0.02f;
-		this.back_x = ((float)(Screen.width - this.back_width)) - one_pix;
+		one_pix = Screen.height * 0.02f;
+		this.back_x = (Screen.width - this.back_width) - one_pix;
 		this.back_y = one_pix;
 		
-		scale = ((float) Screen.height) * 0.0012f;
+		scale = Screen.height * 0.0012f;
 		
 		//******************************
 		//ranking
 		i = 0;
 		while (i < total_enemy)
 		{
-			arr[i] = this.enemy_s[i].passed_point;
+			passed_points[i] = this.enemy_s[i].passed_point;
 		++i; }
-		arr[total_enemy] = this.player_car_s.passed_point;
+		passed_points[total_enemy] = this.player_car_s.passed_point;
 		point_count = 0;
 		i2 = 0;
 		while (i2 < total_enemy + 1)
@@ -152,10 +144,10 @@ public class gui_s : MonoBehaviour
 			i = 0;
 			while (i < total_enemy + 1)
 			{
-				if (arr[i] > point_count)
+				if (passed_points[i] > point_count)
 				{
-					point_count = arr[i];
-					arr2[i2] = arr[i];
+					point_count = passed_points[i];
+					sorted_points[i2] = passed_points[i];
 					
 					if (i == total_enemy)
 					 places[i2] = this.player_car_s.driver_name;
@@ -168,9 +160,9 @@ public class gui_s : MonoBehaviour
 			
 			while (i < total_enemy + 1)
 			{
-				if (arr[i] == point_count)
+				if (passed_points[i] == point_count)
 				{
-					arr[i] = -1;
+					passed_points[i] = -1;
 					break;
 				}
 			++i; }
@@ -183,16 +175,16 @@ public class gui_s : MonoBehaviour
 		lap_width = this.back_width;
 		lap_height = this.back_width * 10;
 		//*************************************
-		scale = ((float) Screen.height) * 0.0017f;
+		scale = Screen.height * 0.0017f;
 	}
 	
 	public virtual void OnGUI()
 	{
-		GUIUtility.ScaleAroundPivot(new Vector2(((float) scale), ((float) scale)), new Vector2(Screen.width - one_pix, one_pix));
+		GUIUtility.ScaleAroundPivot(new Vector2(scale, scale), new Vector2(Screen.width - one_pix, one_pix));
 		
 		for (i = 0;i < total_enemy + 1;curr_text = "    " + (i + 1) + ": " + places[i],GUI.Label(new Rect(this.back_x + 2, 2 + this.back_y + i * this.back_height, this.back_width, this.back_height), curr_text, this.font_shadow),GUI.Label(new Rect(this.back_x, this.back_y + i * this.back_height, this.back_width, this.back_height), curr_text, this.font),i++)
 		
-		GUI.DrawTexture(new Rect(this.back_x, (this.back_y + i * this.back_height), this.back_width, this.back_height), ((Texture) this.text_back));
+		GUI.DrawTexture(new Rect(this.back_x, (this.back_y + i * this.back_height), this.back_width, this.back_height), this.text_back);
 		
 		
 		if (language == "eng")
